@@ -1,0 +1,9 @@
+namespace VALLEVEX.Printing.Reports
+{
+    /// <summary>
+    /// Declares no members and is visible only inside this assembly.
+    /// </summary>
+    internal class ReportSummary
+    {
+    }
+}
