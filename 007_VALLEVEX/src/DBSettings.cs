@@ -11,7 +11,7 @@ namespace VALLEVEX
         /// </summary>
         public static IDataBase.IDataBase getDBInfo()
         {
-            Tools dbtools = new Tools();
+            DBCreator.VALLEVEX.Tools dbtools = new DBCreator.VALLEVEX.Tools();
             dbtools.AppNo = 1;
             dbtools.AppPath = Application.StartupPath;
             dbtools.DataBaseSettings();

@@ -376,7 +376,7 @@ namespace ZalveRix.GUI.Transactions
                 // Reloading rebuilds the grid from stored outgoing lines, so every row carries a
                 // stored ID that the delete button can act on.
                 Fill_Transaction(HDObj.Transaction_No);
-                User_Message.Show("تمت العملية بنجاح", null, VALLEVEX.ToastV2.ToastType.SUCCESS);
+                User_Message.Show("تمت العملية بنجاح", null, VALLEVEX.ToastV2.ToastType.Success);
                 // Stock is updated only after both outgoing and incoming lines exist, keyed by
                 // number, year and movement.
                 STSB.INVNO = HDObj.Transaction_No;
@@ -581,7 +581,7 @@ namespace ZalveRix.GUI.Transactions
                 if ((getItemInvQty(itm.ID) + (QTY * itm.QtyinUnite)) > OnHand)
                 {
                     txtITMQTY.Text = "0";
-                    User_Message.Show("عفوا لا يوجد رصيد كافي في " + sourceWH.wh_desc, null, VALLEVEX.ToastV2.ToastType.ERROR);
+                    User_Message.Show("عفوا لا يوجد رصيد كافي في " + sourceWH.wh_desc, null, VALLEVEX.ToastV2.ToastType.Error);
                     return false;
                 }
                 else
