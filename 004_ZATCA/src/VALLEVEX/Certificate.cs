@@ -97,7 +97,7 @@ namespace ZATCA.VALLEVEX
         {
             X509Certificate2 cert = new X509Certificate2(cCookies.AppPath + "\\DATA\\cer.pem", "XXXXXXXXXXXXXX",
             X509KeyStorageFlags.Exportable);
-            StringBuilder builder = new StringBuilder();
+            System.Text.StringBuilder builder = new System.Text.StringBuilder();
             builder.AppendLine("-----BEGIN CERTIFICATE-----");
             builder.AppendLine(Convert.ToBase64String(cert.Export(X509ContentType.Cert, "XXXXXXXXXXXXXX"),
             Base64FormattingOptions.InsertLineBreaks));

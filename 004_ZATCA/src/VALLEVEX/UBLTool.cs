@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZATCA.Context;
 using ZATCA.VALLEVEX;
 using ZATCA.Entity;
 using ZATCA.Entity.Shared;

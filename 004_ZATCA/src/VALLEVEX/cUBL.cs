@@ -33,7 +33,7 @@ namespace ZATCA.VALLEVEX
         /// for type 'S', and only then read back, so the UUID, hash, base64 and QR come from the
         /// final file.
         /// </summary>
-        public validationModel CreateXML(int ISSYEAR,int MOVMNT,int BOOKNO,int INVNO,char INVTYPE,string PIH,int ICV,bool Check, bool OnBoarding,CSR CerData)
+        public validationModel CreateXML(int ISSYEAR,int MOVMNT,int BOOKNO,int INVNO,char INVTYPE,string PIH,int ICV,bool Check, bool OnBoarding,Entity.CSR CerData)
         {
             string xmlFile="";
             
@@ -89,7 +89,7 @@ namespace ZATCA.VALLEVEX
         /// Builds and signs the file without submitting it. Unlike CreateXML, it adds the QR for
         /// every invoice type and always writes to the EINV folder.
         /// </summary>
-        public Invoice CreateEInvoice(int ISSYEAR, int MOVMNT, int BOOKNO, int INVNO, string PIH, int ICV, char INVTYPE, CSR CerData)
+        public Invoice CreateEInvoice(int ISSYEAR, int MOVMNT, int BOOKNO, int INVNO, string PIH, int ICV, char INVTYPE, Entity.CSR CerData)
         {
             string xmlFile = "";
 
