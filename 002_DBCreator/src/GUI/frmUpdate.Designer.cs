@@ -83,6 +83,7 @@ namespace DBCreator.GUI
             // tr
             // 
             this.tr.Interval = 3000;
+            this.tr.Tick += new System.EventHandler(this.tr_Tick);
             // 
             // statusStrip1
             // 

@@ -137,6 +137,7 @@ namespace DBCreator.GUI
                 {
                     string resCont = await res.Content.ReadAsStringAsync();
                     SqlList = JsonConvert.DeserializeObject<List<Sqls>>(resCont);
+                    sqlObj.File = JsonConvert.DeserializeObject<System.Data.DataTable>(resCont);
                     txtWebServerState.Text = "تمت عملية تحميل البيانات من الخادم";
                     btnLoadData.Enabled = false;
                     btnUpdate.Enabled = true;
