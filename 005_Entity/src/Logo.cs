@@ -1,0 +1,7 @@
+namespace Entity
+{
+    public class Logo
+    {
+        public byte[] Logo_Files { get; set; }
+    }
+}

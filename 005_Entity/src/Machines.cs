@@ -1,0 +1,6 @@
+namespace Entity
+{
+    public class Machines
+    {
+    }
+}

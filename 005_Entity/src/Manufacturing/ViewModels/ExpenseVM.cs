@@ -1,0 +1,7 @@
+namespace Entity.Manufacturing.ViewModels
+{
+    public class ExpenseVM
+    {
+        public decimal Amount { get; set; }
+    }
+}

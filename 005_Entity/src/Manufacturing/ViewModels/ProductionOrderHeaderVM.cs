@@ -1,0 +1,7 @@
+namespace Entity.Manufacturing.ViewModels
+{
+    public class ProductionOrderHeaderVM
+    {
+        public decimal Qty { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Entity.Monitoring
+{
+    public class MonitoringRegistration
+    {
+        public string RegCode { get; set; }
+    }
+}

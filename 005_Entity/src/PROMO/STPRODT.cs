@@ -1,0 +1,8 @@
+namespace Entity.PROMO
+{
+    public class STPRODT
+    {
+        public string ITMCODE { get; set; }
+        public decimal PROPRIC { get; set; }
+    }
+}
