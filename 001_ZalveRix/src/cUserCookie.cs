@@ -40,7 +40,7 @@ namespace ZalveRix
         public static int BR_ID = 0;
         public static IDataBase.IDataBase db ;
         public static User UserObj { get; set; }
-        public static List <AppSetting> GenAppSetting;
+        public static List <Entity.AppSetting> GenAppSetting;
         public static int AppNO    = 1;
 
 
@@ -57,7 +57,7 @@ namespace ZalveRix
         /// </summary>
         public static char Lang = 'A';
         public static char DatType = 'E';
-        public static POCLSPRD Shift { get; set; }
+        public static Entity.POCLSPRD Shift { get; set; }
         public static System.Globalization.CultureInfo Cult;
         private static System.Globalization.UmAlQuraCalendar Hc;
         private static System.Globalization.GregorianCalendar Gr;

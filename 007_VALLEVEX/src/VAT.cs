@@ -5,7 +5,7 @@ namespace VALLEVEX
 {
     public class VAT
     {
-        public static Entity.VAT VATOBJ { get; set; }
+        public static Entity.VAT VATOBJ { get => Entity.VAT.VATOBJ; set => Entity.VAT.VATOBJ = value; }
 
         public static System.Collections.Generic.List<Entity.operations> VATTrans=new List<Entity.operations>();
 

@@ -1,6 +1,5 @@
 using DAL.Accounting;
 using Entity.Accounting;
-using Entity.Sales;
 
 namespace VALLEVEX.Accounting
 {

@@ -2,7 +2,6 @@ using DAL;
 using DAL.Reservation;
 using DBCreator;
 using Entity;
-using Entity.Sales;
 using System;
 using System.Collections.Generic;
 

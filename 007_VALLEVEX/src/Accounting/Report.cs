@@ -1,5 +1,4 @@
 using Entity.Accounting;
-using Entity.ARReports;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -8,6 +8,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
+using AppSetting = VALLEVEX.AppSetting;
+using TransactionsHD = Entity.TransactionsHD;
+using wherehouses = Entity.wherehouses;
 
 namespace ZalveRix.GUI.Transactions
 {
@@ -16,14 +19,14 @@ namespace ZalveRix.GUI.Transactions
         #region Private Dclaration
         private Item ITMDAL = new Item();
         private item ITMOBJ = new item();
-        TransactionsHD HDDAL = new TransactionsHD();
+        DAL.TransactionsHD HDDAL = new DAL.TransactionsHD();
         MaxMin MaxMin;
         TransactionsDT DTDAL = new TransactionsDT();
         List<TransactionDT> SLST = new List<TransactionDT>();
         List<TransactionDT> DLST = new List<TransactionDT>();
         VALLEVEX.Tools.cTools tooObj = new VALLEVEX.Tools.cTools();
         int BOOKNO = 1;
-        wherehouses whDAL = new wherehouses();
+        DAL.wherehouses whDAL = new DAL.wherehouses();
         private item itm = null;
         public int MOVMNT = 22;
         int ISSYEAR = 0;

@@ -9,7 +9,6 @@ using System.Drawing.Printing;
 using VALLEVEX.Tools;
 using Entity;
 using System.Data.SqlClient;
-using Entity.My;
 using System.Net.NetworkInformation;
 using VALLEVEX.Printing.MyClasses;
 

@@ -48,8 +48,8 @@ namespace VALLEVEX.Printing.Invoice
         protected int MAXA4INVLIN;
         protected int A4PHD;
         protected int A4TPMRG;
-        public wherehouses FromWherehouse;
-        public wherehouses ToWherehouse;
+        public Entity.wherehouses FromWherehouse;
+        public Entity.wherehouses ToWherehouse;
         protected Font HeaderFont;
         protected Font BodyFont;
         protected Font TotalsFont;
@@ -203,7 +203,7 @@ namespace VALLEVEX.Printing.Invoice
         public decimal PTotal { get; set; }
         public string User_Full_Name { get; set; }
         public int PageNo { get; set; }
-        public TransactionsHD TrHD { get; set; }
+        public Entity.TransactionsHD TrHD { get; set; }
         public List<TransactionDT> TrDt { get; set; }
         public List<TransactionDT> SITM { get; set; }
         public List<TransactionDT> DITM { get; set; }
@@ -220,7 +220,7 @@ namespace VALLEVEX.Printing.Invoice
         /// </summary>
         protected Image DrawBarcode(string value)
         {
-            Barcode b = new Barcode()
+            BarcodeLib.Barcode b = new BarcodeLib.Barcode()
             {
                 IncludeLabel = false,
                 LabelFont = new Font("", 25, FontStyle.Bold),

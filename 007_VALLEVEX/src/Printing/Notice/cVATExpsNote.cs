@@ -96,7 +96,7 @@ namespace VALLEVEX.Printing.Notice
             cy = DrawTableHeader(e, cy, cols, 26);
             List<object> tdt;
             // Each row's values must be added in the same order as the column indices.
-            foreach (VALLEVEX.Entity.AccVoucher _item in lst)
+            foreach (Entity.AccVoucher _item in lst)
             {
                 tdt = new List<object>();
                 tdt.Add((object)_item.Credit.ToString("n"));

@@ -3,7 +3,6 @@ namespace VALLEVEX.Printing.Reservations
     using VALLEVEX.Infrastructure.Identity;
     using VALLEVEX.Properties;
     using VALLEVEX.Tools;
-    using Entity.Statements;
     using System;
     using System.Drawing;
     using System.Drawing.Printing;

@@ -128,7 +128,7 @@ namespace VALLEVEX.Printing.Reservations
 
         protected Image DrawBarcode(string value)
         {
-            Barcode barcode = new Barcode();
+            BarcodeLib.Barcode barcode = new BarcodeLib.Barcode();
             barcode.IncludeLabel = true;
             barcode.LabelFont = new Font("", 25, FontStyle.Bold);
             barcode.LabelPosition = LabelPositions.BOTTOMCENTER;

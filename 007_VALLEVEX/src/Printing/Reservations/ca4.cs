@@ -141,7 +141,7 @@ namespace VALLEVEX.Printing.Reservations
                     decimal pr= TrDt[prSetting.CurrentLine].ItemPrice;
                     // The unit price includes VAT only when VAT is on and rsinvvp is set. The line
                     // total and PTotal use the same price.
-                    if (VAT.VATOBJ.ISVAT && AppSetting.rsinvvp) pr= VAT.getVATPRIC(pr,TrDt[prSetting.CurrentLine].VAT);
+                    if (VALLEVEX.VAT.VATOBJ.ISVAT && VALLEVEX.AppSetting.rsinvvp) pr= VALLEVEX.VAT.getVATPRIC(pr,TrDt[prSetting.CurrentLine].VAT);
                     else pr= TrDt[prSetting.CurrentLine].ItemPrice;
                     e.Graphics.DrawString(pr.ToString("n"), new Font("Segoe UI", 10),
                         Brushes.Black, 173, y + 4, strCenter);

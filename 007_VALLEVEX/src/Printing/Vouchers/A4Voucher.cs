@@ -1,4 +1,3 @@
-using Entity.Accounting.AssistTool;
 using VellerenModel;
 using System.Drawing.Printing;
 
