@@ -168,7 +168,7 @@ namespace SqlServer
                 Send(new W().Error(18456, 14, "Login failed for user '" + user + "'.").Done(0xFD, 2, 0, 0));
                 return false;
             }
-            db = new Session(file);
+            lock (Server.Gate) db = new Session(file);
             int want = BitConverter.ToInt32(d, 8);
             var w = new W()
                 .Tok(0xE3, new W().B(1).BStr(name == "" ? "master" : name).BStr("master"))

@@ -92,7 +92,7 @@ namespace SqlServer
                 {
                     string u = x.U, k = words[0];
                     bool cut = x.K == 'p' && x.S == ";";
-                    if (x.K == 'w' && Starts.Contains(u) && !(prev == "ON" && (u == "DELETE" || u == "UPDATE")) && !(u == "SET" && (k == "UPDATE" || k == "CREATE" || k == "ALTER")))
+                    if (x.K == 'w' && Starts.Contains(u) && !(prev == "ON" && (u == "DELETE" || u == "UPDATE")) && !(u == "SET" && (k == "UPDATE" || prev == "DELETE" || prev == "UPDATE")))
                         cut = true;
                     if (x.K == 'w' && u == "SELECT" && !Union.Contains(prev) && k != "CREATE" && k != "ALTER")
                         cut = k == "SELECT" || sel || values || k != "INSERT" && k != "WITH";
