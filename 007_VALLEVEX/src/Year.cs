@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using DAL;
 using Entity;
-using Rsd;
 using System.Security;
 using System.Security.Cryptography;
 using VALLEVEX.Security;
