@@ -1,0 +1,27 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using VALLEVEX;
+using Xunit;
+
+namespace ZalveRix.Tests
+{
+    public class VallevexToolsTests
+    {
+        [Fact]
+        public void Cash_drawer_kick_goes_to_the_queue_raw_and_byte_for_byte()
+        {
+            // An lp ahead on PATH keeps what it is given, as the CUPS queue would receive it.
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            File.WriteAllText(Path.Combine(dir, "lp"), "#!/bin/sh\necho \"$@\" > " + dir + "/args\ncat > " + dir + "/data\n");
+            Process.Start("chmod", "+x " + dir + "/lp").WaitForExit();
+            string path = Environment.GetEnvironmentVariable("PATH");
+            Environment.SetEnvironmentVariable("PATH", dir + ":" + path);
+            try { new Terminals { Printer_Name = "POS80" }.Open_Darawers(); }
+            finally { Environment.SetEnvironmentVariable("PATH", path); }
+
+            Assert.Equal("-s -o raw -d POS80", File.ReadAllText(Path.Combine(dir, "args")).Trim());
+            Assert.Equal(new byte[] { 0x1B, (byte)'p', 0x00, 0x19, 0xFF }, File.ReadAllBytes(Path.Combine(dir, "data")));
+        }
+    }
+}
