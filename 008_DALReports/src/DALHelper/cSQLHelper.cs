@@ -31,6 +31,29 @@ namespace DALHelper
             return Fill(name, parameters, CommandType.StoredProcedure);
         }
 
+        /// <summary>Runs an insert, update or delete and returns the rows it touched.</summary>
+        public int executeNonQuery(string sql, List<SqlParameter> parameters)
+        {
+            using (SqlConnection con = new SqlConnection(db.ConnectionString))
+            using (SqlCommand cmd = new SqlCommand(sql, con))
+            {
+                if (parameters != null)
+                    cmd.Parameters.AddRange(parameters.ToArray());
+                con.Open();
+                int n = cmd.ExecuteNonQuery();
+                cmd.Parameters.Clear();
+                return n;
+            }
+        }
+
+        /// <summary>The first column of the first row, or null; an insert ending in
+        /// SELECT SCOPE_IDENTITY() gives the new ID.</summary>
+        public object executeScalar(string sql, List<SqlParameter> parameters)
+        {
+            DataTable dt = executeQuery(sql, parameters);
+            return dt.Rows.Count == 0 || dt.Rows[0].IsNull(0) ? null : dt.Rows[0][0];
+        }
+
         private DataTable Fill(string text, List<SqlParameter> parameters, CommandType type)
         {
             using (SqlConnection con = new SqlConnection(db.ConnectionString))
