@@ -67,6 +67,8 @@ namespace Chilkat
 
         public bool LoadPem(string str) => LoadPem(str, null);
 
+        public bool LoadPemFile(string path) => File.Exists(path) && LoadPem(File.ReadAllText(path), null);
+
         public bool LoadAnyFormat(BinData privKeyData, string password)
         {
             byte[] b = privKeyData.Data.ToArray();

@@ -18,7 +18,7 @@ namespace ZATCA.VALLEVEX
             cert.LoadFromFile(@"C:\Users\devuser\Desktop\MyCert\cert.pem");
             PrivateKey privKey;
             privKey = new PrivateKey();
-            privKey.LoadPem(@"C:\Users\devuser\Desktop\MyCert\ec-secp256k1-priv-key.pem");
+            privKey.LoadPemFile(@"C:\Users\devuser\Desktop\MyCert\ec-secp256k1-priv-key.pem");
             cert.SetPrivateKey(privKey);
             return cert;
         }
@@ -49,7 +49,7 @@ namespace ZATCA.VALLEVEX
             I = cert.LoadFromBase64(cCookies.CCSID.binarySecurityToken);
             PrivateKey privKey;
             privKey = new PrivateKey();
-            privKey.LoadPem(@"C:\Users\devuser\Desktop\MyCert\PriviateKey.pem");
+            privKey.LoadPemFile(@"C:\Users\devuser\Desktop\MyCert\PriviateKey.pem");
             cert.SetPrivateKey(privKey);
             return cert;
         }
@@ -85,7 +85,7 @@ namespace ZATCA.VALLEVEX
             cert.LoadFromFile(cCookies.AppPath + "\\DATA\\cer.pem");
             PrivateKey privKey;
             privKey = new PrivateKey();
-            privKey.LoadPem(cCookies.AppPath + "\\DATA\\key.pem");
+            privKey.LoadPemFile(cCookies.AppPath + "\\DATA\\key.pem");
             cert.SetPrivateKey(privKey);
             return cert;
         }
@@ -115,7 +115,7 @@ namespace ZATCA.VALLEVEX
             cert.LoadFromFile(cCookies.AppPath + _mode + "cert.pem");
             PrivateKey privKey;
             privKey = new PrivateKey();
-            privKey.LoadPem(cCookies.AppPath + "\\ONBOARDING\\key.pem");
+            privKey.LoadPemFile(cCookies.AppPath + "\\ONBOARDING\\key.pem");
             cert.SetPrivateKey(privKey);
             return cert;
         }
