@@ -7,6 +7,7 @@ using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
+using System.Threading.Tasks;
 using Newtonsoft.Json;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.X509;
@@ -56,7 +57,7 @@ namespace ZalveRix.Tests
         public ZatcaCoreTests(ZatcaApiFixture f) { this.f = f; }
 
         /// <summary>CSR.Create from a template, then the compliance CSID from the stand-in.</summary>
-        private Entity_CSR Onboard()
+        private async Task<Entity_CSR> Onboard()
         {
             Chilkat.Xml ext = new Chilkat.Xml { Tag = "set" };
             ext.UpdateChildContent("sequence|sequence|oid", "1.3.6.1.4.1.311.20.2");
@@ -68,8 +69,8 @@ namespace ZalveRix.Tests
             ZATCA.Entity.CSR csr = new ZATCA.VALLEVEX.CSR().Create("PC-7", "Main Branch", "EGS-1", "Riyadh", "399999999900003", "Test Trading", 1);
             using (HttpClient http = new HttpClient())
             {
-                HttpResponseMessage res = http.PostAsync(f.Url + "/compliance", new StringContent(JsonConvert.SerializeObject(new { csr = csr.csr }), Encoding.UTF8, "application/json")).Result;
-                ResponseObject ccsid = JsonConvert.DeserializeObject<ResponseObject>(res.Content.ReadAsStringAsync().Result);
+                HttpResponseMessage res = await http.PostAsync(f.Url + "/compliance", new StringContent(JsonConvert.SerializeObject(new { csr = csr.csr }), Encoding.UTF8, "application/json"));
+                ResponseObject ccsid = JsonConvert.DeserializeObject<ResponseObject>(await res.Content.ReadAsStringAsync());
                 return new Entity_CSR { Csr = csr, Ccsid = ccsid };
             }
         }
@@ -107,9 +108,9 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public void Csr_from_the_template_gets_a_certificate_for_its_key_and_device()
+        public async Task Csr_from_the_template_gets_a_certificate_for_its_key_and_device()
         {
-            Entity_CSR o = Onboard();
+            Entity_CSR o = await Onboard();
 
             Assert.Equal("ISSUED", o.Ccsid.dispositionMessage);
             X509Certificate cert = new X509CertificateParser().ReadCertificate(Convert.FromBase64String(Encoding.ASCII.GetString(Convert.FromBase64String(o.Ccsid.binarySecurityToken))));
@@ -125,9 +126,9 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public void Simplified_invoice_signed_read_back_and_reported_and_a_tampered_copy_refused()
+        public async Task Simplified_invoice_signed_read_back_and_reported_and_a_tampered_copy_refused()
         {
-            Entity_CSR o = Onboard();
+            Entity_CSR o = await Onboard();
             cCookies.CCSID = o.Ccsid;
             string uuid = Guid.NewGuid().ToString();
 
@@ -154,22 +155,22 @@ namespace ZalveRix.Tests
             Assert.Equal(cert.CertificateStructure.SubjectPublicKeyInfo.GetEncoded(), qr[8]);
             Assert.Equal(cert.GetSignature(), qr[9]);
 
-            ZATCA.API.InvoiceResultModel2.Root ok = WebAPI.ReportAsync2(inv).Result;
+            ZATCA.API.InvoiceResultModel2.Root ok = await WebAPI.ReportAsync2(inv);
             Assert.Equal("PASS", ok.validationResults.status);
             Assert.Equal("REPORTED", ok.reportingStatus);
             Assert.Empty(ok.validationResults.errorMessages);
 
             inv.invoice = Convert.ToBase64String(Encoding.UTF8.GetBytes(xml.Replace(">Cups<", ">Mugs<")));
-            ZATCA.API.InvoiceResultModel2.Root bad = WebAPI.ReportAsync2(inv).Result;
+            ZATCA.API.InvoiceResultModel2.Root bad = await WebAPI.ReportAsync2(inv);
             Assert.Equal("NOT_REPORTED", bad.reportingStatus);
             Assert.Equal(new[] { "invalid-invoice-hash", "invoice-digest", "signature", "QRCODE_INVALID" }, bad.validationResults.errorMessages.Select(e => e.code));
             Assert.Equal("ERROR", WebAPI.Msg.validationResults.errorMessages[0].status);
         }
 
         [Fact]
-        public void Standard_invoice_cleared_with_the_authority_QR_and_a_building_number_warning()
+        public async Task Standard_invoice_cleared_with_the_authority_QR_and_a_building_number_warning()
         {
-            Entity_CSR o = Onboard();
+            Entity_CSR o = await Onboard();
             cCookies.CCSID = o.Ccsid;
             cUBL sale = Sale(Guid.NewGuid().ToString(), "12");
             sale.hd.InvType = 'T';
@@ -178,7 +179,7 @@ namespace ZalveRix.Tests
             sale.hd.MOVMNT = 7;
 
             Invoice inv = sale.CreateEInvoice(2024, 7, 1, 18, FirstPIH, 2, 'T', new ZATCA.Entity.CSR { Cer = o.Ccsid.binarySecurityToken, pk = o.Csr.pk });
-            ZATCA.Entity.API.ClearedInvoiceResultModel res = WebAPI.ClearanceAsync2(inv).Result;
+            ZATCA.Entity.API.ClearedInvoiceResultModel res = await WebAPI.ClearanceAsync2(inv);
 
             Assert.Equal("CLEARED", res.clearanceStatus);
             Assert.Equal("PASS", res.validationResults.infoMessages[0].status);
@@ -191,9 +192,9 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public void Onboarding_invoice_signed_with_the_onboarding_folder_passes_the_compliance_check()
+        public async Task Onboarding_invoice_signed_with_the_onboarding_folder_passes_the_compliance_check()
         {
-            Entity_CSR o = Onboard();
+            Entity_CSR o = await Onboard();
             cCookies.CCSID = o.Ccsid;
             Directory.CreateDirectory(cCookies.AppPath + "\\ONBOARDING");
             Chilkat.PrivateKey key = new Chilkat.PrivateKey();
@@ -210,6 +211,22 @@ namespace ZalveRix.Tests
             Assert.Equal("XSD_ZATCA_VALID", msg.validationResults.infoMessages[0].code);
             Assert.Empty(msg.validationResults.errorMessages);
             Assert.Empty(msg.validationResults.warningMessages);
+        }
+
+        [Fact]
+        public async Task Unknown_credentials_get_no_answer_and_a_closed_port_is_unreachable()
+        {
+            Entity_CSR o = await Onboard();
+            cCookies.CCSID = new ResponseObject { binarySecurityToken = o.Ccsid.binarySecurityToken, secret = "not-the-secret" };
+
+            Assert.True(await WebAPI.CanReachZatcaAsync());
+            // a refused sign-in (401) is no answer: the Reporter leaves the invoice to the next pass
+            Assert.Null(await WebAPI.ReportAsync2(new Invoice { invoiceHash = "", uuid = "", invoice = "" }));
+            Assert.Null(WebAPI.Msg);
+
+            WebAPI.URL = "http://127.0.0.1:1/";
+            try { Assert.False(await WebAPI.CanReachZatcaAsync()); }
+            finally { WebAPI.URL = f.Url; }
         }
     }
 }
