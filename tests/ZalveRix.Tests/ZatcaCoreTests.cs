@@ -204,6 +204,8 @@ namespace ZalveRix.Tests
             cert.SetPrivateKey(key);
             File.WriteAllText(cCookies.AppPath + "\\ONBOARDING\\cert.pem", cert.ExportCertPem());
             File.WriteAllText(cCookies.AppPath + "\\ONBOARDING\\key.pem", cert.GetPrivateKeyPem());
+            // the first commit's loader of that folder now reads the key file (LoadPemFile, not LoadPem of the path)
+            Assert.Equal(cert.GetPrivateKeyPem(), Certificate.LoadFromOnBoardingFolder().GetPrivateKeyPem());
 
             ZATCA.API.validationModel msg = Sale(Guid.NewGuid().ToString(), "1234").CreateXML(2024, 3, 1, 19, 'S', FirstPIH, 3, true, true, null);
 
