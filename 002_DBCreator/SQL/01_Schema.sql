@@ -1,7 +1,10 @@
 -- The program's database on SQL Server: tables, views and procedures. Batches end at GO.
 CREATE TABLE UsersTable (
     ID int IDENTITY(1,1) PRIMARY KEY,
-    Full_Name nvarchar(100) NULL
+    Full_Name nvarchar(100) NULL,
+    User_Name nvarchar(50) NOT NULL DEFAULT '',
+    User_Password nvarchar(100) NULL,
+    Box_Acc_ID int NOT NULL DEFAULT 0
 )
 GO
 CREATE TABLE LogActions (
@@ -23,23 +26,56 @@ CREATE TABLE OperationsTable (
     Operation_ID int PRIMARY KEY,
     Operation_Ar_Name nvarchar(100) NULL,
     Operation_Type nvarchar(1) NULL,
-    BOX_Affect nvarchar(1) NULL
+    BOX_Affect nvarchar(1) NULL,
+    Active_Account nvarchar(1) NOT NULL DEFAULT '',
+    ISVAT bit NOT NULL DEFAULT 0,
+    Active bit NOT NULL DEFAULT 1
 )
 GO
 CREATE TABLE AccountsTable (
     Account_ID int IDENTITY(1,1) PRIMARY KEY,
     Account_Number int NOT NULL,
-    Account_Name nvarchar(200) NULL
+    Account_Name nvarchar(200) NULL,
+    Account_Name_En nvarchar(200) NULL,
+    isMain bit NOT NULL DEFAULT 0,
+    levelid int NOT NULL DEFAULT 0,
+    parentid int NOT NULL DEFAULT 0,
+    CR_ALLOW bit NOT NULL DEFAULT 0,
+    CR_LMT decimal(18,3) NOT NULL DEFAULT 0,
+    Account_State nvarchar(1) NULL,
+    VATNO nvarchar(20) NULL,
+    Mobile_Number nvarchar(20) NULL,
+    IdentificationCode nvarchar(10) NULL,
+    BuildingNumber nvarchar(10) NULL,
+    StreetName nvarchar(100) NULL,
+    PlotIdentification nvarchar(10) NULL,
+    CitySubdivisionName nvarchar(100) NULL,
+    PostalZone nvarchar(10) NULL,
+    CityName nvarchar(100) NULL,
+    Address nvarchar(300) NULL
 )
 GO
 CREATE TABLE CustomersTable (
     Customer_ID int IDENTITY(1,1) PRIMARY KEY,
-    Customer_Name nvarchar(200) NULL
+    Customer_Name nvarchar(200) NULL,
+    Customer_Mobile nvarchar(20) NULL,
+    Customer_Address nvarchar(300) NULL,
+    VATNO nvarchar(20) NULL,
+    IdentificationCode nvarchar(10) NOT NULL DEFAULT '',
+    BuildingNumber nvarchar(10) NULL,
+    StreetName nvarchar(100) NULL,
+    PlotIdentification nvarchar(10) NULL,
+    CitySubdivisionName nvarchar(100) NULL,
+    PostalZone nvarchar(10) NULL,
+    CityName nvarchar(100) NULL
 )
 GO
 CREATE TABLE SuppliersTable (
     supplier_id int IDENTITY(1,1) PRIMARY KEY,
-    SupplierName nvarchar(200) NULL
+    SupplierName nvarchar(200) NULL,
+    VATNO nvarchar(20) NULL,
+    SupplierMobile nvarchar(20) NULL,
+    SupplierAddress nvarchar(300) NULL
 )
 GO
 CREATE TABLE TransactionsTable (

@@ -43,9 +43,9 @@ namespace VALLEVEX
         {
             bool rs = false;
             if (FormsLevel[MnuID] <= Current_Copy_Tpye)
-                rs = false;
-            else
                 rs = true;
+            else
+                rs = false;
             return rs ;
         }
 
