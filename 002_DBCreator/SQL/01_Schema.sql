@@ -49,6 +49,7 @@ CREATE TABLE TransactionsTable (
     Book_ID int NOT NULL DEFAULT 1,
     issyear int NOT NULL,
     Transaction_Dates int NOT NULL,
+    shift int NOT NULL DEFAULT 0,
     shiftDAY int NOT NULL DEFAULT 0,
     Curr_DT datetime NULL,
     Tim nvarchar(10) NULL,
@@ -70,7 +71,28 @@ CREATE TABLE TransactionsTable (
     supplier_id int NOT NULL DEFAULT 0,
     yorref nvarchar(50) NULL,
     ourref nvarchar(50) NULL,
-    IsPosted bit NOT NULL DEFAULT 0
+    IsPosted bit NOT NULL DEFAULT 0,
+    VATAMT decimal(18,3) NOT NULL DEFAULT 0,
+    TAX1 decimal(18,3) NOT NULL DEFAULT 0,
+    Cash_Amount decimal(18,3) NOT NULL DEFAULT 0,
+    Card_Amount decimal(18,3) NOT NULL DEFAULT 0,
+    Transfare_Amount decimal(18,3) NOT NULL DEFAULT 0,
+    PAID decimal(18,3) NOT NULL DEFAULT 0,
+    Transfare_Ref nvarchar(50) NULL,
+    InvType nvarchar(1) NULL,
+    UUID nvarchar(50) NULL,
+    Method_ID int NOT NULL DEFAULT 0,
+    Ref_ID int NOT NULL DEFAULT 0,
+    Currency_ID int NOT NULL DEFAULT 0,
+    SALCODE int NOT NULL DEFAULT 0,
+    SALNAME nvarchar(100) NULL,
+    CostCenterNo int NOT NULL DEFAULT 0,
+    ExNote nvarchar(500) NULL,
+    PROCODE nvarchar(50) NULL,
+    PRODESC nvarchar(200) NULL,
+    CarID int NOT NULL DEFAULT 0,
+    DriverID int NOT NULL DEFAULT 0,
+    OrderNo int NOT NULL DEFAULT 0
 )
 GO
 -- One row per side of each transaction: the debit account with Db, the credit account with Cr.
