@@ -92,7 +92,7 @@ namespace ZalveRix.Tests
         [Fact]
         public void Cash_box_summary_ends_with_the_box_total()
         {
-            var lst = rpt.getTransactionsSummary(1, "26,27,3", false, From, To);
+            var lst = rpt.getTransactionsSummary(new DAL.TransactionsHD().getHD(2031, 26, 1, 1).Dt_Account_ID, "26,27,3", false, From, To);
             Assert.Equal("== الصندوق==", Get(lst.Last(), "Tile"));
             Assert.Equal(115m - 23m - 57.5m, (decimal)Get(lst.Last(), "Total"));
         }
@@ -134,7 +134,8 @@ namespace ZalveRix.Tests
         [Fact]
         public void Display_account_prefers_customer_then_supplier_then_the_account()
         {
-            var lst = rpt.getTransAccountsDet("1,3,4,");
+            var hd = new DAL.TransactionsHD();
+            var lst = rpt.getTransAccountsDet(string.Join(",", hd.getHD(2031, 26, 1, 1).Transaction_ID, hd.getHD(2031, 1, 1, 2).Transaction_ID, hd.getHD(2031, 3, 1, 1).Transaction_ID) + ",");
             Assert.Equal(new[] { "Sales", "Customer A", "Supplier B" }, lst.OrderBy(o => (int)Get(o, "ID")).Select(o => Get(o, "Accounts").ToString()));
         }
     }

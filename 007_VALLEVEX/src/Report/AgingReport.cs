@@ -155,8 +155,8 @@ namespace VALLEVEX.Report
         /// <returns>List of Aging Report objects</returns>
         public List<Entity.Reports.AgingReport> Generate_Report()
         {
-            var TRB = new Accounting().ListCustomerWithBalance(ISSYEAR);
-            var ALLTRANS = new Accounting().ListCustomerWithBalanceTransactions(ISSYEAR);
+            var TRB = new DAL.Reports.Statistic.Accounting().ListCustomerWithBalance(ISSYEAR);
+            var ALLTRANS = new DAL.Reports.Statistic.Accounting().ListCustomerWithBalanceTransactions(ISSYEAR);
 
             foreach (DataRow row in TRB.Rows)
             {
