@@ -115,10 +115,10 @@ CREATE TABLE STPRODT (
 GO
 -- Each posted document once under its Cr account and once under its Dt account, at its full value.
 CREATE VIEW QLedger AS
-SELECT Transaction_ID, Cr_Account_ID AS Account_ID, issyear, Transaction_Dates, Operation_ID, Transaction_Amount + VATLIN + TAX1AMT AS Cr, 0 AS Db
+SELECT Transaction_ID, Cr_Account_ID AS Account_ID, Customer_ID, issyear, Transaction_Dates, Operation_ID, Transaction_Amount + VATLIN + TAX1AMT AS Cr, 0 AS Db
 FROM TransactionsTable WHERE IsPosted = 1
 UNION ALL
-SELECT Transaction_ID, Dt_Account_ID, issyear, Transaction_Dates, Operation_ID, 0, Transaction_Amount + VATLIN + TAX1AMT
+SELECT Transaction_ID, Dt_Account_ID, Customer_ID, issyear, Transaction_Dates, Operation_ID, 0, Transaction_Amount + VATLIN + TAX1AMT
 FROM TransactionsTable WHERE IsPosted = 1
 GO
 INSERT INTO UnitsTable (Unit_ID, UnitName, En_UnitName) VALUES (1, N'حبة', 'Piece')

@@ -55,6 +55,16 @@ namespace DAL.Accounting
             return Balance("CONVERT(varchar, A.Account_Number) LIKE @N", Number(Acc.Account_Number, true), SystemType, ISSYEAR);
         }
 
+        /// <summary>
+        /// What the customer has paid in beyond what it took, on the customers' main account: Db
+        /// less Cr of its documents there, as an object with Balance.
+        /// </summary>
+        public object getBalance(int Account_ID, int ISSYEAR, int CustomerID)
+        {
+            DataRow r = Sums("A.Account_ID = @ID AND Q.issyear = @Y AND Q.Customer_ID = @CU", new SqlParameter("@ID", Account_ID), new SqlParameter("@Y", ISSYEAR), new SqlParameter("@CU", CustomerID)).Rows[0];
+            return new { Balance = System.Convert.ToDecimal(r["Db"]) - System.Convert.ToDecimal(r["Cr"]) };
+        }
+
         /// <summary>The opening entries (operation 13) between the dates.</summary>
         public DataTable getAccountOpiningBalance(int AccNo, bool ISMAIN, int FDATE, int TDATE)
         {
