@@ -2,5 +2,7 @@ namespace Entity
 {
     public class Machines
     {
+        public int MCNO { get; set; }
+        public string PC_NO { get; set; }
     }
 }

@@ -1,0 +1,6 @@
+namespace DAL.Reservation
+{
+    public class cReservationHD
+    {
+    }
+}
