@@ -1,4 +1,4 @@
--- E-invoice records, reservations, kitchen printers, fitness, RASD and workstations.
+-- E-invoice records, reservations, kitchen printers, fitness and RASD.
 -- The tax authority's environments: 0 Developer, 1 Simulation, 2 Core; the active one is used.
 CREATE TABLE ZatcaAPI (
     API_ID int PRIMARY KEY,
@@ -97,11 +97,6 @@ CREATE TABLE RSDTransactions (
     XD nvarchar(10) NOT NULL,
     NOTIFICATIONID nvarchar(50) NULL,
     RC nvarchar(10) NULL
-)
-GO
-CREATE TABLE Machines (
-    MCNO int PRIMARY KEY,
-    PC_NO nvarchar(50) NOT NULL
 )
 GO
 INSERT INTO ZatcaAPI (API_ID, API_Desc, ISACTIVE) VALUES (0, N'Developer', 1)

@@ -2,7 +2,5 @@ namespace Entity
 {
     public class Machines
     {
-        public int MCNO { get; set; }
-        public string PC_NO { get; set; }
     }
 }

@@ -9,7 +9,7 @@ using static ZalveRix.Tests.DatabaseFixture;
 namespace ZalveRix.Tests
 {
     /// <summary>
-    /// E-invoice records, fitness, RASD, workstations and manufacturing costs. Rows use the year
+    /// E-invoice records, fitness, RASD and manufacturing costs. Rows use the year
     /// 2032 and machine numbers 70 to 79.
     /// </summary>
     [Collection("db")]
@@ -118,16 +118,6 @@ namespace ZalveRix.Tests
             rsd.Add_Notification((int)Get(lst[0], "TrID"), "N-1", "10201");
             Assert.Equal("06285074002", Get(Assert.Single(rsd.ListOperations(2032, 3, 74)), "GTIN"));
             Assert.Contains(rsd.ListOperations(), x => (string)Get(x, "GTIN") == "06285074002");
-        }
-
-        [Fact]
-        public void A_workstation_registers_with_a_new_machine_number()
-        {
-            int mcno = VALLEVEX.Machines.GenerateMCNO();
-            Assert.Null(VALLEVEX.Machines.getMachineInfo("PC-75"));
-            VALLEVEX.Machines.Register(new Entity.Machines { MCNO = mcno, PC_NO = "PC-75" });
-            Assert.Equal(mcno, VALLEVEX.Machines.getMachineInfo(" PC-75 ").MCNO);
-            Assert.Equal(mcno + 1, VALLEVEX.Machines.GenerateMCNO());
         }
 
         [Fact]
