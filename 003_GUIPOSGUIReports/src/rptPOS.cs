@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using Entity.DTO.Reports;
 using DAL.Reports;
-using GUIPOS.VALLEVEX;
+using cSingletone = ZalveRix.cUserCookie;
 using VALLEVEX.Printing;
 using VALLEVEX.Printing.TablePrinting;
 using VALLEVEX;
@@ -76,14 +76,6 @@ namespace GUIPOS.GUI.Reports
             // before the caption is set because it fills strPeriod and strDay.
             PrePareLang();
             RType = RType; //Default Day
-            if (RType == 1)
-            {
-                this.Text = strPeriod;
-                lblSheft.Text = string.Format(" {0}  {1}", ShftNo, cSingletone.Shift.Shift);
-                lblSheft.Visible = true;
-            }
-            else
-                this.Text = strDay;
         }
 
         /// <summary>
@@ -94,6 +86,14 @@ namespace GUIPOS.GUI.Reports
         /// <param name="e"></param>
         private void rptPOS_Load(object sender, EventArgs e)
         {
+            if (RType == 1)
+            {
+                this.Text = strPeriod;
+                lblSheft.Text = string.Format(" {0}  {1}", ShftNo, cSingletone.Shift.Shift);
+                lblSheft.Visible = true;
+            }
+            else
+                this.Text = strDay;
             lblDate.Text = POSShiftManager.FromShiftDay(cSingletone.Shift.shftDAY.ToString());
             lblMCNO.Text = cSingletone.MCNO;
 
@@ -104,9 +104,9 @@ namespace GUIPOS.GUI.Reports
             // current shift number; the day report passes null there, so it covers every shift of
             // that day.
             if (RType == 1)            
-                RepList = reportDAL.getPOS_CashierSummary(cSingletone.Lang, cSingletone.issyear, cSingletone.Shift.shftDAY, null, null, null, null, cSingletone.MCNO, cSingletone.Shift.Shift);
+                RepList = reportDAL.getPOS_CashierSummary(cSingletone.Lang, cSingletone.Year, cSingletone.Shift.shftDAY, null, null, null, null, cSingletone.MCNO, cSingletone.Shift.Shift);
             else
-                RepList = reportDAL.getPOS_CashierSummary(cSingletone.Lang, cSingletone.issyear, cSingletone.Shift.shftDAY, null, null, null, null, cSingletone.MCNO, null);
+                RepList = reportDAL.getPOS_CashierSummary(cSingletone.Lang, cSingletone.Year, cSingletone.Shift.shftDAY, null, null, null, null, cSingletone.MCNO, null);
 
             Cal_Total(RepList);
 
@@ -175,8 +175,8 @@ namespace GUIPOS.GUI.Reports
         {
             // Print Repot Function
             rptStruct Report = new rptThermalTemplate();
-            ((PrintTable)Report).dg = dtResult;
-            // The title is the form caption that the constructor chose from strPeriod or strDay,
+            ((VALLEVEX.PrintTable)Report).dg = dtResult;
+            // The title is the form caption that Load chose from strPeriod or strDay,
             // so it follows the language set in PrePareLang.
             Report.ReportTitle      = this.Text;
             Report.MCNO             = cSingletone.MCNO;
@@ -184,7 +184,7 @@ namespace GUIPOS.GUI.Reports
             // This gives, for example, " Date  : " followed by the shift-day text shown in
             // lblDate.
             Report.ReportPeriod     = " " + strDate +"  : " + lblDate.Text;
-            Report.PrintingUser     = cSingletone.UserInfo.Full_Name;
+            Report.PrintingUser     = cSingletone.UserObj.Full_Name;
             Report.isTableReport    = AppSetting.thrTbRep;
 
             List<SummaryLine> Lines = new List<SummaryLine>();

@@ -7,6 +7,8 @@ using VALLEVEX;
 using VALLEVEX.Printing;
 using Entity.DTO.POS;
 using Entity.DTO.Reports;
+using cSingleTone = ZalveRix.cUserCookie;
+using TablePrinting = VALLEVEX.Printing.TablePrinting;
 
 namespace POS.Reports
 {
@@ -46,9 +48,9 @@ namespace POS.Reports
             // Passing null as the last argument drops the shift filter, so the query covers every
             // shift of the day.
             if (RType == 1)
-                RepList = reportDAL.getPOS_CashierSummary(cSingleTone.Lang, cSingleTone.ISSYEAR, cSingleTone.Shift.shftDAY, null, null, null, null, cSingleTone.MCNO, cSingleTone.Shift.Shift);
+                RepList = reportDAL.getPOS_CashierSummary(cSingleTone.Lang, cSingleTone.Year, cSingleTone.Shift.shftDAY, null, null, null, null, cSingleTone.MCNO, cSingleTone.Shift.Shift);
             else
-                RepList = reportDAL.getPOS_CashierSummary(cSingleTone.Lang, cSingleTone.ISSYEAR, cSingleTone.Shift.shftDAY, null, null, null, null, cSingleTone.MCNO, null);
+                RepList = reportDAL.getPOS_CashierSummary(cSingleTone.Lang, cSingleTone.Year, cSingleTone.Shift.shftDAY, null, null, null, null, cSingleTone.MCNO, null);
 
             // The totals come from the list itself, not from the grid, so they do not depend on
             // DGFormat hiding columns.
@@ -137,7 +139,7 @@ namespace POS.Reports
                 fnt = boldFont
             });
             rs.SummaryLines = summaryLines;
-            rs.PrintingUser = cSingleTone.UserInfo.Full_Name;
+            rs.PrintingUser = cSingleTone.UserObj.Full_Name;
             rs.Print();
         }
 

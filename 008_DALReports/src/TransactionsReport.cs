@@ -320,10 +320,10 @@ namespace DAL.Reports
             if (ShiftDay)
             {
                 Date = "shiftDAY";
-                // FDATE keeps only its last four digits to match the shiftDAY form; 12345678
-                // becomes 5678. TDate is not cut, so callers pass it in that form already. Year
+                // FDATE keeps only its last six digits to match the shiftDAY form (yyMMdd);
+                // 20310409 becomes 310409. TDate is not cut, so callers pass it in that form already. Year
                 // still comes from the first four digits.
-                FDATE = int.Parse(FDATE.ToString().Substring(4, 4));
+                FDATE = int.Parse(FDATE.ToString().Substring(2, 6));
             }
             string Query = "";
 
