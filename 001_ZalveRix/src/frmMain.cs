@@ -14,6 +14,8 @@ namespace ZalveRix
             Text = "ZalveRix Software";
             WindowState = FormWindowState.Maximized;
             IsMdiContainer = true;
+            mnuMain.Items.Add(new ToolStripMenuItem("النظام", null,
+                new ToolStripMenuItem("تحديث قاعدة البيانات", null, (s, e) => new DBCreator.GUI.frmUpdate { MdiParent = this }.Show())));
             mnuMain.Items.Add(new ToolStripMenuItem("خروج", null, (s, e) => Close()));
             MainMenuStrip = mnuMain;
             Controls.Add(mnuMain);
