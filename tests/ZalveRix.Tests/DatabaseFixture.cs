@@ -7,6 +7,9 @@ using System.Net.Sockets;
 using DBCreator.VALLEVEX;
 using Xunit;
 
+// Windows Forms under Mono is not safe with forms made on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZalveRix.Tests
 {
     /// <summary>
