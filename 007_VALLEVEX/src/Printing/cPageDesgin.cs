@@ -5,7 +5,6 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 using VALLEVEX.Classes.cls;
-using VALLEVEX.DAL;
 using VALLEVEX.Tools;
 
 namespace VALLEVEX.Printing
@@ -340,7 +339,7 @@ namespace VALLEVEX.Printing
 
             // getDiscAmount turns the stored discount into an amount using DISCTYPE, so the row
             // shows money whichever discount type was entered.
-            DiscAmount = VALLEVEX.Tools.InvoiceTools.getDiscAmount(TrHD.DISCTYPE, TrHD.Transaction_Total, TrHD.Transaction_Discount);
+            DiscAmount = InvoiceTools.getDiscAmount(TrHD.DISCTYPE, TrHD.Transaction_Total, TrHD.Transaction_Discount);
 
             e.Graphics.DrawString(TrHD.UserFullName + " :  المستخدم ", new Font("Traditional Arabic", 10), Brushes.Black, 680, _Y, strCenter);
             e.Graphics.DrawString("المجموع قبل الضريبة :" + TrHD.Transaction_Total.ToString("n"), new Font("Traditional Arabic", 12, FontStyle.Bold), Brushes.Black, 200, _Y, strRight);

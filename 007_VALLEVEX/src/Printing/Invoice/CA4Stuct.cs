@@ -1,9 +1,5 @@
-using VALLEVEX.DAL;
-using VALLEVEX.DAL.GSingleTone.Global;
 using VALLEVEX.Printing.Pdf;
 using VALLEVEX.Properties;
-using VALLEVEX.Setting;
-using VALLEVEX.SystemSetting;
 using VALLEVEX.Tools;
 using Entity;
 using Microsoft.Win32;

@@ -10,7 +10,6 @@ using VALLEVEX.Tools;
 using Entity;
 using System.Data.SqlClient;
 using System.Net.NetworkInformation;
-using VALLEVEX.Printing.MyClasses;
 
 
 namespace VALLEVEX.Printing.Invoice

@@ -1,6 +1,5 @@
 namespace VALLEVEX.Printing.Invoice
 {
-    using GeneralLibrary.Printing;
     using System;
     using System.Drawing;
     using System.Drawing.Printing;
@@ -11,6 +10,7 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class ResInvoice3 : c320Struct
     {
+        int whichPart = 1, Y = 0;
         public override void Ar(PrintPageEventArgs e)
         {
             Image HR = Properties.Resources.thrInvRow;

@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using Entity;
 using DAL;
 using VALLEVEX.Tools;
-using static ZATCA.ZATCAHDR;
-using static ZATCA.ZATCAPrint;
 namespace VALLEVEX.Printing.Invoice
 {
     /// <summary>

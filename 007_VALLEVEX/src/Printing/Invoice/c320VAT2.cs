@@ -10,6 +10,7 @@ namespace VALLEVEX.Printing.Invoice
 
     public class c320VAT2 : c320Struct
     {
+        int currentInt = 0, PRStep = 1, HDY = 0;
         /// <summary>
         /// Draws one page per call. The print loop calls it again while HasMorePages is true, so
         /// currentInt, PRStep and HDY carry the position between calls.

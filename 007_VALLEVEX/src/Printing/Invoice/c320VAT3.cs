@@ -8,6 +8,7 @@ namespace VALLEVEX.Printing.Invoice
 {
     public class c320VAT3 : c320Struct
     {
+        int currentInt = 0, PRStep = 1, HDY = 0;
 
         /// <summary>
         /// Draws one page per call. The print loop calls it again while HasMorePages is true, so

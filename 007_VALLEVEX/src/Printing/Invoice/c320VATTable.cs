@@ -12,6 +12,7 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class c320VATTable : c320Struct
     {
+        int i = 0, flage = 1, Y = 0;
         private int NOTVATITMCOUT = 0;
         public override void Ar(PrintPageEventArgs e)
         {

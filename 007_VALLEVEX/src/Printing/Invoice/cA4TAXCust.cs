@@ -5,7 +5,6 @@ using Entity;
 using VALLEVEX.Tools;
 using System.Windows.Forms;
 using System.Drawing.Text;
-using static VALLEVEX.Printing.cPrintInvoice;
 
 namespace VALLEVEX.Printing.Invoice
 {

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using VALLEVEX.Printing;
-using static VALLEVEX.Printing.cPrintInvoice;
 using VALLEVEX.Tools;
 using BarcodeLib;
 

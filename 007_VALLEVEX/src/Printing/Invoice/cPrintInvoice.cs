@@ -1,11 +1,8 @@
 using BarcodeLib;
 using DAL;
 using DAL.Accounting;
-using DAL.Static;
 using VALLEVEX.Printing.TablePrinting;
-using VALLEVEX.Save_PDF;
 using VALLEVEX.Tools;
-using VALLEVEX.Code;
 using Entity;
 using Entity.Accounting;
 using Entity.Restaurants;

@@ -1,5 +1,3 @@
-using VALLEVEX.DAL;
-using VALLEVEX.DAL.GSingleTone.Global;
 using VALLEVEX.Printing.Pdf;
 using VALLEVEX.Tools;
 using Entity;

@@ -14,6 +14,7 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class pelnemex : c320Struct
     {
+        int i = 0, flage = 1, Y = 0;
         private int NOTVATITMCOUT = 0;
 
         public override void Ar(PrintPageEventArgs e)

@@ -2,7 +2,6 @@ namespace VALLEVEX.Printing.Invoice
 {
     using VALLEVEX.Classes;
     using VALLEVEX.Tools;
-    using GeneralLibrary.Printing;
     using System;
     using System.Drawing;
     using System.Drawing.Printing;
@@ -14,6 +13,7 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class pelnemex3 : c320Struct
     {
+        int whichPart = 1;
         private int Y = 0;
 
         private int NOTVATITMCOUT = 0;

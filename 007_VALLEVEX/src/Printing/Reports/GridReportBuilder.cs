@@ -5,6 +5,7 @@ using VALLEVEX.Printing.Core;
 using VALLEVEX.Printing.Reports.PEntity;
 namespace VALLEVEX.Printing.Reports
 {
+    using PrintTable = Core.PrintTable;
     /// <summary>
     /// Converts a DataGridView into a ReportDocument using visible columns only and displayed cell
     /// text, with column widths scaled to a total of 700.

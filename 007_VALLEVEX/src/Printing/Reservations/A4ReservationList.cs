@@ -1,6 +1,5 @@
 namespace VALLEVEX.Printing.Reservations
 {
-    using VALLEVEX.Infrastructure.Identity;
     using VALLEVEX.Properties;
     using VALLEVEX.Tools;
     using System;

@@ -2,7 +2,6 @@ using BarcodeLib;
 using VALLEVEX.Properties;
 using Entity;
 using Entity.Reservations;
-using VellerenModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

@@ -1,7 +1,6 @@
 using BarcodeLib;
 using VALLEVEX.Properties;
 using Entity.Reservations;
-using VellerenModel;
 using System;
 using System.Collections.Generic;
 using System.Data;

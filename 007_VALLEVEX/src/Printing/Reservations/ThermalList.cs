@@ -1,6 +1,5 @@
 using BarcodeLib;
 using Entity.Reservations;
-using VellerenModel;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

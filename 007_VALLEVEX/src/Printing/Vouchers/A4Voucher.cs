@@ -1,4 +1,3 @@
-using VellerenModel;
 using System.Drawing.Printing;
 
 
