@@ -70,6 +70,10 @@ namespace VALLEVEX.Printing
                     _PrintInvoice = getTaxVoucher();
                     break;
             }
+            // The template prints to the printer and copies chosen here.
+            if (_PrintInvoice != null)
+                foreach (string p in new[] { "PrinterName", "copies", "Copies" })
+                    _PrintInvoice.GetType().GetProperty(p)?.SetValue(_PrintInvoice, p == "PrinterName" ? (object)SettObj.PrinterName : SettObj.copies);
             return _PrintInvoice;
         }
 

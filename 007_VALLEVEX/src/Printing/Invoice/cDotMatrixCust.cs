@@ -663,6 +663,7 @@ namespace VALLEVEX.Printing.Invoice
             // PaperSize is given in hundredths of an inch, so this is 8.5 by 11 inches.
             pd.DefaultPageSettings.PaperSize = new PaperSize("A4", 850, 1100);
             prSetting.LinesInPage = MAXA4INVLIN;
+            PageNo = prSetting.GetNumberPages(System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<DataGridViewRow>(dgTransactionDetails.Rows), r => r.Cells[1].Value != null && r.Cells[0].Value.ToString() != ""));
 
             Line_Max_Width_Cols = 2;
         }

@@ -61,6 +61,7 @@ namespace VALLEVEX.Printing.Invoice
                     // price and adds nothing to PTotal.
                     decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out Line_Price);
                     decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out rQty);
+                    decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out VAT_PRC);
                     Net_Total = (Line_Price + End_VAT) * rQty;
                     if (VAT_PRC > 0)
                     {

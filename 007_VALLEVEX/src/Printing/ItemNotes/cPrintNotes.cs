@@ -48,8 +48,8 @@ namespace VALLEVEX.Printing.ItemNotes
             // Uses the same tenths-of-a-millimetre to hundredths-of-an-inch factor as the labels:
             // 500 gives 196.
             return new PaperSize("Notes",
-                  (int)(AppSetting.LDscH * 0.393700787),
-               (int)(AppSetting.LDscW * 0.393700787));
+                  (int)(AppSetting.LDscW * 0.393700787),
+               (int)(AppSetting.LDscH * 0.393700787));
         }
 
         public abstract void Ar(PrintPageEventArgs e);
