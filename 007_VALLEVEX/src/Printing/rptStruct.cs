@@ -262,7 +262,7 @@ namespace VALLEVEX.Printing
                 PgH = pd.DefaultPageSettings.PaperSize.Height;
             }
 
-            dgW = dg.Columns.GetColumnsWidth(DataGridViewElementStates.Visible);
+            dgW = System.Linq.Enumerable.Sum(System.Linq.Enumerable.Cast<DataGridViewColumn>(dg.Columns), c => c.Visible ? c.Width : 0);
             CanvW = PgW - RightMargin - LeftMargin;
 
             // The row count is fixed here for the whole job.

@@ -172,7 +172,7 @@ namespace VALLEVEX.Printing.Vouchers
 			}
 
 
-			dgW = dg.Columns.GetColumnsWidth(DataGridViewElementStates.Visible);
+			dgW = System.Linq.Enumerable.Sum(System.Linq.Enumerable.Cast<DataGridViewColumn>(dg.Columns), c => c.Visible ? c.Width : 0);
 			CanvW = PgW - RightMargin - LeftMargin;
 			getDataGridRowsCount(dg);
 		}
