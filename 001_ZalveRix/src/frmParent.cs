@@ -7,10 +7,12 @@ namespace ZalveRix
     /// <summary>
     /// The base of the entry screens. The toolbar buttons (by their Tag) and F1, F2, F3, F8 run the
     /// screen's FNew, FSave, FEdit and FPrint, as far as the user's permissions on the screen go.
+    /// STSB updates the stock of what the screen saves.
     /// </summary>
     public class frmParent : Form
     {
         bool CanSave, CanEdit, CanPrint;
+        public DAL.STSB STSB = new DAL.STSB();
 
         public frmParent()
         {
