@@ -12,24 +12,191 @@ using System.Threading;
 using System.Windows.Forms;
 using DBCreator.GUI;
 using DBCreator.VALLEVEX;
+using GUIPOS.GUI.Reports;
+using POS.Reports;
 using Xunit;
+using ZalveRix.GUI.Transactions;
 
 namespace ZalveRix.Tests
 {
     /// <summary>
     /// The screens that the main window opens, driven through their own handlers as a user's
-    /// clicks would.
+    /// clicks would. Their documents are of year 2048 on machine 51, warehouses 51 and 52.
     /// </summary>
+    [Collection("db")]
     public class ScreensTests
     {
+        private static bool seeded;
+        private readonly DatabaseFixture f;
+
+        public ScreensTests(DatabaseFixture f)
+        {
+            this.f = f;
+            VALLEVEX.GSingleTone.db = cUserCookie.db = f.db;
+            VALLEVEX.GSingleTone.LANG = 'A';
+            // A company as its settings screen saves it: fax and website filled in.
+            f.Exec("UPDATE CompanyTable SET Compony_Phone2 = N'0110000002', Compony_Fax = N'0110000001', WebSite = N'www.example.com' WHERE Company_No = 1");
+            VALLEVEX.GSingleTone.getCompanyInfo();
+            VALLEVEX.AppSetting.Load_Settings();
+            VALLEVEX.AppSetting.prtdlg = false;
+            VALLEVEX.MCSetting.rptThPrt = "PDF";
+            cUserCookie.componyInfo = new Entity.ComponyInfo { Company_No = 1 };
+            cUserCookie.Year = 2048; cUserCookie.CurrDate = 20480110; cUserCookie.MCNO = "51"; cUserCookie.Lang = 'A';
+            cUserCookie.UserObj = new Entity.User { ID = 1, Full_Name = "admin" };
+            cUserCookie.Shift = new Entity.POCLSPRD { Shift = 1, shftDAY = 480110 };
+            VALLEVEX.cPermissionsTool.UserPermissionList = new DAL.Users().getPermissions(1);
+            lock (typeof(ScreensTests))
+            {
+                if (seeded) return;
+                seeded = true;
+                f.Exec("INSERT INTO Wherehouses (wh_no, wh_desc) VALUES (51, N'WH 51'), (52, N'WH 52')");
+                f.Exec("INSERT INTO ItemsTable (ItemDescription, ItemBPrice) VALUES (N'Screens item', 2.5)");
+                f.Exec("INSERT INTO Barcodes (Item_ID, barcode, Unit_ID, QtyinUnite) SELECT MAX(Item_ID), 'SCR51', 1, 1 FROM ItemsTable");
+                DAL.TransactionsHD hd = new DAL.TransactionsHD();
+                foreach (var t in new[] { new { op = 5, no = 1, amt = 100m, cash = 60m, card = 40m, tr = 0m, shift = 1 },
+                    new { op = 5, no = 2, amt = 50m, cash = 0m, card = 0m, tr = 50m, shift = 1 }, new { op = 6, no = 1, amt = 30m, cash = 0m, card = 0m, tr = 0m, shift = 2 } })
+                    hd.Save(new Entity.TransactionsHD { issyear = 2048, Operation_ID = t.op, Book_ID = 1, Company_No = 1, Transaction_No = t.no, Transaction_Dates = 20480110,
+                        Transaction_Amount = t.amt, Cash_Amount = t.cash, Card_Amount = t.card, Transfare_Amount = t.tr, MCNO = "51", shiftDAY = 480110, shift = t.shift });
+            }
+        }
         private static T Field<T>(object frm, string name)
         {
             return (T)frm.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
         }
 
-        private static void Click(object frm, string handler)
+        private static void Click(object frm, string handler, object sender = null, EventArgs e = null)
         {
-            frm.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+            frm.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { sender, e ?? EventArgs.Empty });
+        }
+
+        private static string[] Totals(Form frm)
+        {
+            return new[] { "txtCashTotal", "txtCardTotal", "txtTransfare", "txtNet" }.Select(n => Field<TextBox>(frm, n).Text).ToArray();
+        }
+
+        // Types into a box and presses Enter on it.
+        private static void Enter(frmTransfare frm, string box, string text, string handler)
+        {
+            TextBox txt = Field<TextBox>(frm, box);
+            txt.Text = text;
+            Click(frm, handler, txt, new KeyEventArgs(Keys.Return));
+        }
+
+        private static void Operation(frmTransfare frm, string button)
+        {
+            frm.Form_Operation(Field<Button>(frm, button), EventArgs.Empty);
+        }
+
+        private static int LastTransfer()
+        {
+            return new DAL.TransactionsHD().getMaxMin(2048, 22, 1, "51", 1).Max;
+        }
+
+        [Fact]
+        public void Transfer_is_entered_saved_browsed_and_its_voucher_printed()
+        {
+            frmTransfare frm = new frmTransfare();
+            frm.Show();
+            Operation(frm, "btnNew");
+            Enter(frm, "txtSWHNO", "51", "Fill_Wherehouse");
+            Enter(frm, "txtDWHNO", "52", "Fill_Wherehouse");
+            Field<TextBox>(frm, "txtTitle").Text = "to the shop";
+            Enter(frm, "txtITMCODE", "SCR51", "txtITMCODE_KeyDown");
+            Enter(frm, "txtITMQTY", "4", "txtITMQTY_KeyDown");
+            Assert.Equal("10.00", Field<TextBox>(frm, "txtTotal").Text);
+            Operation(frm, "btnSave");
+            int no = LastTransfer();
+            Entity.item itm = new DAL.Item().ItemQuery("SCR51");
+            Assert.Equal(new[] { -4m, 4m }, new[] { new DAL.Item().getItemStock(51, itm.ID), new DAL.Item().getItemStock(52, itm.ID) });
+            frm.Close();
+
+            frm = new frmTransfare();
+            frm.Show();
+            Assert.Equal(no.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
+            Assert.Equal(new[] { "51", "52", "to the shop" }, new[] { "txtSWHNO", "txtDWHNO", "txtTitle" }.Select(n => Field<TextBox>(frm, n).Text));
+            Assert.Equal(1, Field<DataGridView>(frm, "dgTransactionsDT").Rows.Count);
+            string pdf = Printed.Pdf(() => Operation(frm, "btnPrint"));
+            Assert.Contains("WH 52:52", pdf);
+            frm.Close();
+        }
+
+        [Fact]
+        public void Transfer_without_lines_is_refused()
+        {
+            int before = LastTransfer();
+            frmTransfare frm = new frmTransfare();
+            frm.Show();
+            Operation(frm, "btnNew");
+            Enter(frm, "txtSWHNO", "51", "Fill_Wherehouse");
+            Enter(frm, "txtDWHNO", "52", "Fill_Wherehouse");
+            Operation(frm, "btnSave");
+            Assert.Equal(before, LastTransfer());
+            frm.Close();
+        }
+
+        [Fact]
+        public void POS_day_and_shift_reports_total_the_payments_and_print_them()
+        {
+            frmDayReport day = new frmDayReport(2);
+            day.Show();
+            Assert.Equal(new[] { "30.00", "40.00", "50.00", "120.00" }, Totals(day));
+            Assert.Contains("120.00", Printed.Pdf(() => Click(day, "btnPrint_Click")));
+            day.Close();
+
+            frmDayReport shift = new frmDayReport(1);
+            shift.Show();
+            Assert.Equal(new[] { "60.00", "40.00", "50.00", "150.00" }, Totals(shift));
+            Assert.Contains("150.00", Printed.Pdf(() => Click(shift, "btnPrint_Click")));
+            shift.Close();
+        }
+
+        [Fact]
+        public void Cashier_summary_of_the_day_and_of_the_shift()
+        {
+            rptPOS day = new rptPOS();
+            day.Show();
+            Assert.Equal("تقرير اليوم", day.Text);
+            Assert.Equal("120.00", Totals(day)[3]);
+            day.Close();
+
+            rptPOS shift = new rptPOS { RType = 1 };
+            shift.Show();
+            Assert.Equal("تقرير الفترة", shift.Text);
+            Assert.Equal(new[] { "60.00", "40.00", "50.00", "150.00" }, Totals(shift));
+            shift.Close();
+        }
+
+        [Fact]
+        public void About_an_unactivated_copy_offers_registration_which_the_API_refuses()
+        {
+            cUserCookie.Activation_Status = false;
+            frmAbout about = new frmAbout();
+            about.Show();
+            Assert.Equal("تسجيل النسخة", Field<Label>(about, "lblRegistration").Text);
+            Assert.False(Field<LinkLabel>(about, "lblContract").Visible);
+            about.Close();
+
+            TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int apiPort = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            Process api = Start("VendorApi", apiPort + " cid ckey \"" + Path.GetTempPath() + "\"");
+            try
+            {
+                Listening(api);
+                cUserCookie.APIURL = "http://127.0.0.1:" + apiPort + "/"; cUserCookie.APIID = "cid"; cUserCookie.APIKey = "ckey";
+                AppSecurity.GUI.frmRegistration reg = new AppSecurity.GUI.frmRegistration();
+                reg.Show();
+                Field<TextBox>(reg, "txtRegCode").Text = "ANY-CODE";
+                Click(reg, "btnRegister_Click");
+                Assert.Equal("عفوا لم يقبل الخادم بيانات التسجيل", Field<Label>(reg, "lblStatus").Text);
+                Assert.False(cUserCookie.Activation_Status);
+                reg.Close();
+            }
+            finally
+            {
+                api.Kill();
+            }
         }
 
         private static Process Start(string exe, string args)

@@ -440,7 +440,7 @@ namespace ZalveRix.GUI.Transactions
             int flag = 0;
             if (DLST == null && DLST.Count == 0)
                 flag++;
-            if (SLST == null && SLST.Count == 0)
+            if (SLST == null || SLST.Count == 0)
                 flag++;
             // Both warehouses must be chosen with non-zero numbers before saving.
             if (sourceWH == null || sourceWH.wh_no == 0)
