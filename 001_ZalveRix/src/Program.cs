@@ -7,7 +7,8 @@ namespace ZalveRix
     static class Program
     {
         /// <summary>
-        /// The shortest start: the connection file, the state holders, then the main window.
+        /// The shortest start: the connection file, the state holders, the settings, the company,
+        /// the licence as the code reads it, the login, then the main window.
         /// </summary>
         [STAThread]
         static void Main()
@@ -20,7 +21,20 @@ namespace ZalveRix
                 MessageBox.Show("لا يوجد ملف اتصال بقاعدة البيانات");
                 return;
             }
-            DAL.cSingletone.db = db;
+            DAL.cSingletone.db = GSingleTone.db = DBCreator.cSingltone.db = cUserCookie.db = db;
+            DBCreator.cSingltone.AppNO = cUserCookie.AppNO;
+            cUserCookie.PCID = cUserCookie.PCNO = SettingsAPI.PCID = Environment.MachineName;
+            AppSetting.Load_Settings();
+            MCSetting.LoadSetting(cUserCookie.PCID);
+            GSingleTone.Company_NO = MCSetting.Company_NO;
+            GSingleTone.LANG = MCSetting.LANG;
+            GSingleTone.getCompanyInfo();
+            cUserCookie.componyInfo = GSingleTone.companyinfo;
+            cUserCookie.CopyType = AFS.Current_Copy_Tpye = AFS.Get_Copy_Type(cUserCookie.PCNO);
+            AFS.getForsmLevels();
+            new Fix().FixYearSec();
+            if (new frmLogin().ShowDialog() != DialogResult.OK)
+                return;
             Application.Run(new frmMain());
         }
     }

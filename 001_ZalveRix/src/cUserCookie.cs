@@ -5,7 +5,6 @@ using Entity;
 using DAL;
 using DBCreator;
 using System.Windows.Forms;
-using DBCreator.Interface;
 using DBCreator.VALLEVEX;
 using IDataBase;
 using Newtonsoft.Json;

@@ -15,19 +15,19 @@ namespace DAL.Accounting
         public cAccounts getAccount(cAccounts acc)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Account_Number", acc.Account_Number) };
-            return Map.First<cAccounts>(helper.executeQuery("select * from AccountsTable where Account_Number = @Account_Number", pl));
+            return DALHelper.RowMap.First<cAccounts>(helper.executeQuery("select * from AccountsTable where Account_Number = @Account_Number", pl));
         }
 
         /// <summary>The account of that ID, or null.</summary>
         public cAccounts getAccount(int Account_ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Account_ID", Account_ID) };
-            return Map.First<cAccounts>(helper.executeQuery("select * from AccountsTable where Account_ID = @Account_ID", pl));
+            return DALHelper.RowMap.First<cAccounts>(helper.executeQuery("select * from AccountsTable where Account_ID = @Account_ID", pl));
         }
 
         public List<cAccounts> ListAll()
         {
-            return Map.List<cAccounts>(helper.executeQuery("select * from AccountsTable order by Account_Number"));
+            return DALHelper.RowMap.ToList<cAccounts>(helper.executeQuery("select * from AccountsTable order by Account_Number"));
         }
     }
 }

@@ -7,7 +7,7 @@ namespace DAL
         /// <summary>The forms-level file, or null.</summary>
         public Entity.AFS Load()
         {
-            return Map.First<Entity.AFS>(helper.executeQuery("select top 1 FL, SH from AFS"));
+            return DALHelper.RowMap.First<Entity.AFS>(helper.executeQuery("select top 1 FL, SH from AFS"));
         }
     }
 }

@@ -17,7 +17,7 @@ namespace DAL
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@PC_NO", PC_NO) };
             DataTable dt = helper.executeQuery("select * from Certificates where PC_NO = @PC_NO", pl);
             IS_OLD_COPY = dt.Rows.Count > 0 && (bool)dt.Rows[0]["OLD_COPY"];
-            return Map.First<Entity.Certificates>(dt);
+            return DALHelper.RowMap.First<Entity.Certificates>(dt);
         }
     }
 }

@@ -10,7 +10,7 @@ namespace DAL
         public Entity.ComponyInfo getCompany(int Company_No)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Company_No", Company_No) };
-            return Map.First<Entity.ComponyInfo>(helper.executeQuery("select * from CompanyTable where Company_No = @Company_No", pl));
+            return DALHelper.RowMap.First<Entity.ComponyInfo>(helper.executeQuery("select * from CompanyTable where Company_No = @Company_No", pl));
         }
     }
 }

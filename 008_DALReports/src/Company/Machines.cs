@@ -13,7 +13,7 @@ namespace DAL
         public Entity.Machines getMachineInfo(string PC_NO)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@PC_NO", PC_NO) };
-            return Map.First<Entity.Machines>(helper.executeQuery("select MCNO, PC_NO from Machines where PC_NO = @PC_NO", pl));
+            return DALHelper.RowMap.First<Entity.Machines>(helper.executeQuery("select MCNO, PC_NO from Machines where PC_NO = @PC_NO", pl));
         }
 
         public void FSave(Entity.Machines obj)

@@ -7,7 +7,7 @@ namespace DAL
         /// <summary>The latest update, or null.</summary>
         public Entity.UpdateFiles getLast()
         {
-            return Map.First<Entity.UpdateFiles>(helper.executeQuery("select top 1 ID, Ver from UpdateFiles order by ID desc"));
+            return DALHelper.RowMap.First<Entity.UpdateFiles>(helper.executeQuery("select top 1 ID, Ver from UpdateFiles order by ID desc"));
         }
     }
 }

@@ -13,13 +13,13 @@ namespace DAL
         public Entity.User Login(string User_Name, string Password)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@User_Name", User_Name), new SqlParameter("@Password", Password) };
-            return Map.First<Entity.User>(helper.executeQuery("select ID, Full_Name, Box_Acc_ID from UsersTable where User_Name = @User_Name and User_Password = @Password", pl));
+            return DALHelper.RowMap.First<Entity.User>(helper.executeQuery("select ID, Full_Name, Box_Acc_ID from UsersTable where User_Name = @User_Name and User_Password = @Password", pl));
         }
 
         public List<Entity.UserPermissions> getPermissions(int User_ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@User_ID", User_ID) };
-            return Map.List<Entity.UserPermissions>(helper.executeQuery("select * from UserPermissions where User_ID = @User_ID", pl));
+            return DALHelper.RowMap.ToList<Entity.UserPermissions>(helper.executeQuery("select * from UserPermissions where User_ID = @User_ID", pl));
         }
     }
 }

@@ -10,18 +10,18 @@ namespace DAL
         /// <summary>The latest year.</summary>
         public Entity.cYear geCurrentYear()
         {
-            return Map.First<Entity.cYear>(helper.executeQuery("select top 1 year, SecCode, CurDt from YearsTable order by year desc"));
+            return DALHelper.RowMap.First<Entity.cYear>(helper.executeQuery("select top 1 year, SecCode, CurDt from YearsTable order by year desc"));
         }
 
         public List<Entity.cYear> lstAllYears()
         {
-            return Map.List<Entity.cYear>(helper.executeQuery("select year, SecCode, CurDt from YearsTable order by year"));
+            return DALHelper.RowMap.ToList<Entity.cYear>(helper.executeQuery("select year, SecCode, CurDt from YearsTable order by year"));
         }
 
         public Entity.cYear geYearData(int year)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@year", year) };
-            return Map.First<Entity.cYear>(helper.executeQuery("select year, SecCode, CurDt from YearsTable where year = @year", pl));
+            return DALHelper.RowMap.First<Entity.cYear>(helper.executeQuery("select year, SecCode, CurDt from YearsTable where year = @year", pl));
         }
 
         public void UpdateSecurity(Entity.cYear yr)

@@ -14,14 +14,14 @@ namespace DAL
         public List<Entity.BuyerIdentification> List(bool Active)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Active", Active) };
-            return Map.List<Entity.BuyerIdentification>(helper.executeQuery("select code, DescAr, DescEn from BuyerIdentification where Active = 1 or @Active = 0", pl));
+            return DALHelper.RowMap.ToList<Entity.BuyerIdentification>(helper.executeQuery("select code, DescAr, DescEn from BuyerIdentification where Active = 1 or @Active = 0", pl));
         }
 
         /// <summary>The kind of that code; an unknown code gives one with no names.</summary>
         public Entity.BuyerIdentification getIdentification(string code)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@code", code) };
-            return Map.First<Entity.BuyerIdentification>(helper.executeQuery("select code, DescAr, DescEn from BuyerIdentification where code = @code", pl)) ?? new Entity.BuyerIdentification();
+            return DALHelper.RowMap.First<Entity.BuyerIdentification>(helper.executeQuery("select code, DescAr, DescEn from BuyerIdentification where code = @code", pl)) ?? new Entity.BuyerIdentification();
         }
     }
 }

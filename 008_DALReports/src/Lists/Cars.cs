@@ -10,7 +10,7 @@ namespace DAL
         public Entity.Cars getCar(int ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@ID", ID) };
-            return Map.First<Entity.Cars>(helper.executeQuery("select CarNumber, CarType from Cars where ID = @ID", pl));
+            return DALHelper.RowMap.First<Entity.Cars>(helper.executeQuery("select CarNumber, CarType from Cars where ID = @ID", pl));
         }
     }
 
@@ -21,7 +21,7 @@ namespace DAL
         public Entity.Drivers getDriver(int ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@ID", ID) };
-            return Map.First<Entity.Drivers>(helper.executeQuery("select DriverName, Phone from Drivers where ID = @ID", pl));
+            return DALHelper.RowMap.First<Entity.Drivers>(helper.executeQuery("select DriverName, Phone from Drivers where ID = @ID", pl));
         }
     }
 }

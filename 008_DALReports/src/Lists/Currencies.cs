@@ -10,7 +10,7 @@ namespace DAL
         public Entity.Currencies getCurrancy(int Currency_ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Currency_ID", Currency_ID) };
-            return Map.First<Entity.Currencies>(helper.executeQuery("select * from Currencies where Currency_ID = @Currency_ID", pl));
+            return DALHelper.RowMap.First<Entity.Currencies>(helper.executeQuery("select * from Currencies where Currency_ID = @Currency_ID", pl));
         }
     }
 }

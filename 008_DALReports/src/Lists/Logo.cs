@@ -11,7 +11,7 @@ namespace DAL
 
         public List<Entity.Logo> List()
         {
-            return Map.List<Entity.Logo>(helper.executeQuery("select Logo_Files from Logo order by ID"));
+            return DALHelper.RowMap.ToList<Entity.Logo>(helper.executeQuery("select Logo_Files from Logo order by ID"));
         }
     }
 }

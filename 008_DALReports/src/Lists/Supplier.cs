@@ -10,7 +10,7 @@ namespace DAL
         public Entity.Supplier getSupplier(int supplier_id)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@supplier_id", supplier_id) };
-            return Map.First<Entity.Supplier>(helper.executeQuery("select * from SuppliersTable where supplier_id = @supplier_id", pl));
+            return DALHelper.RowMap.First<Entity.Supplier>(helper.executeQuery("select * from SuppliersTable where supplier_id = @supplier_id", pl));
         }
     }
 }

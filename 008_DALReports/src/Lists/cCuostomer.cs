@@ -11,7 +11,7 @@ namespace DAL
         public Entity.Customer Find(Entity.Customer filter)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Customer_ID", filter.Customer_ID) };
-            return Map.First<Entity.Customer>(helper.executeQuery("select * from CustomersTable where Customer_ID = @Customer_ID", pl));
+            return DALHelper.RowMap.First<Entity.Customer>(helper.executeQuery("select * from CustomersTable where Customer_ID = @Customer_ID", pl));
         }
     }
 }

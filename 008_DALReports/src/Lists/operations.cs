@@ -11,20 +11,20 @@ namespace DAL
         public Entity.operations getDetails(int Operation_ID)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Operation_ID", Operation_ID) };
-            return Map.First<Entity.operations>(helper.executeQuery(Cols + " where Operation_ID = @Operation_ID", pl));
+            return DALHelper.RowMap.First<Entity.operations>(helper.executeQuery(Cols + " where Operation_ID = @Operation_ID", pl));
         }
 
         /// <summary>The operations that carry VAT.</summary>
         public List<Entity.operations> getVATTransactions()
         {
-            return Map.List<Entity.operations>(helper.executeQuery(Cols + " where ISVAT = 1"));
+            return DALHelper.RowMap.ToList<Entity.operations>(helper.executeQuery(Cols + " where ISVAT = 1"));
         }
 
         /// <summary>With Active, only the operations in use.</summary>
         public List<Entity.operations> List(bool Active)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@Active", Active) };
-            return Map.List<Entity.operations>(helper.executeQuery(Cols + " where Active = 1 or @Active = 0", pl));
+            return DALHelper.RowMap.ToList<Entity.operations>(helper.executeQuery(Cols + " where Active = 1 or @Active = 0", pl));
         }
     }
 }

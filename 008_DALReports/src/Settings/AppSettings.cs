@@ -9,7 +9,7 @@ namespace DAL
 
         public List<Entity.AppSetting> List()
         {
-            return Map.List<Entity.AppSetting>(helper.executeQuery("select SettingName, SettingValue from AppSettings"));
+            return DALHelper.RowMap.ToList<Entity.AppSetting>(helper.executeQuery("select SettingName, SettingValue from AppSettings"));
         }
 
         /// <summary>

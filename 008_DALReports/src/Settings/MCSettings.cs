@@ -16,7 +16,7 @@ namespace DAL
         {
             MCSettings.PCID = PCID;
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@PCID", PCID) };
-            return Map.List<Entity.MCSettings>(helper.executeQuery("select SettingName, SettingValue from MCSettings where PCID = @PCID", pl));
+            return DALHelper.RowMap.ToList<Entity.MCSettings>(helper.executeQuery("select SettingName, SettingValue from MCSettings where PCID = @PCID", pl));
         }
 
         /// <summary>Updates the setting, or adds it when the workstation has none of that name.</summary>

@@ -13,7 +13,7 @@ namespace DAL.Settings
         public List<Entity.Settings.SystemsAccountSettings> List(Entity.Settings.SystemsAccountSettings filter)
         {
             List<SqlParameter> pl = new List<SqlParameter> { new SqlParameter("@System_ID", filter.System_ID) };
-            return Map.List<Entity.Settings.SystemsAccountSettings>(helper.executeQuery("select System_ID, ID, Account_ID from SystemsAccountSettings where System_ID = @System_ID", pl));
+            return DALHelper.RowMap.ToList<Entity.Settings.SystemsAccountSettings>(helper.executeQuery("select System_ID, ID, Account_ID from SystemsAccountSettings where System_ID = @System_ID", pl));
         }
     }
 }
