@@ -17,6 +17,8 @@ namespace ZalveRix
             Size = new System.Drawing.Size(1000, 700);
             WindowState = FormWindowState.Maximized;
             IsMdiContainer = true;
+            mnuMain.Items.Add(new ToolStripMenuItem("النظام", null,
+                new ToolStripMenuItem("تحديث قاعدة البيانات", null, (s, e) => new DBCreator.GUI.frmUpdate { MdiParent = this }.Show())));
             mnuMain.Items.Add(new ToolStripMenuItem("خروج", null, (s, e) => Close()));
             MainMenuStrip = mnuMain;
             stsMain.Items.Add(cUserCookie.componyInfo?.Compony_Name);
