@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Windows.Forms;
 using VALLEVEX;
 
@@ -23,6 +24,9 @@ namespace ZalveRix
             }
             DAL.cSingletone.db = GSingleTone.db = DBCreator.cSingltone.db = cUserCookie.db = db;
             DBCreator.cSingltone.AppNO = cUserCookie.AppNO;
+            cUserCookie.APIURL = ConfigurationManager.AppSettings["APIURL"];
+            cUserCookie.APIID = ConfigurationManager.AppSettings["APIID"];
+            cUserCookie.APIKey = ConfigurationManager.AppSettings["APIKEY"];
             cUserCookie.PCID = cUserCookie.PCNO = SettingsAPI.PCID = Environment.MachineName;
             AppSetting.Load_Settings();
             MCSetting.LoadSetting(cUserCookie.PCID);

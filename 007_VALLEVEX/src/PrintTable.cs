@@ -111,7 +111,7 @@ namespace VALLEVEX
         /// </summary>
         protected int Print_Body(PrintPageEventArgs e, int _y)
         {
-            for (int i = 0; i < ROWSPERPAGE; i++)
+            for (int i = 0; i < ROWSPERPAGE && CINX < RealDataGridRowCount; i++)
             {
                 if (!isEmptyFild(dg.Rows[CINX]))
 
