@@ -54,9 +54,9 @@ namespace ZalveRix.Tests
                 f.Exec("INSERT INTO Barcodes (Item_ID, barcode, Unit_ID, QtyinUnite) SELECT MAX(Item_ID), 'SCR51', 1, 1 FROM ItemsTable");
                 DAL.TransactionsHD hd = new DAL.TransactionsHD();
                 foreach (var t in new[] { new { op = 5, no = 1, amt = 100m, cash = 60m, card = 40m, tr = 0m, shift = 1 },
-                    new { op = 5, no = 2, amt = 50m, cash = 0m, card = 0m, tr = 50m, shift = 1 }, new { op = 6, no = 1, amt = 30m, cash = 0m, card = 0m, tr = 0m, shift = 2 } })
+                    new { op = 5, no = 2, amt = 50m, cash = 0m, card = 0m, tr = 50m, shift = 1 }, new { op = 6, no = 1, amt = 30m, cash = 0m, card = 0m, tr = 0m, shift = 2 }, new { op = 5, no = 3, amt = 7m, cash = 7m, card = 0m, tr = 0m, shift = 0 } })
                     hd.Save(new Entity.TransactionsHD { issyear = 2048, Operation_ID = t.op, Book_ID = 1, Company_No = 1, Transaction_No = t.no, Transaction_Dates = 20480110,
-                        Transaction_Amount = t.amt, Cash_Amount = t.cash, Card_Amount = t.card, Transfare_Amount = t.tr, MCNO = "51", shiftDAY = 480110, shift = t.shift });
+                        Transaction_Amount = t.amt, Cash_Amount = t.cash, Card_Amount = t.card, Transfare_Amount = t.tr, MCNO = "51", shiftDAY = t.shift == 0 ? 480105 : 480110, shift = t.shift });
             }
         }
         private static T Field<T>(object frm, string name)
@@ -164,6 +164,13 @@ namespace ZalveRix.Tests
             Assert.Equal("تقرير الفترة", shift.Text);
             Assert.Equal(new[] { "60.00", "40.00", "50.00", "150.00" }, Totals(shift));
             shift.Close();
+        }
+
+        [Fact]
+        public void Cash_box_summary_of_a_shift_day_keeps_to_that_day()
+        {
+            List<object> rows = new DAL.Reports.TransactionsReport().getTransactionsSummary(0, "5,6", true, 20480110, 480110);
+            Assert.Equal(120m, (decimal)DatabaseFixture.Get(rows.Last(), "Total"));
         }
 
         [Fact]
