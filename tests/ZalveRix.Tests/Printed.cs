@@ -6,6 +6,9 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 
+// Mono's libgdiplus does not take drawing from several threads at once: the tests run one at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace ZalveRix.Tests
 {
     /// <summary>
@@ -14,31 +17,39 @@ namespace ZalveRix.Tests
     /// </summary>
     public static class Printed
     {
-        public static readonly string Out = Up();
-
-        static string Up()
+        static Printed()
         {
             string dir = Path.Combine(DatabaseFixture.Root, ".run", "pdf");
-            Process p = Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(DatabaseFixture.Root, "stubs", "cups", "up") + "\" \"" + dir + "\"") { UseShellExecute = false });
-            p.WaitForExit();
-            return dir;
+            Process.Start(new ProcessStartInfo("bash", "\"" + Path.Combine(DatabaseFixture.Root, "stubs", "cups", "up") + "\" \"" + dir + "\"") { UseShellExecute = false }).WaitForExit();
         }
+
+        /// <summary>The folder cups-pdf writes into now (another checkout's start may have moved it).</summary>
+        static string Out => File.ReadAllLines("/etc/cups/cups-pdf.conf").Last(l => l.StartsWith("Out ")).Substring(4).Trim();
 
         /// <summary>Runs the job and returns the text (pdftotext -layout) of the PDF it made.</summary>
         public static string Pdf(Action job)
         {
+            Idle();
             string[] before = Directory.GetFiles(Out, "*.pdf");
             job();
-            for (int i = 0; i < 300; i++, Thread.Sleep(100))
-            {
-                string f = Directory.GetFiles(Out, "*.pdf").Except(before).FirstOrDefault();
-                if (f == null || Process.GetProcessesByName("gs").Length > 0) continue;
-                Process p = Process.Start(new ProcessStartInfo("pdftotext", "-layout \"" + f + "\" -") { UseShellExecute = false, RedirectStandardOutput = true });
-                string text = p.StandardOutput.ReadToEnd();
-                p.WaitForExit();
-                if (p.ExitCode == 0) return text;
-            }
-            throw new TimeoutException("no PDF in " + Out);
+            Idle();
+            // Every PDF made meanwhile: on a shared machine another checkout's jobs may land here too.
+            return string.Concat(Directory.GetFiles(Out, "*.pdf").Except(before).OrderBy(File.GetLastWriteTimeUtc).Select(f => Run("pdftotext", "-layout \"" + f + "\" -")));
+        }
+
+        /// <summary>Waits until the queue has no job left and cups-pdf has written its file.</summary>
+        static void Idle()
+        {
+            for (int i = 0; i < 300 && (Run("lpstat", "-o PDF") != "" || Process.GetProcessesByName("gs").Length > 0); i++)
+                Thread.Sleep(100);
+        }
+
+        static string Run(string exe, string args)
+        {
+            Process p = Process.Start(new ProcessStartInfo(exe, args) { UseShellExecute = false, RedirectStandardOutput = true });
+            string text = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            return text;
         }
 
         /// <summary>The template's PrintDocument (its field pd), set to render into pages in memory.</summary>

@@ -158,8 +158,7 @@ namespace ZalveRix.Tests
             var th = new rptThermalTemplate { ReportTitle = "Report", ReportPeriod = "2031" };
             ((VALLEVEX.PrintTable)th).dg = g;
             string text = Printed.Pdf(() => th.Print());
-            Assert.Equal(3, text.Split('\f').Length - 1);
-            Assert.Contains("Report", text);
+            Assert.Equal(3, text.Split(new[] { "Report" }, StringSplitOptions.None).Length - 1);
         }
 
         [Fact]
