@@ -91,6 +91,8 @@ namespace VALLEVEX
 
             transactionsHD.Transaction_No = IVNO;
             transactionsHD.Operation_ID = 7;
+            transactionsHD.issyear = ISSYEAR;
+            transactionsHD.Transaction_Dates = ISSDAT;
             transactionsHD.User_ID = hd.User_ID;
             transactionsHD.Transaction_Total = hd.Reservation_Total;
             transactionsHD.Transaction_Discount = hd.Reservation_Discount;

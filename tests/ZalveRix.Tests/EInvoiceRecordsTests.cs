@@ -121,6 +121,36 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
+        public void A_reservation_becomes_a_credit_invoice_with_its_total()
+        {
+            f.Exec("INSERT INTO ReservationsDT (Reservation_No, LNNO, ItemCode, ItemDesc, ItemUnit, ItemQty, ItemPrice, VAT) VALUES (7601, 2, 'R2', 'Chairs', 'Pc', 10, 3, 15), (7601, 1, 'R1', 'Hall', 'Day', 2, 50, 15)");
+            var hd = new Entity.Reservations.cReservationsHD { Reservation_No = 7601, User_ID = 1, Reservation_Total = 130, Reservation_Discount = 10, Reservation_Amount = 120, VATLIN = 18, DISC_TYPE = '=' };
+            List<Entity.Reservations.ReservationsDT> lines = new DAL.Reservation.cReservationDT().find(new Entity.Reservations.ReservationsDT { Reservation_No = 7601 });
+            Assert.Equal(new[] { "R1", "R2" }, lines.Select(x => x.ItemCode));
+            Assert.Equal(130m, VALLEVEX.ReservationsTools.Cal_Total(lines));
+
+            int no = new DAL.TransactionsHD().getNewTransactionNO(new Entity.TransactionsHD { Operation_ID = 7, issyear = 2032, Book_ID = 1, Company_No = 1 });
+            VALLEVEX.ReservationsTools.CreateInvoice(hd, 2032, 20320110, "76", 15);
+            Entity.TransactionsHD inv = new DAL.TransactionsHD().getHD(2032, 7, 1, no);
+            Assert.Equal((130m, 10m, 120m, 18m, 20320110, "76", '='), (inv.Transaction_Total, inv.Transaction_Discount, inv.Transaction_Amount, inv.VATAMT, inv.Transaction_Dates, inv.MCNO, inv.DISCTYPE));
+            List<Entity.TransactionDT> dts = new DAL.TransactionsDT().getTransactionDetails(inv.Transaction_ID);
+            Assert.Equal(new[] { ("R1", 2m, 50m, 1), ("R2", 10m, 3m, 2) }, dts.OrderBy(x => x.INVLN).Select(x => (x.Item_Code, x.Item_qty, x.Item_Price, x.INVLN)));
+            Assert.Equal(130m, dts.Sum(x => x.Item_qty * x.Item_Price));
+        }
+
+        [Fact]
+        public void Reservation_accounts_load_only_when_all_four_are_set()
+        {
+            VALLEVEX.ReservationsTools.Prepare_Rerervtion();
+            Assert.Equal(0, VALLEVEX.ReservationsTools.Box_Account_ID);
+            f.Exec("INSERT INTO SystemsAccountSettings (System_ID, ID, Account_ID) VALUES (2, 1, 701), (2, 2, 702), (2, 3, 703)");
+            Assert.Throws<NullReferenceException>(() => VALLEVEX.ReservationsTools.Prepare_Rerervtion());
+            f.Exec("INSERT INTO SystemsAccountSettings (System_ID, ID, Account_ID) VALUES (2, 4, 704)");
+            VALLEVEX.ReservationsTools.Prepare_Rerervtion();
+            Assert.Equal((701, 702, 703, 704), (VALLEVEX.ReservationsTools.Box_Account_ID, VALLEVEX.ReservationsTools.Sales_Account_ID, VALLEVEX.ReservationsTools.SalesReturn_Account_ID, VALLEVEX.ReservationsTools.Customer_Account_ID));
+        }
+
+        [Fact]
         public void A_bill_of_materials_and_a_production_order_are_costed()
         {
             var bom = new BOMVM
