@@ -51,6 +51,68 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
+        public async System.Threading.Tasks.Task The_monitoring_heartbeat_carries_the_invoice_counts()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            var api = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}/stubs/VendorApi/bin/Debug/VendorApi.exe\" {1} id78 key78 \"{0}/002_DBCreator/SQL\" REG-78", Root, port)) { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                api.StandardOutput.ReadLine();
+                f.Exec("INSERT INTO Certificates (PC_NO, CustID) VALUES ('PC-78', 78)");
+                dal.Save(Row("78", 1, 1, 'S'));
+                Assert.True(new DAL.Monitoring.EInvoice().TryGetInvoiceCounts(out long sent, out long pending));
+
+                var m = new VALLEVEX.Monitoring.SystemMonitoring { PCID = "PC-78" };
+                m.LoadMonitoringConfiguration();
+                foreach (var v in new[] { ("_monitoringApiUrl", "http://127.0.0.1:" + port + "/"), ("_monitoringApiId", "id78"), ("_monitoringApiKey", "key78") })
+                    typeof(VALLEVEX.Monitoring.SystemMonitoring).GetField(v.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(m, v.Item2);
+                await m.SendMonitoringHeartbeatAsync();
+
+                var web = new System.Net.WebClient();
+                web.Headers.Add("ClientId", "id78");
+                web.Headers.Add("ClientKey", "key78");
+                var got = Newtonsoft.Json.Linq.JArray.Parse(web.DownloadString("http://127.0.0.1:" + port + "/_received"));
+                var beat = Newtonsoft.Json.Linq.JObject.Parse((string)got.Single(x => (string)x["Route"] == "POST ClientAppMonitoring")["Body"]);
+                Assert.Equal((78, "PC-78", "REG-78", sent, pending), ((int)beat["CustID"], (string)beat["PCNO"], (string)beat["RegCode"], (long)beat["SentInvoiceCount"], (long)beat["PendingInvoiceCount"]));
+            }
+            finally
+            {
+                api.Kill();
+            }
+        }
+
+        [Fact]
+        public void The_background_check_warns_of_unsent_and_uncleared_invoices()
+        {
+            foreach (var r in new[] { Row("79", 1, 1, 'S'), Row("79", 2, 2, 'S'), Row("79", 3, 3, 'T') })
+            {
+                r.ISSYEAR = 2034;
+                dal.Save(r);
+            }
+            var host = new System.Windows.Forms.Form();
+            host.Show();
+            VALLEVEX.AppSetting.ZATCA = true;
+            try
+            {
+                var t = VALLEVEX.ZATCA.Notifications.StartZatcaBackgroundCheck(2034, 20340110, 0);
+                while (!t.IsCompleted) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                var toast = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(x => x.Controls.Count > 0 && x.Controls[0].Text.Contains("من الفواتير المبسطة"));
+                string text = toast.Controls[0].Text;
+                Assert.Contains("يوجد عدد 2 من الفواتير المبسطة", text);
+                Assert.Contains("يوجد عدد 1 من الفواتير الضريبية", text);
+                toast.Close();
+            }
+            finally
+            {
+                VALLEVEX.AppSetting.ZATCA = false;
+                host.Close();
+            }
+        }
+
+        [Fact]
         public void The_first_previous_invoice_is_the_seed_hash_and_the_chain_follows_the_machine()
         {
             Entity.Zatca.EInvoice pre = dal.getPreviceInvoice(2032, 20320105, "71", "3");
