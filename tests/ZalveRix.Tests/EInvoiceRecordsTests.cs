@@ -9,8 +9,8 @@ using static ZalveRix.Tests.DatabaseFixture;
 namespace ZalveRix.Tests
 {
     /// <summary>
-    /// E-invoice records, fitness, RASD and manufacturing costs. Rows use the year
-    /// 2032 and machine numbers 70 to 79.
+    /// E-invoice records and their monitoring, reservations, fitness, RASD and manufacturing
+    /// costs. Rows use the years 2032 and 2034 and machine numbers 70 to 79.
     /// </summary>
     [Collection("db")]
     public class EInvoiceRecordsTests
@@ -167,6 +167,7 @@ namespace ZalveRix.Tests
             var member = new Entity.Fitness.Members { ID = 702, S_Date = t.AddDays(-90), E_Date = t.AddDays(-10) };
             Assert.True(VALLEVEX.Fitness.Tools.CheckSubscription(member));
             Assert.Equal((0, 15), (VALLEVEX.Fitness.Tools.StopReminig, VALLEVEX.Fitness.Tools.Member_Stop_Days));
+            Assert.False(VALLEVEX.Fitness.Tools.CheckSubscription(new Entity.Fitness.Members { ID = 703, S_Date = t.AddDays(1), E_Date = t.AddDays(30) }));
         }
 
         [Fact]
