@@ -28,7 +28,7 @@ namespace DAL.ZATCA
             List<SqlParameter> pl = new List<SqlParameter>();
             pl.Add(new SqlParameter("@MCNO", MCNO));
             List<Entity.Zatca.EInvoice> lst = Fill(helper.executeQuery("select top 1 * from EInvoice where MCNO = @MCNO order by ICV desc", pl));
-            return lst.Count > 0 ? lst[0] : new Entity.Zatca.EInvoice() { MCNO = MCNO, INVHASH = FirstPIH, ICV = 0 };
+            return lst.Count > 0 ? lst[0] : new Entity.Zatca.EInvoice() { INVHASH = FirstPIH, ICV = 0 };
         }
 
         public void Save(Entity.Zatca.EInvoice obj)
