@@ -6,9 +6,6 @@ using System.Linq;
 using System.Reflection;
 using System.Threading;
 
-// Mono's libgdiplus does not take drawing from several threads at once: the tests run one at a time.
-[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
-
 namespace ZalveRix.Tests
 {
     /// <summary>
