@@ -138,9 +138,9 @@ CREATE TABLE PrinterSettings (
     copies smallint NULL
 )
 GO
-INSERT INTO CompanyTable (Company_No, Compony_Name, Compony_Eng_Name, Compony_Address, Compony_Eng_Address, Compony_Phone1, RegisterNo, Email,
+INSERT INTO CompanyTable (Company_No, Compony_Name, Compony_Eng_Name, Compony_Address, Compony_Eng_Address, Compony_Phone1, Compony_Fax, RegisterNo, Email,
     BuildingNumber, StreetName, StreetNameEn, PlotIdentification, CitySubdivisionName, CitySubdivisionNameEn, PostalZone, CityName, CityNameEn)
-VALUES (1, N'شركة المثال التجارية', N'Example Trading Co.', N'الرياض، حي العليا', N'Al Olaya, Riyadh', N'0110000000', N'1010000000', N'info@example.com',
+VALUES (1, N'شركة المثال التجارية', N'Example Trading Co.', N'الرياض، حي العليا', N'Al Olaya, Riyadh', N'0110000000', N'0110000001', N'1010000000', N'info@example.com',
     N'1234', N'طريق الملك فهد', N'King Fahd Road', N'5678', N'العليا', N'Al Olaya', N'12345', N'الرياض', N'Riyadh')
 GO
 -- The year gets its security code from Fix.FixYearSec at the start.
@@ -157,7 +157,7 @@ INSERT INTO BuyerIdentification (code, DescAr, DescEn) VALUES
 ('IQA', N'الإقامة', N'Iqama'), ('PAS', N'جواز السفر', N'Passport'), ('OTH', N'هوية أخرى', N'Other ID')
 GO
 INSERT INTO PrinterSettings (PrDcTyID, Class, PrinterName, copies) VALUES
-(1, 'VALLEVEX.Printing.Invoice.cA4VAT', 'PDF', 1), (2, 'VALLEVEX.Printing.Lables.c50x25', 'PDF', 1),
+(1, 'VALLEVEX.Printing.Invoice.cA4VAT', 'PDF', 1), (2, 'VALLEVEX.Printing.Lables.c50X25', 'PDF', 1),
 (3, 'VALLEVEX.Printing.Reports.cThermalSummary', 'PDF', 1), (4, 'VALLEVEX.Printing.Notice.C320Notice', 'PDF', 1),
 (5, 'VALLEVEX.Printing.Vouchers.A4Voucher', 'PDF', 1), (6, 'VALLEVEX.Printing.Reservations.cA4', 'PDF', 1),
 (7, 'VALLEVEX.Printing.ItemNotes.Custom', 'PDF', 1), (8, 'VALLEVEX.Printing.Reports.cBoxReportThermalPeper', 'PDF', 1),

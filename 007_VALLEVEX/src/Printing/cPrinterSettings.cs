@@ -313,7 +313,7 @@ namespace VALLEVEX.Printing
             if (resTable.Rows.Count > 0)
             {
                 string printerClass = resTable.Rows[0]["Class"].ToString().Trim();
-                _PrintReport = (Reports.PrintReport)LoadDll.Load("VALLEVEX", printerClass);
+                _PrintReport = (Reports.cReportPrinting)LoadDll.Load("VALLEVEX", printerClass);
                 SettObj.PrinterName = resTable.Rows[0]["PrinterName"].ToString();
             }
             else
