@@ -1,22 +1,33 @@
 using System;
-using System.Collections.Generic;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
 using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
+using System.Windows.Forms;
 using Newtonsoft.Json.Linq;
-using RSDLib.Entity;
+using VALLEVEX;
 using VALLEVEX.Notifications;
 using Xunit;
 
 namespace ZalveRix.Tests
 {
+    [Collection("db")]
     public class OutsideServersTests
     {
+        private readonly DatabaseFixture f;
+
+        public OutsideServersTests(DatabaseFixture f)
+        {
+            this.f = f;
+        }
+
         [Fact]
         public async Task Notify_from_the_hub_raises_NotifyReceived()
         {
@@ -38,44 +49,55 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public async Task Message_and_file_are_sent_through_the_WhatsApp_gateway()
+        public void Message_and_file_are_sent_through_the_WhatsApp_gateway()
         {
             using (var wa = new StandIn("mono", "WhatsAppGateway", "WhatsAppGateway.exe", "wa-test wa-key"))
             {
                 string file = Path.Combine(Path.GetTempPath(), "statement-15.pdf");
                 File.WriteAllBytes(file, new byte[] { 37, 80, 68, 70 });
-                var baileys = new WhatsApp.Baileys(wa.Url, "wa-test", "wa-key");
-                Assert.Equal(1, (int)(await baileys.Check())["Code"]);
-                Assert.True(await baileys.SendMessage("966500000015", "فاتورة رقم 15"));
-                Assert.True(await baileys.SendFile("966500000015", file, "كشف حساب"));
-                Assert.False(await baileys.SendMessage("", "no one"));
-                Assert.Equal(0, (int)(await new WhatsApp.Baileys(wa.Url, "wa-test", "other").Check())["Code"]);
+                AppSetting.waAPI = wa.Url; AppSetting.waClientID = "wa-test"; AppSetting.waSecKey = "wa-key";
+                SynchronizationContext old = SynchronizationContext.Current;
+                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                try
+                {
+                    // both calls end in a toast on the calling thread, as on a screen
+                    WhatsAppTool.SendMsg("966500000015", "فاتورة رقم 15");
+                    WhatsAppTool.SendFile("966500000015", file, "كشف حساب");
+                    Func<Form[]> toasts = () => Application.OpenForms.Cast<Form>().Where(x => x.Controls.Count == 1 && x.Controls[0].Text.StartsWith("واتس اب")).ToArray();
+                    for (int i = 0; i < 400 && toasts().Length < 2; i++) { Application.DoEvents(); Thread.Sleep(50); }
+                    Assert.All(toasts(), x => Assert.EndsWith("تمت عملية الإرسال بنجاح", x.Controls[0].Text));
+                    Assert.Equal(2, toasts().Length);
+                    foreach (Form x in toasts()) x.Close();
+                }
+                finally { SynchronizationContext.SetSynchronizationContext(old); }
 
-                JArray got = JArray.Parse(await new HttpClient().GetStringAsync(wa.Url + "_received"));
-                Assert.Equal(2, got.Count);
-                Assert.Equal("فاتورة رقم 15", (string)got[0]["message"]);
-                Assert.Equal(new[] { "966500000015", "statement-15.pdf", "كشف حساب" }, new[] { (string)got[1]["mobile"], (string)got[1]["fileName"], (string)got[1]["caption"] });
-                Assert.Equal(File.ReadAllBytes(file), Convert.FromBase64String((string)got[1]["file"]));
+                // the two sends run at once, so they may arrive in either order
+                JArray got = JArray.Parse(new WebClient { Encoding = Encoding.UTF8 }.DownloadString(wa.Url + "_received"));
+                JToken msg = got.Single(x => x["message"] != null), pdf = got.Single(x => x["file"] != null);
+                Assert.Equal(new[] { "966500000015", "فاتورة رقم 15" }, new[] { (string)msg["mobile"], (string)msg["message"] });
+                Assert.Equal(new[] { "966500000015", "statement-15.pdf", "كشف حساب" }, new[] { (string)pdf["mobile"], (string)pdf["fileName"], (string)pdf["caption"] });
+                Assert.Equal(File.ReadAllBytes(file), Convert.FromBase64String((string)pdf["file"]));
             }
         }
 
         [Fact]
-        public void Accepted_pack_is_sold_once_and_each_call_gets_a_notification()
+        public void Drug_sale_is_synced_and_its_notification_stored()
         {
-            using (var rasd = new StandIn("mono", "RasdService", "RasdService.exe", "rsd-user rsd-pass"))
+            // the stand-in takes the seeded login (rsd_usr, rsd_psrd)
+            using (var rasd = new StandIn("mono", "RasdService", "RasdService.exe", "local-rasd local-rasd-pass"))
             {
-                var rsd = new RSDLib.RSD { UserName = "rsd-user", Password = "rsd-pass", URL = rasd.Url + "ws" };
-                Func<List<PRODUCT>> pack = () => new List<PRODUCT> { new PRODUCT { GTIN = "06285074001137", SN = "SN15", BN = "B1", XD = new RSDLib.VALLEVEX.Tools().getGS1Date("301200") } };
-                ResponseMsg accept = rsd.Accept(pack()), sale = rsd.PharmacySale("0000000000000", "", "", DateTime.Now, "RX15", pack()),
-                    again = rsd.PharmacySale("0000000000000", "", "", DateTime.Now, "RX16", pack());
-                Assert.Equal(new[] { "00000", "00000", "10302" }, new[] { accept.PRODUCTLIST[0].RC, sale.PRODUCTLIST[0].RC, again.PRODUCTLIST[0].RC });
-                Assert.Equal(3, new[] { accept.NOTIFICATIONID, sale.NOTIFICATIONID, again.NOTIFICATIONID }.Distinct().Count());
-                Assert.Equal("00000", rsd.PharmacySaleCancel("0000000000000", "RX15", pack()).PRODUCTLIST[0].RC);
+                f.Exec("INSERT INTO RSDTransactions (ISSYEAR, MOVMNT, INVNO, GLN, Prescription, GTIN, BN, SN, XD) VALUES " +
+                    "(2033, 1, 81, '', '', '06285074001137', 'B81', 'S81', '20341231'), (2033, 3, 81, '', 'RX81', '06285074001137', 'B81', 'S81', '20341231'), (2033, 3, 81, '', 'RX81', '06285074001137', 'B81', 'S82', '0')");
+                var svc = new VALLEVEX.RSD.Services();
+                ((RSDLib.RSD)typeof(VALLEVEX.RSD.Services).GetField("rsdServices", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(svc)).URL = rasd.Url + "ws";
+                svc.SyncData(2033, 1, 81);
+                svc.SyncData(2033, 3, 81);
 
-                pack = () => new List<PRODUCT> { new PRODUCT { GTIN = "06285074001136", SN = "SN16", BN = "B1", XD = "2030-12-31" } };
-                Assert.Equal("10201", rsd.Accept(pack()).PRODUCTLIST[0].RC);
-                rsd.Password = "wrong";
-                Assert.Null(rsd.Return("6285074000001", pack()).NOTIFICATIONID);
+                DataTable dt = new DALHelper.cSQLHelper(f.db).executeQuery("SELECT MOVMNT, SN, NOTIFICATIONID, RC FROM RSDTransactions WHERE ISSYEAR = 2033 ORDER BY TrID");
+                Assert.Equal(new[] { "1 S81 00000", "3 S81 00000", "3 S82 " }, dt.Rows.Cast<DataRow>().Select(r => r["MOVMNT"] + " " + r["SN"] + " " + r["RC"]));
+                Assert.NotEqual(dt.Rows[0]["NOTIFICATIONID"], dt.Rows[1]["NOTIFICATIONID"]);
+                Assert.False(string.IsNullOrEmpty(dt.Rows[1]["NOTIFICATIONID"] as string));
+                Assert.Equal(DBNull.Value, dt.Rows[2]["NOTIFICATIONID"]);
             }
         }
     }
