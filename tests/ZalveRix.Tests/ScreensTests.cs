@@ -34,8 +34,6 @@ namespace ZalveRix.Tests
             this.f = f;
             VALLEVEX.GSingleTone.db = cUserCookie.db = f.db;
             VALLEVEX.GSingleTone.LANG = 'A';
-            // A company as its settings screen saves it: fax and website filled in.
-            f.Exec("UPDATE CompanyTable SET Compony_Phone2 = N'0110000002', Compony_Fax = N'0110000001', WebSite = N'www.example.com' WHERE Company_No = 1");
             VALLEVEX.GSingleTone.getCompanyInfo();
             VALLEVEX.AppSetting.Load_Settings();
             VALLEVEX.AppSetting.prtdlg = false;
