@@ -57,6 +57,7 @@ namespace ZalveRix.Tests
                         Transaction_Amount = t.amt, Cash_Amount = t.cash, Card_Amount = t.card, Transfare_Amount = t.tr, MCNO = "51", shiftDAY = t.shift == 0 ? 480105 : 480110, shift = t.shift });
             }
         }
+
         private static T Field<T>(object frm, string name)
         {
             return (T)frm.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(frm);
