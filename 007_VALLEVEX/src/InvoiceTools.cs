@@ -556,8 +556,8 @@ namespace VALLEVEX
                             if (ACCBLC != null) //رصيد العميل
                                 Amt = ACCBLC.Debit - ACCBLC.Credit;
                             // The check uses the balance after this invoice. With limit 1000, a
-                            // balance of -1200 plus InvTotal 300 gives -900, which is allowed.
-                            Amt = Amt + InvTotal;
+                            // balance of -800 less InvTotal 300 gives -1100, which is refused.
+                            Amt = Amt - InvTotal;
                             if (Amt != 0 && (Acc.CR_LMT * -1) >= Amt)
                                 Active = false;
                             else

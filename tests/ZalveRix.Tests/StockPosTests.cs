@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Windows.Forms;
 using DAL;
 using Entity;
 using Xunit;
@@ -22,6 +23,8 @@ namespace ZalveRix.Tests
         public StockPosTests(DatabaseFixture f)
         {
             this.f = f;
+            VALLEVEX.GSingleTone.db = f.db;
+            VALLEVEX.AppSetting.Load_Settings();
         }
 
         private int Save(int year, int op, int no, int date, decimal amount, int dt = 0, int cr = 0, bool posted = true, string mcno = "9", int day = 0, int shift = 0)
@@ -73,6 +76,19 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
+        public void Stock_check_refuses_more_than_the_warehouse_holds()
+        {
+            item cheese = new Item().ItemQuery("10001");
+            int rc = Save(2044, 18, 1, 20440110, 0);
+            dtDal.Save(new TransactionDT { Transaction_ID = rc, Operation_ID = 18, ISSYEAR = 2044, Item_ID = cheese.ID, Item_Code = "10001", Item_qty = 7.5m, Unit_Qty = 1, WH_NO = 1 });
+            new STSB { INVNO = 1, ISSYEAR = 2044, MOVMNT = 18 }.UpdateStock();
+            VALLEVEX.AppSetting.ZEROSTOCK = true;
+            Assert.True(VALLEVEX.InvoiceTools.CheckStock(3, cheese.ID, 1, 7.5m));
+            Assert.False(VALLEVEX.InvoiceTools.CheckStock(3, cheese.ID, 1, 8));
+            Assert.False(VALLEVEX.InvoiceTools.CheckStock(7, cheese.ID, 2, 1));
+        }
+
+        [Fact]
         public void Cashier_summary_of_a_shift_day_gives_cash_card_and_transfer()
         {
             hdDal.Save(new Entity.TransactionsHD { issyear = 2041, Operation_ID = 5, Transaction_No = 1, Transaction_Dates = 20410410, Transaction_Amount = 100, Cash_Amount = 60, Card_Amount = 40, MCNO = "7", shiftDAY = 410410, shift = 1, Book_ID = 1, Company_No = 1 });
@@ -90,6 +106,22 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
+        public void Shift_is_opened_at_login_and_validated_until_its_business_day_ends()
+        {
+            VALLEVEX.AppSetting.POAUTOSFT = true;
+            DateTime now = new DateTime(2044, 3, 1, 10, 0, 0);
+            var r = VALLEVEX.POSShiftManager.PrepareLoginShift(41, 20440301, 2043, now);
+            Assert.True(r.Success);
+            Assert.Equal(new[] { 1, 440301, 2044, 20440301 }, new[] { r.Shift, r.ShiftDay, r.ShiftYear, r.ShiftIssueDate });
+            Assert.Equal(1, VALLEVEX.POSShiftManager.PrepareLoginShift(41, 20440301, 2043, now.AddHours(5)).Shift);
+            Assert.True(VALLEVEX.POSShiftManager.ValidateCurrentShift(41, 2044, 440301, 1, now.AddHours(16)).Success);
+            Assert.False(VALLEVEX.POSShiftManager.ValidateCurrentShift(41, 2044, 440301, 1, now.AddDays(1)).Success);
+            var next = VALLEVEX.POSShiftManager.PrepareLoginShift(41, 20440302, 2044, now.AddDays(1));
+            Assert.Equal(new[] { 1, 440302 }, new[] { next.Shift, next.ShiftDay });
+            Assert.Null(new DAL.POCLSPRD().getShift(2044, 440301, 41, -1));
+        }
+
+        [Fact]
         public void Active_promotion_overrides_the_sales_and_minimum_price()
         {
             f.Exec("INSERT INTO STPROHD (PRODESC, FDATE, TDATE) VALUES ('week', @p0, @p1)", Day(1), Day(-1));
@@ -103,6 +135,43 @@ namespace ZalveRix.Tests
             item water = new Item().ItemQuery("6281000000011");
             VALLEVEX.PROMO.getPromo(water);
             Assert.Equal(1m, water.SalesPrice);
+        }
+
+        [Fact]
+        public void Scale_barcode_gives_the_item_and_the_weighed_quantity()
+        {
+            item itm = new VALLEVEX.ITEMS().getItem("5510001080007", 1);
+            Assert.Equal("جبن أبيض", itm.ItemDescription);
+            Assert.Equal(2m, itm.ITMQTY);
+        }
+
+        [Fact]
+        public void Posted_document_is_reported_and_locked_for_editing()
+        {
+            int posted = Save(2044, 3, 5, 20440105, 10);
+            Save(2044, 3, 6, 20440105, 10, posted: false);
+            VALLEVEX.AppSetting.pvedpst = true;
+            Assert.False(VALLEVEX.TransactionsTool.Can_Edit(2044, posted));
+            Assert.True(VALLEVEX.TransactionsTool.Can_Edit(2044, 3, 1, 6));
+            ToolStripStatusLabel lbl = new ToolStripStatusLabel();
+            VALLEVEX.TransactionsTool.JLPostingStatus(lbl, hdDal.getJLPosted(2044, 3, 1, 5));
+            Assert.Equal("مرحلة", lbl.Text);
+        }
+
+        [Fact]
+        public void New_account_number_follows_the_last_child_of_its_parent()
+        {
+            f.Exec("INSERT INTO AccountsTable (Account_Number, Account_Name, isMain, levelid) VALUES (8000, 'Assets 8', 1, 1)");
+            int p = Account(8000);
+            f.Exec("INSERT INTO AccountsTable (Account_Number, Account_Name, isMain, levelid, parentid) VALUES (8100, 'Cash 8', 1, 2, @p0), (8200, 'Banks 8', 1, 2, @p0)", p);
+            f.Exec("INSERT INTO AccountsTable (Account_Number, Account_Name, levelid, parentid) VALUES (8101, 'Box 8', 3, @p0)", Account(8100));
+            VALLEVEX.AppSetting.TrAccLn = 4;
+            var chart = new VALLEVEX.Accounting.cAccounts("Co");
+            Assert.Equal(8300, chart.GenerateAccountNumber(p, true, 2));
+            Assert.Equal(8102, chart.GenerateAccountNumber(Account(8100), false, 3));
+            Assert.Equal(8210, chart.GenerateAccountNumber(Account(8200), true, 3));
+            Save(2044, 5, 8, 20440108, 50, cr: Account(8101));
+            Assert.Equal(50m, chart.getAccountBalance(chart.getAccountsByID(p), 2044));
         }
 
         [Fact]
