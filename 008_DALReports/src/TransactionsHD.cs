@@ -78,7 +78,7 @@ namespace DAL
         /// <summary>The documents of an operation and book that refer to Ref_ID.</summary>
         public List<Entity.TransactionsHD> getHDByRef(int ISSYEAR, int MOVMNT, int BOOK, int Ref_ID)
         {
-            return RowMap.ToList<Entity.TransactionsHD>(helper.executeQuery(Select + "T.issyear = @Y AND T.Operation_ID = @M AND T.Book_ID = @B AND T.Ref_ID = @R ORDER BY T.Transaction_No",
+            return RowMap.ToList<Entity.TransactionsHD>(helper.executeQuery(Select + "T.issyear = @Y AND T.Operation_ID = @M AND T.Book_ID = @B AND T.Ref_ID = @R ORDER BY T.Transaction_No, T.Transaction_ID",
                 new List<SqlParameter> { new SqlParameter("@Y", ISSYEAR), new SqlParameter("@M", MOVMNT), new SqlParameter("@B", BOOK), new SqlParameter("@R", Ref_ID) }));
         }
 
