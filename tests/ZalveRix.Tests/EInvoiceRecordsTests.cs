@@ -9,8 +9,8 @@ using static ZalveRix.Tests.DatabaseFixture;
 namespace ZalveRix.Tests
 {
     /// <summary>
-    /// E-invoice records, fitness, RASD and manufacturing costs. Rows use the year
-    /// 2032 and machine numbers 70 to 79.
+    /// E-invoice records and their monitoring, reservations, fitness, RASD and manufacturing
+    /// costs. Rows use the years 2032 and 2034 and machine numbers 70 to 79.
     /// </summary>
     [Collection("db")]
     public class EInvoiceRecordsTests
@@ -48,6 +48,68 @@ namespace ZalveRix.Tests
             Assert.True(dal.getEInvoice(2032, 3, 20320105, 70, 1).STATUS);
             Assert.True(mon.TryGetInvoiceCounts(out long sent2, out long pending2));
             Assert.Equal((sent0 + 1, pending0), (sent2, pending2));
+        }
+
+        [Fact]
+        public async System.Threading.Tasks.Task The_monitoring_heartbeat_carries_the_invoice_counts()
+        {
+            var l = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            var api = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}/stubs/VendorApi/bin/Debug/VendorApi.exe\" {1} id78 key78 \"{0}/002_DBCreator/SQL\" REG-78", Root, port)) { UseShellExecute = false, RedirectStandardOutput = true });
+            try
+            {
+                api.StandardOutput.ReadLine();
+                f.Exec("INSERT INTO Certificates (PC_NO, CustID) VALUES ('PC-78', 78)");
+                dal.Save(Row("78", 1, 1, 'S'));
+                Assert.True(new DAL.Monitoring.EInvoice().TryGetInvoiceCounts(out long sent, out long pending));
+
+                var m = new VALLEVEX.Monitoring.SystemMonitoring { PCID = "PC-78" };
+                m.LoadMonitoringConfiguration();
+                foreach (var v in new[] { ("_monitoringApiUrl", "http://127.0.0.1:" + port + "/"), ("_monitoringApiId", "id78"), ("_monitoringApiKey", "key78") })
+                    typeof(VALLEVEX.Monitoring.SystemMonitoring).GetField(v.Item1, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(m, v.Item2);
+                await m.SendMonitoringHeartbeatAsync();
+
+                var web = new System.Net.WebClient();
+                web.Headers.Add("ClientId", "id78");
+                web.Headers.Add("ClientKey", "key78");
+                var got = Newtonsoft.Json.Linq.JArray.Parse(web.DownloadString("http://127.0.0.1:" + port + "/_received"));
+                var beat = Newtonsoft.Json.Linq.JObject.Parse((string)got.Single(x => (string)x["Route"] == "POST ClientAppMonitoring")["Body"]);
+                Assert.Equal((78, "PC-78", "REG-78", sent, pending), ((int)beat["CustID"], (string)beat["PCNO"], (string)beat["RegCode"], (long)beat["SentInvoiceCount"], (long)beat["PendingInvoiceCount"]));
+            }
+            finally
+            {
+                api.Kill();
+            }
+        }
+
+        [Fact]
+        public void The_background_check_warns_of_unsent_and_uncleared_invoices()
+        {
+            foreach (var r in new[] { Row("79", 1, 1, 'S'), Row("79", 2, 2, 'S'), Row("79", 3, 3, 'T') })
+            {
+                r.ISSYEAR = 2034;
+                dal.Save(r);
+            }
+            var host = new System.Windows.Forms.Form();
+            host.Show();
+            VALLEVEX.AppSetting.ZATCA = true;
+            try
+            {
+                var t = VALLEVEX.ZATCA.Notifications.StartZatcaBackgroundCheck(2034, 20340110, 0);
+                while (!t.IsCompleted) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+                var toast = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Single(x => x.Controls.Count > 0 && x.Controls[0].Text.Contains("من الفواتير المبسطة"));
+                string text = toast.Controls[0].Text;
+                Assert.Contains("يوجد عدد 2 من الفواتير المبسطة", text);
+                Assert.Contains("يوجد عدد 1 من الفواتير الضريبية", text);
+                toast.Close();
+            }
+            finally
+            {
+                VALLEVEX.AppSetting.ZATCA = false;
+                host.Close();
+            }
         }
 
         [Fact]
@@ -105,6 +167,7 @@ namespace ZalveRix.Tests
             var member = new Entity.Fitness.Members { ID = 702, S_Date = t.AddDays(-90), E_Date = t.AddDays(-10) };
             Assert.True(VALLEVEX.Fitness.Tools.CheckSubscription(member));
             Assert.Equal((0, 15), (VALLEVEX.Fitness.Tools.StopReminig, VALLEVEX.Fitness.Tools.Member_Stop_Days));
+            Assert.False(VALLEVEX.Fitness.Tools.CheckSubscription(new Entity.Fitness.Members { ID = 703, S_Date = t.AddDays(1), E_Date = t.AddDays(30) }));
         }
 
         [Fact]
@@ -118,6 +181,36 @@ namespace ZalveRix.Tests
             rsd.Add_Notification((int)Get(lst[0], "TrID"), "N-1", "10201");
             Assert.Equal("06285074002", Get(Assert.Single(rsd.ListOperations(2032, 3, 74)), "GTIN"));
             Assert.Contains(rsd.ListOperations(), x => (string)Get(x, "GTIN") == "06285074002");
+        }
+
+        [Fact]
+        public void A_reservation_becomes_a_credit_invoice_with_its_total()
+        {
+            f.Exec("INSERT INTO ReservationsDT (Reservation_No, LNNO, ItemCode, ItemDesc, ItemUnit, ItemQty, ItemPrice, VAT) VALUES (7601, 2, 'R2', 'Chairs', 'Pc', 10, 3, 15), (7601, 1, 'R1', 'Hall', 'Day', 2, 50, 15)");
+            var hd = new Entity.Reservations.cReservationsHD { Reservation_No = 7601, User_ID = 1, Reservation_Total = 130, Reservation_Discount = 10, Reservation_Amount = 120, VATLIN = 18, DISC_TYPE = '=' };
+            List<Entity.Reservations.ReservationsDT> lines = new DAL.Reservation.cReservationDT().find(new Entity.Reservations.ReservationsDT { Reservation_No = 7601 });
+            Assert.Equal(new[] { "R1", "R2" }, lines.Select(x => x.ItemCode));
+            Assert.Equal(130m, VALLEVEX.ReservationsTools.Cal_Total(lines));
+
+            int no = new DAL.TransactionsHD().getNewTransactionNO(new Entity.TransactionsHD { Operation_ID = 7, issyear = 2032, Book_ID = 1, Company_No = 1 });
+            VALLEVEX.ReservationsTools.CreateInvoice(hd, 2032, 20320110, "76", 15);
+            Entity.TransactionsHD inv = new DAL.TransactionsHD().getHD(2032, 7, 1, no);
+            Assert.Equal((130m, 10m, 120m, 18m, 20320110, "76", '='), (inv.Transaction_Total, inv.Transaction_Discount, inv.Transaction_Amount, inv.VATAMT, inv.Transaction_Dates, inv.MCNO, inv.DISCTYPE));
+            List<Entity.TransactionDT> dts = new DAL.TransactionsDT().getTransactionDetails(inv.Transaction_ID);
+            Assert.Equal(new[] { ("R1", 2m, 50m, 1), ("R2", 10m, 3m, 2) }, dts.OrderBy(x => x.INVLN).Select(x => (x.Item_Code, x.Item_qty, x.Item_Price, x.INVLN)));
+            Assert.Equal(130m, dts.Sum(x => x.Item_qty * x.Item_Price));
+        }
+
+        [Fact]
+        public void Reservation_accounts_load_only_when_all_four_are_set()
+        {
+            VALLEVEX.ReservationsTools.Prepare_Rerervtion();
+            Assert.Equal(0, VALLEVEX.ReservationsTools.Box_Account_ID);
+            f.Exec("INSERT INTO SystemsAccountSettings (System_ID, ID, Account_ID) VALUES (2, 1, 701), (2, 2, 702), (2, 3, 703)");
+            Assert.Throws<NullReferenceException>(() => VALLEVEX.ReservationsTools.Prepare_Rerervtion());
+            f.Exec("INSERT INTO SystemsAccountSettings (System_ID, ID, Account_ID) VALUES (2, 4, 704)");
+            VALLEVEX.ReservationsTools.Prepare_Rerervtion();
+            Assert.Equal((701, 702, 703, 704), (VALLEVEX.ReservationsTools.Box_Account_ID, VALLEVEX.ReservationsTools.Sales_Account_ID, VALLEVEX.ReservationsTools.SalesReturn_Account_ID, VALLEVEX.ReservationsTools.Customer_Account_ID));
         }
 
         [Fact]
