@@ -27,6 +27,13 @@ namespace ZalveRix.Tests
             AppSetting.Load_Settings();
         }
 
+        /// <summary>Closes the toasts this thread showed, so that no window outlives its test.</summary>
+        public static void CloseToasts()
+        {
+            foreach (Form t in Application.OpenForms.Cast<Form>().Where(x => x.TopMost && x.FormBorderStyle == FormBorderStyle.None).ToList())
+                t.Close();
+        }
+
         private int Doc(int op, int no, int date, decimal amount, int dt = 0, int cr = 0, int cust = 0)
         {
             return hdDal.Save(new Entity.TransactionsHD { issyear = date / 10000, Operation_ID = op, Book_ID = 1, Company_No = 1, Transaction_No = no, Transaction_Dates = date,
@@ -107,6 +114,7 @@ namespace ZalveRix.Tests
             Assert.True(InvoiceTools.CheckStock(3, 3, 1, 100));
             AppSetting.ZEROSTOCK = false;
             Assert.True(InvoiceTools.CheckStock(3, new item { Stock = 0 }, 6));
+            CloseToasts();
 
             var source = new List<TransactionDT> { new TransactionDT { Item_ID = 1, Item_qty = 2, Unit_Qty = 12 }, new TransactionDT { Item_ID = 2, Item_qty = 1, Unit_Qty = 1 } };
             var before = new List<TransactionsReturns> { new TransactionsReturns { Item_ID = 1, Qty = 10, QtyCnt = 1 } };
@@ -123,9 +131,8 @@ namespace ZalveRix.Tests
             int acc = Account(9103);
             Line(Doc(7, 4, 20450301, 42, cr: acc), 7, 20450301, "10001", 42);
             InvoiceTools.ShowPopCost("10001", 1, 0, acc, true);
-            Form toast = Application.OpenForms.Cast<Form>().Last();
-            string text = toast.Controls[0].Text;
-            toast.Close();
+            string text = Application.OpenForms.Cast<Form>().Last().Controls[0].Text;
+            CloseToasts();
             Assert.Contains("40.25", text);
             Assert.Contains("28.75", text);
             Assert.Contains("48.30", text);
@@ -186,6 +193,7 @@ namespace ZalveRix.Tests
             NotesTool.Set_Account_PaymentMethod(payment, new Entity.PaymentMethods.cPaymentMethods { Method_ID = 2 });
             NotesTool.IS_Simple_Form = false;
             Assert.Equal(new[] { cust, ReservationsTools.Box_Account_ID }, new[] { payment.Cr_Account_ID, payment.Dt_Account_ID });
+            ReservationsTools.Box_Account_ID = ReservationsTools.Customer_Account_ID = ReservationsTools.Sales_Account_ID = NotesTool.Default_User_BOX = 0;
         }
     }
 }

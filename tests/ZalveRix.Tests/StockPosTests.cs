@@ -86,6 +86,7 @@ namespace ZalveRix.Tests
             Assert.True(VALLEVEX.InvoiceTools.CheckStock(3, cheese.ID, 1, 7.5m));
             Assert.False(VALLEVEX.InvoiceTools.CheckStock(3, cheese.ID, 1, 8));
             Assert.False(VALLEVEX.InvoiceTools.CheckStock(7, cheese.ID, 2, 1));
+            RulesTests.CloseToasts();
         }
 
         [Fact]
