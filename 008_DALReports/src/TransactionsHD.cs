@@ -83,7 +83,7 @@ namespace DAL
         }
 
         /// <summary>The invoices of one operation issued on a machine between two dates.</summary>
-        public List<Entity.TransactionsHD> ListSalesInvoice(int FDate, int TDate, int MCNO, int MOVMNT)
+        public List<Entity.TransactionsHD> ListSalesInvoice(int FDate, int TDate, int MCNO, string MOVMNT)
         {
             return RowMap.ToList<Entity.TransactionsHD>(helper.executeQuery(Select + "T.Transaction_Dates BETWEEN @F AND @T AND T.MCNO = @MC AND T.Operation_ID = @M ORDER BY T.Transaction_ID",
                 new List<SqlParameter> { new SqlParameter("@F", FDate), new SqlParameter("@T", TDate), new SqlParameter("@MC", MCNO.ToString()), new SqlParameter("@M", MOVMNT) }));

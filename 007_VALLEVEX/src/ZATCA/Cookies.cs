@@ -1,4 +1,3 @@
-using Rsd;
 using System.Security.Cryptography.X509Certificates;
 using ZATCA.Entity;
 using ZATCA;

@@ -49,7 +49,7 @@ namespace VALLEVEX.ZATCA
             cubl.CompInfo = getCompanyObject();
             cubl.TotalCalMethod = this.CalTotalMethod;
 
-            CSR cs = new global::ZATCA.Entity.CSR()
+            global::ZATCA.Entity.CSR cs = new global::ZATCA.Entity.CSR()
             {
                 Cer = CerData.CERTIFICATE,
                 pk = CerData.PRIVATEKEY

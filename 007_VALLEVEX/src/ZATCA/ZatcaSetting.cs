@@ -6,13 +6,9 @@ using System.Security;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using System.IO;
-using Rsd;
 using Entity.Zatca;
 using ZATCA.Entity;
 using ZATCA;
-using ZATCA.zXSD;
-using ZATCA.NetWork;
-using ZATCA.PosScreen;
 using DAL.ZATCA;
 
 namespace VALLEVEX.ZATCA
