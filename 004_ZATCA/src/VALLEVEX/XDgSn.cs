@@ -19,7 +19,7 @@ namespace ZATCA.VALLEVEX
     /// <summary>
     /// Signs a saved UBL invoice in place with an enveloped XAdES signature: the invoice hash, its
     /// ECDSA signature, the certificate and the signed properties go into sac:SignatureInformation.
-    /// OnBoarding signs with ONBOARDING\cert.pem and key.pem instead of CerData.
+    /// OnBoarding, or a CerData without Cer (the onboarding samples), signs with ONBOARDING\cert.pem and key.pem.
     /// </summary>
     public class XDgSn
     {
@@ -29,7 +29,7 @@ namespace ZATCA.VALLEVEX
         public void SignXML(string xmlFile, Entity.CSR CerData)
         {
             string strCer, strPK;
-            if (OnBoarding)
+            if (OnBoarding || CerData?.Cer == null)
                 Certificate.LoadFromOnBoardingFolder(out strCer, out strPK);
             else
             {

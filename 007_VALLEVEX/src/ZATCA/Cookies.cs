@@ -57,7 +57,7 @@ namespace VALLEVEX.ZATCA
                     if (zcert != null && zcert.CERTIFICATE != "")
                     {
                         ZCertificate = zcert;
-                        CompInfo = CompInfo;
+                        CompInfo = GSingleTone.companyinfo;
                         VATOBJ = VAT.VATOBJ;
 
                         if (zcert != null && zcert.SECRET != "")

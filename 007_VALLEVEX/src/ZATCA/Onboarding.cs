@@ -82,7 +82,7 @@ namespace VALLEVEX.ZATCA
                                     if (String.IsNullOrEmpty(_Acc.IdentificationCode))
                                         _Acc.IdentificationCode = "TIN";
                                     _zInv.CustInfo = new Entity.Customer()
-                                    { Customer_Name = _Acc.Account_Name, VATNO = _Acc.VATNO, BuildingNumber = _Acc.BuildingNumber, CityName = _Acc.BuildingNumber, CitySubdivisionName = _Acc.CitySubdivisionName, IdentificationCode = _Acc.IdentificationCode, PlotIdentification = _Acc.PlotIdentification, PostalZone = _Acc.PostalZone, StreetName = _Acc.StreetName };
+                                    { Customer_Name = _Acc.Account_Name, VATNO = _Acc.VATNO, BuildingNumber = _Acc.BuildingNumber, CityName = _Acc.CityName, CitySubdivisionName = _Acc.CitySubdivisionName, IdentificationCode = _Acc.IdentificationCode, PlotIdentification = _Acc.PlotIdentification, PostalZone = _Acc.PostalZone, StreetName = _Acc.StreetName };
                                 }
                             }
                             _lstDt = _dt.getTransactionDetails(_Hd.Transaction_ID);
