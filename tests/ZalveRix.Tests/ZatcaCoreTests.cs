@@ -57,7 +57,7 @@ namespace ZalveRix.Tests
         public ZatcaCoreTests(ZatcaApiFixture f) { this.f = f; }
 
         /// <summary>CSR.Create from a template, then the compliance CSID from the stand-in.</summary>
-        private async Task<Entity_CSR> Onboard()
+        internal async Task<Entity_CSR> Onboard()
         {
             Chilkat.Xml ext = new Chilkat.Xml { Tag = "set" };
             ext.UpdateChildContent("sequence|sequence|oid", "1.3.6.1.4.1.311.20.2");
@@ -74,7 +74,7 @@ namespace ZalveRix.Tests
                 return new Entity_CSR { Csr = csr, Ccsid = ccsid };
             }
         }
-        private class Entity_CSR { public ZATCA.Entity.CSR Csr; public ResponseObject Ccsid; }
+        internal class Entity_CSR { public ZATCA.Entity.CSR Csr; public ResponseObject Ccsid; }
 
         private static cUBL Sale(string uuid, string buildingNo)
         {
@@ -98,7 +98,7 @@ namespace ZalveRix.Tests
             };
         }
 
-        private static Dictionary<int, byte[]> Tlv(string qr)
+        internal static Dictionary<int, byte[]> Tlv(string qr)
         {
             byte[] b = Convert.FromBase64String(qr);
             Dictionary<int, byte[]> tags = new Dictionary<int, byte[]>();
