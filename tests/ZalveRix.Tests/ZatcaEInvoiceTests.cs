@@ -129,7 +129,8 @@ namespace ZalveRix.Tests
             var inv = new VALLEVEX.ZATCA.EInvoice().Create(hd, Lines(), null, buyer);
             Assert.Contains("<cbc:CompanyID>311111111100003</cbc:CompanyID>", Xml(inv.invoice));
 
-            Assert.True(await ZatcaHelper.do_Clearance(hd, inv));
+            Assert.Same(inv, await new VALLEVEX.ZATCA.EInvoice().Clearance(hd, inv));
+            Assert.True(inv.CLEARED);
 
             var back = new VALLEVEX.ZATCA.EInvoice().getEInvoice('T', 2035, 7, 20350105, 83, 1);
             Assert.True(back.CLEARED);
@@ -220,7 +221,7 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public async Task No_invoice_without_e_invoicing_a_VAT_operation_or_a_certificate_and_no_clearance_offline()
+        public async Task No_invoice_without_e_invoicing_a_VAT_operation_or_a_certificate_and_nothing_sent_offline()
         {
             Cookies.ZCertificate = null;
             Assert.Null(Cookies.Load_Zatca_Setting("89"));
@@ -239,7 +240,7 @@ namespace ZalveRix.Tests
             WebAPI.URL = "http://127.0.0.1:1/";
             try
             {
-                Assert.False(await ZatcaHelper.do_Clearance(Sale("89", 2, 'T'), new ZATCA.Entity.Invoice()));
+                Assert.Null(await new VALLEVEX.ZATCA.EInvoice().Clearance(Sale("89", 2, 'T'), new ZATCA.Entity.Invoice()));
                 Assert.Equal(0, await new Reporter().Run());
             }
             finally
