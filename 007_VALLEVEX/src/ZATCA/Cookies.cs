@@ -1,4 +1,3 @@
-using Rsd;
 using System.Security.Cryptography.X509Certificates;
 using ZATCA.Entity;
 using ZATCA;
@@ -58,7 +57,7 @@ namespace VALLEVEX.ZATCA
                     if (zcert != null && zcert.CERTIFICATE != "")
                     {
                         ZCertificate = zcert;
-                        CompInfo = CompInfo;
+                        CompInfo = GSingleTone.companyinfo;
                         VATOBJ = VAT.VATOBJ;
 
                         if (zcert != null && zcert.SECRET != "")
