@@ -23,5 +23,28 @@ namespace ZalveRix.Tests
             Assert.Equal("-s -o raw -d POS80", File.ReadAllText(Path.Combine(dir, "args")).Trim());
             Assert.Equal(new byte[] { 0x1B, (byte)'p', 0x00, 0x19, 0xFF }, File.ReadAllBytes(Path.Combine(dir, "data")));
         }
+
+        [Fact]
+        public void Expiry_mask_follows_the_setting_and_dates_are_checked_by_part()
+        {
+            bool rsd = AppSetting.rsd_sys;
+            string fmt = AppSetting.ExpFrmt;
+            try
+            {
+                AppSetting.rsd_sys = false;
+                AppSetting.ExpFrmt = "YYYYMM";
+                Assert.Equal("####/##", DateTools.getExpireationFormat());
+                Assert.True(DateTools.ValidateExpDate("202612"));
+                Assert.False(DateTools.ValidateExpDate("202613"));
+                Assert.False(DateTools.ValidateExpDate("2026"));
+                AppSetting.rsd_sys = true;
+                Assert.Equal("##/##/##", DateTools.getExpireationFormat());
+            }
+            finally
+            {
+                AppSetting.rsd_sys = rsd;
+                AppSetting.ExpFrmt = fmt;
+            }
+        }
     }
 }
