@@ -46,5 +46,27 @@ namespace ZalveRix.Tests
                 AppSetting.ExpFrmt = fmt;
             }
         }
+
+        [Fact]
+        public void Vat_prices_add_the_rate_unless_the_price_holds_it()
+        {
+            Entity.VAT vat = VAT.VATOBJ;
+            bool inc = AppSetting.SalesPriceIncVAT;
+            try
+            {
+                VAT.VATOBJ = new Entity.VAT { ISVAT = true, VATPER = 15 };
+                AppSetting.SalesPriceIncVAT = false;
+                Assert.Equal(115m, VAT.getPrice(new Entity.item { SalesPrice = 100, ISVAT = true }));
+                Assert.Equal(100m, VAT.getPrice(new Entity.item { SalesPrice = 100, ISVAT = false }));
+                Assert.Equal(100m, VAT.getPriceBeforeVAT(115m));
+                AppSetting.SalesPriceIncVAT = true;
+                Assert.Equal(100m, VAT.getPrice(new Entity.item { SalesPrice = 100, ISVAT = true }));
+            }
+            finally
+            {
+                VAT.VATOBJ = vat;
+                AppSetting.SalesPriceIncVAT = inc;
+            }
+        }
     }
 }
