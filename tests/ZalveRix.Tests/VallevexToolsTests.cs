@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
 using System.IO;
+using System.Windows.Forms;
 using VALLEVEX;
 using Xunit;
 
@@ -44,6 +46,27 @@ namespace ZalveRix.Tests
             {
                 AppSetting.rsd_sys = rsd;
                 AppSetting.ExpFrmt = fmt;
+            }
+        }
+
+        [Fact]
+        public void Fonts_shipped_beside_the_program_restyle_a_form_in_Cairo()
+        {
+            using (var f = new Form())
+            {
+                // The form's own content: under Mono a Font of a private collection has no height
+                // (libgdiplus), which a Form's font change and painting ask for.
+                var body = new Panel();
+                var grid = new DataGridView();
+                body.Controls.AddRange(new Control[] { new Label(), new Button { Font = new Font("DejaVu Sans", 14, FontStyle.Bold) }, grid });
+                f.Controls.Add(body);
+                FontManager.Apply(body);
+
+                Assert.All(new[] { body.Controls[0].Font, body.Controls[1].Font, grid.DefaultCellStyle.Font }, ft => Assert.Equal("Cairo", ft.FontFamily.Name));
+                // The button keeps its size and weight; grid headers are made bold.
+                Assert.Equal(FontStyle.Bold, body.Controls[1].Font.Style);
+                Assert.Equal(14f, body.Controls[1].Font.Size);
+                Assert.Equal(FontStyle.Bold, grid.ColumnHeadersDefaultCellStyle.Font.Style);
             }
         }
 
