@@ -259,6 +259,20 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
+        public void Tax_invoice_chosen_by_the_printer_settings_prints_landscape()
+        {
+            f.Exec("INSERT INTO PrinterSettings (PrDcTyID, MOVMNT, BOOKNO, Class, PrinterName, copies) VALUES (1, 3, 5, 'VALLEVEX.Printing.Invoice.cA4TAXCust', 'PDF', 1)");
+            var t = (cPrintInvoice)new VALLEVEX.Printing.cPrinterSettings { SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = 3, BOOKNO = 5 } }.Fill_Printer_Settngs();
+            t.TrHD = Header(3, 4712);
+            t.Customer = new Customer();
+            Printed.Preview(t);
+            var landscape = new List<bool>();
+            ((PrintDocument)typeof(cPrintInvoice).GetField("pd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(t)).PrintPage += (o, e) => landscape.Add(e.PageSettings.Landscape);
+            t.Print(OnForm(Grid()));
+            Assert.Equal(new[] { true }, landscape);
+        }
+
+        [Fact]
         public void Daily_user_summary_prints_a_block_per_user()
         {
             DataTable dt = new DataTable();

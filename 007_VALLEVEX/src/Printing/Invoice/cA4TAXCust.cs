@@ -15,6 +15,10 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class cA4TAXCust : CA4Stuct
     {
+        public cA4TAXCust()
+        {
+            pd.BeginPrint += new PrintEventHandler(this.pd_BeginPrint);
+        }
 
        
         public void pd_BeginPrint(object sender, PrintEventArgs e)

@@ -10,6 +10,10 @@ namespace VALLEVEX.Printing.Invoice
     /// </summary>
     public class cElmenoQutationVAT : CA4Stuct
     {
+        public cElmenoQutationVAT()
+        {
+            pd.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.pd_BeginPrint);
+        }
         private void pd_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             pd.DefaultPageSettings.PrinterSettings.PrinterName = PrinterName;

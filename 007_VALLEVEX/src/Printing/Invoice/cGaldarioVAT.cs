@@ -12,6 +12,10 @@ namespace VALLEVEX.Printing.Invoice
     public class cGaldarioVAT : CA4Stuct
     {
         private int INVTOTAL = 0;
+        public cGaldarioVAT()
+        {
+            pd.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.pd_BeginPrint);
+        }
         /// <summary>
         /// Prepares the job with the printer, an 850 × 1100 paper size and 15 item rows per page.
         /// PaperSize takes hundredths of an inch, so this is 8.5 × 11 in.

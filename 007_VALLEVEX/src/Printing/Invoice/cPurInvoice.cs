@@ -11,6 +11,10 @@ namespace VALLEVEX.Printing.Invoice
     public class cPurInvoice : CA4Stuct
     {
         private decimal SalesTotal = 0;
+        public cPurInvoice()
+        {
+            pd.BeginPrint += new System.Drawing.Printing.PrintEventHandler(this.pd_BeginPrint);
+        }
         /// <summary>
         /// Runs once before the first page. The line count set here is used by both GetNumberPages
         /// and the row loop.
