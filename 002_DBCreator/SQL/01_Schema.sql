@@ -163,8 +163,8 @@ SELECT T.supplier_id, S.SupplierName, T.Transaction_Dates, T.Operation_ID, O.Ope
 FROM TransactionsTable T, OperationsTable O, SuppliersTable S
 WHERE T.Operation_ID = O.Operation_ID AND T.supplier_id = S.supplier_id
 GO
--- Operation 1 is sales (26 cash, 27 cash return, 1 credit, 2 credit return), 2 is purchase
--- (3, 4, 7, 20). Return rows are negated.
+-- The ids of getDailyTransactionReport: @Operation 1 takes 26, 27 (cash) and 1, 2 (credit),
+-- 2 takes 3, 4 and 7, 20. Return rows are negated.
 CREATE PROCEDURE sp_DailyTransactionReport @Operation int, @FromDate int, @ToDate int, @CASH bit, @CREDIT bit, @Return bit
 AS
 SELECT O.Operation_Ar_Name AS MOVTDESC, A.Account_Name, T.Transaction_No AS TrNO, T.Transaction_Dates AS ISSDAT, T.yorref AS Ref,

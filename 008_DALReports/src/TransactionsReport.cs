@@ -694,7 +694,7 @@ namespace DAL.Reports
         public DataTable getSupplierCashPurchase(int SuppID, int FDate, int TDate)
         {
             string Query = string.Format("select * from V_SupplierPurchases_Details where supplier_id = {0} and Transaction_Dates between {1} and {2} and "
-                                        + "Operation_ID in (3,4,7,20) order by Transaction_Dates", SuppID, FDate, TDate);
+                                        + "Operation_ID in (1,2,26,27) order by Transaction_Dates", SuppID, FDate, TDate);
 
             DataTable dt = helper.executeQuery(Query);
             // A totals row is appended only when there are data rows. Compute ignores DBNull

@@ -246,12 +246,30 @@ namespace ZalveRix.Tests
         [Fact]
         public void Dispatcher_picks_the_class_of_a_movement_and_falls_back_to_its_default()
         {
-            f.Exec("INSERT INTO PrinterSettings (PrDcTyID, MOVMNT, BOOKNO, Class, PrinterName, copies) VALUES (1, 26, 2, 'VALLEVEX.Printing.Invoice.c320VAT2', 'PDF', 2)");
-            var s = new VALLEVEX.Printing.cPrinterSettings { SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = 26, BOOKNO = 2 } };
+            f.Exec("INSERT INTO PrinterSettings (PrDcTyID, MOVMNT, BOOKNO, Class, PrinterName, copies) VALUES (1, 7, 2, 'VALLEVEX.Printing.Invoice.c320VAT2', 'PDF', 2)");
+            var s = new VALLEVEX.Printing.cPrinterSettings { SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = 7, BOOKNO = 2 } };
             var t = (cPrintInvoice)s.Fill_Printer_Settngs();
             Assert.IsType<c320VAT2>(t);
             Assert.Equal("PDF", t.PrinterName);
             Assert.Equal(2, t.copies);
+            // A cash sale and a cash purchase, saved, take the seeded A4 form; without VAT each is titled
+            // with its operation's name (pdftotext keeps the start of the Arabic).
+            DAL.TransactionsHD hd = new DAL.TransactionsHD();
+            VALLEVEX.VAT.VATOBJ.ISVAT = false;
+            try
+            {
+                foreach (var d in new[] { new { op = 3, title = "فاتورة مبيعا" }, new { op = 26, title = "فاتورة مش" } })
+                {
+                    TransactionsHD doc = Header(d.op, 4716);
+                    doc.issyear = 2031;
+                    hd.Save(doc);
+                    s.SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = d.op, BOOKNO = 1 };
+                    cA4VAT a4 = Assert.IsType<cA4VAT>(s.Fill_Printer_Settngs());
+                    a4.TrHD = hd.getHD(2031, d.op, 1, 4716);
+                    Assert.Contains(d.title, Printed.Pdf(() => a4.Print(Grid())));
+                }
+            }
+            finally { VALLEVEX.VAT.VATOBJ.ISVAT = true; }
             s.SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 4, MOVMNT = 5 };
             f.Exec("DELETE FROM PrinterSettings WHERE PrDcTyID = 4");
             Assert.IsType<VALLEVEX.Printing.Notice.HA4RePyNotice>(s.Fill_Printer_Settngs());

@@ -55,6 +55,10 @@ namespace ZalveRix.Tests
                     new { op = 5, no = 2, amt = 50m, cash = 0m, card = 0m, tr = 50m, shift = 1 }, new { op = 6, no = 1, amt = 30m, cash = 0m, card = 0m, tr = 0m, shift = 2 }, new { op = 5, no = 3, amt = 7m, cash = 7m, card = 0m, tr = 0m, shift = 0 } })
                     hd.Save(new Entity.TransactionsHD { issyear = 2048, Operation_ID = t.op, Book_ID = 1, Company_No = 1, Transaction_No = t.no, Transaction_Dates = 20480110,
                         Transaction_Amount = t.amt, Cash_Amount = t.cash, Card_Amount = t.card, Transfare_Amount = t.tr, MCNO = "51", shiftDAY = t.shift == 0 ? 480105 : 480110, shift = t.shift });
+                // Till 53 sold 100 + 15 VAT in cash and took 20 + 3 back.
+                foreach (var t in new[] { new { op = 3, amt = 100m, vat = 15m }, new { op = 4, amt = 20m, vat = 3m } })
+                    hd.Save(new Entity.TransactionsHD { issyear = 2048, Operation_ID = t.op, Book_ID = 1, Company_No = 1, Transaction_No = 1, Transaction_Dates = 20480110,
+                        Transaction_Amount = t.amt, VATLIN = t.vat, Transaction_Total = t.amt + t.vat, Cash_Amount = t.amt + t.vat, MCNO = "53", shiftDAY = 480110, shift = 1 });
             }
         }
 
@@ -163,6 +167,13 @@ namespace ZalveRix.Tests
             Assert.Equal("تقرير الفترة", shift.Text);
             Assert.Equal(new[] { "60.00", "40.00", "50.00", "150.00" }, Totals(shift));
             shift.Close();
+
+            // The sale's cash comes into the box and the return's goes out.
+            cUserCookie.MCNO = "53";
+            rptPOS till = new rptPOS();
+            till.Show();
+            Assert.Equal(new[] { "92.00", "0.00", "0.00", "92.00" }, Totals(till));
+            till.Close();
         }
 
         [Fact]
