@@ -56,15 +56,10 @@ namespace ZalveRix.Tests
 
         public ZatcaCoreTests(ZatcaApiFixture f) { this.f = f; }
 
-        /// <summary>CSR.Create from a template, then the compliance CSID from the stand-in.</summary>
+        /// <summary>CSR.Create from the template shipped next to the exe, then the compliance CSID from the stand-in.</summary>
         internal async Task<Entity_CSR> Onboard()
         {
-            Chilkat.Xml ext = new Chilkat.Xml { Tag = "set" };
-            ext.UpdateChildContent("sequence|sequence|oid", "1.3.6.1.4.1.311.20.2");
-            ext.UpdateChildContent("sequence|sequence|asnOctets|printable", "TEMPLATE");
-            Chilkat.Csr template = new Chilkat.Csr { CommonName = "template" };
-            template.SetExtensionRequest(ext);
-            File.WriteAllText(cCookies.AppPath + "\\CSR.csr", template.GenCsrPem(new Chilkat.Ecc().GenEccKey("secp256k1", new Chilkat.Prng())));
+            File.Copy(Path.Combine(DatabaseFixture.Root, "001_ZalveRix", "bin", "Debug", "CSR.csr"), cCookies.AppPath + "\\CSR.csr", true);
 
             ZATCA.Entity.CSR csr = new ZATCA.VALLEVEX.CSR().Create("PC-7", "Main Branch", "EGS-1", "Riyadh", "399999999900003", "Test Trading", 1);
             using (HttpClient http = new HttpClient())
