@@ -9,9 +9,10 @@
 //        Checked: a UBL Invoice root, the hash of the XML against the body and the signature's digest, the
 //        signature against the certificate, the certificate against the CA, the certificate and signed-
 //        properties digests, and for simplified invoices the QR (tags 1-9); a seller building number that is
-//        not 4 digits gives the warning BR-KSA-37. Answer: 200 PASS, 202 WARNING or 400 ERROR with
-//        validationResults and reportingStatus or clearanceStatus; a cleared invoice comes back as
-//        clearedInvoice with the authority's QR (tags 1-8) stamped in.
+//        not 4 digits gives the warning BR-KSA-37; reporting refuses a standard invoice and clearance a
+//        simplified one (the InvoiceTypeCode's name: 01... standard, 02... simplified). Answer: 200 PASS,
+//        202 WARNING or 400 ERROR with validationResults and reportingStatus or clearanceStatus; a cleared
+//        invoice comes back as clearedInvoice with the authority's QR (tags 1-8) stamped in.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -163,6 +164,9 @@ class Program
         {
             Add(infos, "INFO", "XSD_ZATCA_VALID", "XSD validation", "Complied with UBL 2.1 standards in line with ZATCA specifications");
             simplified = (X("/inv:Invoice/cbc:InvoiceTypeCode/@name") ?? "").StartsWith("02");
+            if (!compliance && clearance == simplified)
+                Add(errors, "ERROR", "invoice-type", "INVOICE_TYPE_ERRORS", clearance
+                    ? "A simplified invoice (name 02...) is reported, not cleared" : "A standard invoice (name 01...) is cleared, not reported");
             string hash = Convert.ToBase64String(InvoiceHash(doc, ns));
             if (hash != (string)body["invoiceHash"])
                 Add(errors, "ERROR", "invalid-invoice-hash", "INVOICE_HASHING_ERRORS", "The invoice hash API body does not match the (calculated) Hash of the XML");
@@ -215,7 +219,7 @@ class Program
                             + "\"><cbc:ID>QR</cbc:ID><cac:Attachment><cbc:EmbeddedDocumentBinaryObject mimeCode=\"text/plain\"/></cac:Attachment></cac:AdditionalDocumentReference>";
                         qr = pih.ParentNode.InsertAfter(f.FirstChild, pih);
                     }
-                    qr.SelectSingleNode("cac:Attachment/cbc:EmbeddedDocumentBinaryObject", ns).InnerText = Tlv(simplified ? tags : tags.Take(8));
+                    qr.SelectSingleNode("cac:Attachment/cbc:EmbeddedDocumentBinaryObject", ns).InnerText = Tlv(tags.Take(8));
                     cleared = Convert.ToBase64String(Encoding.UTF8.GetBytes(doc.OuterXml));
                 }
             }

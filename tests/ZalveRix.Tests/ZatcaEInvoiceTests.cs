@@ -70,6 +70,8 @@ namespace ZalveRix.Tests
             };
         }
 
+        private static Entity.Customer Buyer() => new Entity.Customer { Customer_ID = 9, Customer_Name = "Buyer Co", VATNO = "311111111100003", IdentificationCode = "", BuildingNumber = "1111", StreetName = "Olaya St", PlotIdentification = "2222", CitySubdivisionName = "Olaya", PostalZone = "12222", CityName = "Riyadh" };
+
         private static string Xml(string b64) => Encoding.UTF8.GetString(Convert.FromBase64String(b64));
 
         private List<(string, string)> Messages(string MCNO)
@@ -106,25 +108,28 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public async Task The_background_reporter_sends_what_is_unsent_and_keeps_the_warnings()
+        public async Task The_background_reporter_sends_the_unsent_simplified_invoices_and_keeps_the_warnings()
         {
             await Machine("82");
             Cookies.CompInfo.BuildingNumber = "12";
             new VALLEVEX.ZATCA.EInvoice().Create(Sale("82", 1, 'S'), Lines(), new Entity.Accounting.cAccounts(), null);
-            Assert.Single(dal.ListVATINVOICE("82", '0'));
+            new VALLEVEX.ZATCA.EInvoice().Create(Sale("82", 1, 'T'), Lines(), null, Buyer());
+            Assert.Equal('S', Assert.Single(dal.ListVATINVOICE("82", '0')).INVTYPE);
 
             Assert.True(await new Reporter().Run() >= 1);
 
             Assert.Empty(dal.ListVATINVOICE("82", '0'));
             Assert.True(dal.getEInvoice(2035, 3, 20350105, 82, 1).STATUS);
             Assert.Equal(new[] { ("BR-KSA-37", "W") }, Messages("82"));
+            // the standard invoice is left unsent for clearance
+            Assert.Equal('T', Assert.Single(dal.NotSentAlart(2035, 20350105), x => x.MCNO == "82").INVTYPE);
         }
 
         [Fact]
         public async Task A_standard_invoice_is_cleared_and_a_tampered_one_rejected_with_its_errors_saved()
         {
             await Machine("83");
-            var buyer = new Entity.Customer { Customer_ID = 9, Customer_Name = "Buyer Co", VATNO = "311111111100003", IdentificationCode = "", BuildingNumber = "1111", StreetName = "Olaya St", PlotIdentification = "2222", CitySubdivisionName = "Olaya", PostalZone = "12222", CityName = "Riyadh" };
+            var buyer = Buyer();
             Entity.TransactionsHD hd = Sale("83", 1, 'T');
             var inv = new VALLEVEX.ZATCA.EInvoice().Create(hd, Lines(), null, buyer);
             Assert.Contains("<cbc:CompanyID>311111111100003</cbc:CompanyID>", Xml(inv.invoice));

@@ -13,7 +13,7 @@ using ZATCA.VALLEVEX;
 namespace VALLEVEX.ZATCA
 {
     /// <summary>
-    /// Sends stored invoices with status '0' for reporting and keeps a running count in InvCount.
+    /// Sends stored simplified invoices with status '0' for reporting and keeps a running count in InvCount.
     /// </summary>
     public class Reporter
     {

@@ -71,12 +71,17 @@ namespace DAL.ZATCA
             return Fill(helper.executeQuery("select * from EInvoice where STATUS = '0' and ISSYEAR = @Year and ISSDAT <= @ISSDAT", pl));
         }
 
+        /// <summary>
+        /// The machine's simplified invoices ('S') for reporting; standard ones ('T') are cleared
+        /// one by one (ZatcaHelper.do_Clearance).
+        /// </summary>
         public List<Entity.Zatca.EInvoice> ListVATINVOICE(string MCNO, char STATUS)
         {
             List<SqlParameter> pl = new List<SqlParameter>();
             pl.Add(new SqlParameter("@MCNO", MCNO));
             pl.Add(new SqlParameter("@STATUS", STATUS.ToString()));
-            return Fill(helper.executeQuery("select * from EInvoice where MCNO = @MCNO and STATUS = @STATUS order by ICV", pl));
+            pl.Add(new SqlParameter("@INVTYPE", "S"));
+            return Fill(helper.executeQuery("select * from EInvoice where MCNO = @MCNO and STATUS = @STATUS and INVTYPE = @INVTYPE order by ICV", pl));
         }
 
         public IEnumerable<string> ListMC()
