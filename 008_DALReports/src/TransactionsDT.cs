@@ -37,9 +37,12 @@ namespace DAL
                 new List<SqlParameter> { new SqlParameter("@ID", Transaction_ID), new SqlParameter("@M", Operation_ID) });
         }
 
+        /// <summary>Removes one line; a transfer's outgoing line (23) takes with it one incoming (24) copy of it.</summary>
         public void Delete(Entity.TransactionDT dt)
         {
-            helper.executeNonQuery("DELETE FROM TransactionsDetails WHERE ID = @ID", RowMap.Params(dt, "ID"));
+            helper.executeNonQuery("DELETE FROM TransactionsDetails WHERE ID = @ID OR ID = (SELECT MIN(ID) FROM TransactionsDetails WHERE @Operation_ID = 23 AND Operation_ID = 24"
+                + " AND Transaction_ID = @Transaction_ID AND INVLN = @INVLN AND Item_ID = @Item_ID AND Item_qty = @Item_qty AND Unit_Qty = @Unit_Qty)",
+                RowMap.Params(dt, "ID,Operation_ID,Transaction_ID,INVLN,Item_ID,Item_qty,Unit_Qty"));
         }
 
         public List<Entity.TransactionDT> getTransactionDetails(int Transaction_ID)

@@ -62,10 +62,11 @@ namespace DAL
             return RowMap.First<Entity.MaxMin>(dt);
         }
 
+        /// <summary>An unknown number gives an empty header (Transaction_ID 0), never null.</summary>
         public Entity.TransactionsHD getHD(int ISSYEAR, int MOVMNT, int BOOK, int NO)
         {
             return RowMap.First<Entity.TransactionsHD>(helper.executeQuery(Select + "T.issyear = @Y AND T.Operation_ID = @M AND T.Book_ID = @B AND T.Transaction_No = @N",
-                new List<SqlParameter> { new SqlParameter("@Y", ISSYEAR), new SqlParameter("@M", MOVMNT), new SqlParameter("@B", BOOK), new SqlParameter("@N", NO) }));
+                new List<SqlParameter> { new SqlParameter("@Y", ISSYEAR), new SqlParameter("@M", MOVMNT), new SqlParameter("@B", BOOK), new SqlParameter("@N", NO) })) ?? new Entity.TransactionsHD();
         }
 
         /// <summary>By year, operation, machine and number, in any book.</summary>

@@ -91,31 +91,61 @@ namespace ZalveRix.Tests
             return new DAL.TransactionsHD().getMaxMin(2048, 22, 1, "51", 1).Max;
         }
 
+        private static decimal[] Stock(int item)
+        {
+            return new[] { new DAL.Item().getItemStock(51, item), new DAL.Item().getItemStock(52, item) };
+        }
+
+        // Machine 51 holds no transfer of 2048 until this test saves the first one.
         [Fact]
         public void Transfer_is_entered_saved_browsed_and_its_voucher_printed()
         {
+            Assert.Equal(0, LastTransfer());
             frmTransfare frm = new frmTransfare();
             frm.Show();
+            Operation(frm, "btnNew");
+            Click(frm, "Navegate", Field<Button>(frm, "btnFirstRecord"));
+            Assert.Empty(Field<List<Entity.TransactionDT>>(frm, "SLST"));
             Operation(frm, "btnNew");
             Enter(frm, "txtSWHNO", "51", "Fill_Wherehouse");
             Enter(frm, "txtDWHNO", "52", "Fill_Wherehouse");
             Field<TextBox>(frm, "txtTitle").Text = "to the shop";
-            Enter(frm, "txtITMCODE", "SCR51", "txtITMCODE_KeyDown");
-            Enter(frm, "txtITMQTY", "4", "txtITMQTY_KeyDown");
-            Assert.Equal("10.00", Field<TextBox>(frm, "txtTotal").Text);
+            foreach (string qty in new[] { "4", "6" })
+            {
+                Enter(frm, "txtITMCODE", "SCR51", "txtITMCODE_KeyDown");
+                Enter(frm, "txtITMQTY", qty, "txtITMQTY_KeyDown");
+            }
+            Assert.Equal("25.00", Field<TextBox>(frm, "txtTotal").Text);
             Operation(frm, "btnSave");
             int no = LastTransfer();
-            Entity.item itm = new DAL.Item().ItemQuery("SCR51");
-            Assert.Equal(new[] { -4m, 4m }, new[] { new DAL.Item().getItemStock(51, itm.ID), new DAL.Item().getItemStock(52, itm.ID) });
+            int itm = new DAL.Item().ItemQuery("SCR51").ID;
+            Assert.Equal(new[] { -10m, 10m }, Stock(itm));
+            Click(frm, "Navegate", Field<Button>(frm, "btnFirstRecord"));
+            Assert.Equal(no.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
+            Assert.Equal(2, Field<List<Entity.TransactionDT>>(frm, "SLST").Count);
             frm.Close();
 
             frm = new frmTransfare();
             frm.Show();
             Assert.Equal(no.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
             Assert.Equal(new[] { "51", "52", "to the shop" }, new[] { "txtSWHNO", "txtDWHNO", "txtTitle" }.Select(n => Field<TextBox>(frm, n).Text));
-            Assert.Equal(1, Field<DataGridView>(frm, "dgTransactionsDT").Rows.Count);
+            Assert.Equal(2, Field<DataGridView>(frm, "dgTransactionsDT").Rows.Count);
             string pdf = Printed.Pdf(() => Operation(frm, "btnPrint"));
             Assert.Contains("WH 52:52", pdf);
+
+            // A stored line is deleted with its incoming twin, then the transfer is saved again.
+            // The current row is the first, the line of 4.
+            Operation(frm, "btnEdit");
+            Click(frm, "dgTransactionsDT_DoubleClick");
+            Click(frm, "btnSDelete_Click");
+            Assert.Equal(new[] { -6m, 6m }, Stock(itm));
+            Operation(frm, "btnSave");
+            Entity.TransactionsHD hd = new DAL.TransactionsHD().getHD(2048, 22, 1, no);
+            Assert.Equal("15.00", Field<TextBox>(frm, "txtTotal").Text);
+            Assert.Equal(15m, hd.Transaction_Amount);
+            Assert.Equal(new[] { "23:51:6", "24:52:6" }, new[] { 23, 24 }.SelectMany(op => new DAL.TransactionsDT().getTransactionDetails(hd.Transaction_ID, op))
+                .Select(d => d.Operation_ID + ":" + d.WH_NO + ":" + d.Item_qty.ToString("0")));
+            Assert.Equal(new[] { -6m, 6m }, Stock(itm));
             frm.Close();
         }
 

@@ -376,6 +376,8 @@ namespace ZalveRix.GUI.Transactions
                     dt.WH_DESC = DistWH.wh_desc;
                     DTDAL.Save(dt);
                 }
+                // The number range is read again, so that browsing reaches the transfer just saved.
+                MaxMin = HDDAL.getMaxMin(cUserCookie.Year, MOVMNT, 1, cUserCookie.MCNO, cUserCookie.componyInfo.Company_No);
                 // Reloading rebuilds the grid from stored outgoing lines, so every row carries a
                 // stored ID that the delete button can act on.
                 Fill_Transaction(HDObj.Transaction_No);
