@@ -129,7 +129,7 @@ namespace DBCreator.GUI
 
                 obj.URI = AppConfig.APIURL;
 
-                string url = "DB?SQL_Type=3&App_NO=1";
+                string url = "DB?SQL_Type=3&App_NO=" + sqlObj.App_NO;
 
 
                 HttpResponseMessage res = await obj.Get(url);
