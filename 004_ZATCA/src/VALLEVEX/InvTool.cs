@@ -196,6 +196,7 @@ namespace ZATCA.VALLEVEX
             // discount.
             if (eligibleIndices.Length == 0)
                 throw new InvalidOperationException("لا توجد بنود صالحة لتوزيع الخصم عليها.");
+            decimal eligibleTotal = eligibleIndices.Sum(i => lineAmounts[i]);
             // 5) Scale invoice discount into "cents" (10^decimals units)
             decimal scale = 1.00m; // 10^decimals
             // Example: decimals 2 gives scale 100, so a 10.00 discount becomes 1000 units.
@@ -213,7 +214,7 @@ namespace ZATCA.VALLEVEX
                 // 999, so the one remaining unit goes to the lowest index on the tie, giving 334,
                 // 333, 333.
                 decimal share = invoiceDiscountCents
-                   * lineAmounts[idx] / totalLineAmounts;
+                   * lineAmounts[idx] / eligibleTotal;
 
                 flooredAllocations[idx] = Math.Floor(share);
                 fractionalParts[idx] = share - flooredAllocations[idx];
