@@ -72,9 +72,9 @@ namespace VALLEVEX.Accounting
                     }
                     else CrAcc = ReservationsTools.Box_Account_ID; 
                         DbAcc = ReservationsTools.Customer_Account_ID;
-                    // This runs after the transfer check, so a user's own box account replaces the
-                    // bank account as well.
-                    if (UserInfo.Box_Acc_ID > 0) CrAcc = UserInfo.Box_Acc_ID;
+                    // This runs after the transfer check; a user's own box account replaces only the
+                    // general box account, not the bank account.
+                    if (hd.Transfare_Amount <= 0 && UserInfo.Box_Acc_ID > 0) CrAcc = UserInfo.Box_Acc_ID;
                     if (!isFinising) Title = string.Format("مقدم ححز رقم  {0} مدفوعة من قبل {1}", hd.Reservation_No, hd.Customer.Customer_Name);
                     else Title = string.Format("إقفال وتسليم طلبية رقم {0} مدفوعة من قبل {1}", hd.Reservation_No, hd.Customer.Customer_Name);
                     break;
