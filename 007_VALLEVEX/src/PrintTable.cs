@@ -231,7 +231,7 @@ namespace VALLEVEX
         {
             int cnt = 0;
             foreach (DataGridViewRow dr in dg.Rows)
-                if (!isEmptyFild(dr)) cnt++;
+                if (!isEmptyFild(dr)) cnt = dr.Index + 1;
             RealDataGridRowCount = cnt;
             return cnt;
         }
