@@ -1,3 +1,4 @@
+using System;
 using System.Drawing.Printing;
 using System.Drawing;
 using System.Windows.Forms;
@@ -125,8 +126,8 @@ namespace VALLEVEX.Printing.Invoice
                 {
 
                     e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, startx + 807, prm_y + starty, strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new Font("Thoma", 12), Brushes.Black, startx + 725, prm_y + starty, strRight1);
-                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, startx + 413, prm_y + starty, strCenter1);
+                    e.Graphics.DrawString(Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new Font("Thoma", 12), Brushes.Black, startx + 725, prm_y + starty, strRight1);
+                    e.Graphics.DrawString(Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), new Font("Segoe UI", 12), Brushes.Black, startx + 413, prm_y + starty, strCenter1);
 
                     decimal vatP = 0;
                     decimal VAML = 0;
@@ -134,10 +135,10 @@ namespace VALLEVEX.Printing.Invoice
                     RowTot = 0;
                     decimal PRI = 0;
                     decimal RowQ = 0;
-                    decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out PRI);
-                    decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out RowQ);
+                    decimal.TryParse(Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out PRI);
+                    decimal.TryParse(Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), out RowQ);
                     // The VAT column holds a percentage, not an amount.
-                    decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out vatP);
+                    decimal.TryParse(Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out vatP);
 
                     RowTot = (PRI + VAML) * RowQ;
                     if (vatP > 0)
