@@ -1,3 +1,4 @@
+using System;
 using System.Data;
 using System.Drawing;
 using System.Drawing.Printing;
@@ -118,7 +119,7 @@ namespace VALLEVEX.Printing.Invoice
                     // The printed line number is 1-based, CurrentLine + 1.
                     e.Graphics.DrawString((prSetting.CurrentLine + 1).ToString(), new Font("Segoe UI", 12), Brushes.Black, startx + 59, prm_y + starty, strCenter1);
                     e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, startx + 157, prm_y + starty, strCenter1);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new Font("Thoma", 12), Brushes.Black, startx + 531, prm_y + starty, strRight1);
+                    e.Graphics.DrawString(Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new Font("Thoma", 12), Brushes.Black, startx + 531, prm_y + starty, strRight1);
                     e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, startx + 540, prm_y + starty, strCenter1);
 
                     decimal vatP = 0;
@@ -129,7 +130,7 @@ namespace VALLEVEX.Printing.Invoice
                     decimal RowQ = 0;
                     // A price or quantity that does not parse is left at 0, so that row prints a
                     // zero total.
-                    decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out PRI);
+                    decimal.TryParse(Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out PRI);
                     decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out RowQ);
 
                     // This row total is price × qty without tax. Tax appears only in the totals
