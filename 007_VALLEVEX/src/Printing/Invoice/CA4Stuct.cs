@@ -322,7 +322,7 @@ namespace VALLEVEX.Printing.Invoice
                     X = LMargin;
                     break;
                 case 'R':
-                    X = RMargin;
+                    X = PageWidth - RMargin - QRWidth;
                     break;
                 case 'C':
                     // Centred: on an 826-wide page with QRWidth 150, X = 413 - 75 = 338.
