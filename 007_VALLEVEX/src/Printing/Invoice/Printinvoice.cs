@@ -179,6 +179,7 @@ namespace VALLEVEX.Printing.Invoice
             #region Transaction Details data
             for (int I = 0; I < MAXA4INVLIN; I++)
             {
+                int startLine = prSetting.CurrentLine;
                 try
                 {
                     if (dgTransactionDetails[0, prSetting.CurrentLine].Value != null && dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString() != "")
@@ -260,7 +261,7 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
-
+                    if (prSetting.CurrentLine == startLine) prSetting.CurrentLine++;
                 }
 
             }
@@ -454,6 +455,7 @@ namespace VALLEVEX.Printing.Invoice
             int Ypos = 334;
             for (int I = 0; I < prSetting.LinesInPage; I++)
             {
+                if (prSetting.CurrentLine >= dgTransactionDetails.Rows.Count || dgTransactionDetails.Rows[prSetting.CurrentLine].IsNewRow) break;
                 try
                 {
 
@@ -494,7 +496,8 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
-
+                    Ypos += 25;
+                    prSetting.CurrentLine++;
                 }
             }
 
@@ -651,8 +654,8 @@ namespace VALLEVEX.Printing.Invoice
                 {
 
                     e.Graphics.DrawString((prSetting.CurrentLine + 1).ToString(), new Font("Segoe UI", 12), Brushes.Black, LMARGIN + 59, Ypos + Tstartpoint, strCenter);
-                    e.Graphics.DrawString(DT[prSetting.CurrentLine].Item_Code.ToString(), new Font("Segoe UI", 12), Brushes.Black, LMARGIN + 157, Ypos + Tstartpoint, strCenter);
-                    e.Graphics.DrawString(DT[prSetting.CurrentLine].ItemDescription.ToString(), new Font("Thoma", 12), Brushes.Black, LMARGIN + 531, Ypos + Tstartpoint, strFormat2);
+                    e.Graphics.DrawString(DT[prSetting.CurrentLine].Item_Code, new Font("Segoe UI", 12), Brushes.Black, LMARGIN + 157, Ypos + Tstartpoint, strCenter);
+                    e.Graphics.DrawString(DT[prSetting.CurrentLine].ItemDescription, new Font("Thoma", 12), Brushes.Black, LMARGIN + 531, Ypos + Tstartpoint, strFormat2);
                     e.Graphics.DrawString(DT[prSetting.CurrentLine].Item_qty.ToString("0.#"), new Font("Segoe UI", 12), Brushes.Black, LMARGIN + 590, Ypos + Tstartpoint, strCenter);
 
                     decimal VATAmt = 0;
@@ -783,6 +786,7 @@ namespace VALLEVEX.Printing.Invoice
                         cn = cn + 20;
                         cl++;
                     }
+                    else cl++;
 
                 }
                 catch
@@ -852,6 +856,7 @@ namespace VALLEVEX.Printing.Invoice
                         cn = cn + 20;
                         cl++;
                     }
+                    else cl++;
 
                 }
                 catch
