@@ -56,6 +56,8 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
+                    cn += 45;
+                    cl++;
                 }
             }
             // Totals print only after the last row. The counters reset so a reprint starts again
