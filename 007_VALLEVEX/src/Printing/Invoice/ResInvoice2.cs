@@ -80,14 +80,14 @@ namespace VALLEVEX.Printing.Invoice
                     Y += (DescRECT.Height / 2);
 
 
-                    if (TrDt[cl].ItemDescription_En.Trim() != "")
+                    if ((TrDt[cl].ItemDescription_En ?? "").Trim() != "")
                     {
                         e.Graphics.DrawString(TrDt[cl].ItemDescription_En, EnBodyFont, Brushes.Black, 45, Y + 10);
                     }
 
                     char[] delimiterChars = { '\t' };
 
-                    string[] Notes = TrDt[cl].Item_Note.Split(delimiterChars);
+                    string[] Notes = (TrDt[cl].Item_Note ?? "").Split(delimiterChars);
 
                     foreach (string note in Notes)
                     {
@@ -108,6 +108,7 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
+                    cl++;
                 }
             }
 
