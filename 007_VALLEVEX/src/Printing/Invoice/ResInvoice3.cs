@@ -84,7 +84,7 @@ namespace VALLEVEX.Printing.Invoice
 
                     // Item_Note holds tab-separated notes. Every part, even a blank one, advances
                     // Y by 15.
-                    string[] Notes = TrDt[cl].Item_Note.Split(delimiterChars);
+                    string[] Notes = (TrDt[cl].Item_Note ?? string.Empty).Split(delimiterChars);
 
                     foreach (string note in Notes)
                     {
@@ -105,6 +105,7 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
+                    cl++;
                 }
             }
 
