@@ -75,6 +75,8 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
+                    cl = 0;
+                    cm = 1;
                 }
             }
             
