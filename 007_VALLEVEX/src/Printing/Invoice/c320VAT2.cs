@@ -54,10 +54,10 @@ namespace VALLEVEX.Printing.Invoice
 
 
                         HDY += 20;
-                        currentInt++;
                     }
                 }
                 catch { }
+                finally { currentInt++; }
             }
 
             if (!(currentInt < TrDt.Count))
