@@ -53,10 +53,10 @@ namespace VALLEVEX.Printing.Invoice
 
 
                         HDY += 20;
-                        currentInt++;
                     }
                 }
                 catch { }
+                finally { currentInt++; }
             }
 
             if (!(currentInt < TrDt.Count))
