@@ -81,11 +81,14 @@ namespace VALLEVEX.Printing.Invoice
                        new System.Drawing.Font("Traditional Arabic", (float)(9), FontStyle.Bold),
                        Brushes.Black, 275, Y + 20, DrawItemDescriptionFormat);
                         Y += 45;
-                        i++;
                     }
                 }
                 catch
                 {
+                }
+                finally
+                {
+                    i++;
                 }
             }
             // All rows are drawn, so the footer goes on this page and the state resets for the
