@@ -122,15 +122,15 @@ namespace VALLEVEX.Printing.Invoice
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].INVLN.ToString(),
                         new Font("Segoe UI", (float)(10)),
                         Brushes.Black, 752, y + 4, strCenter);
-                    e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Code.ToString(),
+                    e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Code,
                     new Font("Segoe UI", (float)(10)),
-                    Brushes.Black, 678, y + 4, strCenter); e.Graphics.DrawString(TrDt[prSetting.CurrentLine].ItemDescription.ToString(), new Font("Thoma", (float)(9)),
+                    Brushes.Black, 678, y + 4, strCenter); e.Graphics.DrawString(TrDt[prSetting.CurrentLine].ItemDescription, new Font("Thoma", (float)(9)),
                         Brushes.Black, 608, y + 4, strRight);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_qty.ToString(),
                      new Font("Segoe UI", (float)(10)),
                      Brushes.Black, 285, y + 4, strCenter);
 
-                    e.Graphics.DrawString(TrDt[prSetting.CurrentLine].UnitName.ToString(),
+                    e.Graphics.DrawString(TrDt[prSetting.CurrentLine].UnitName,
                     new Font("Segoe UI", (float)(10)),
                     Brushes.Black, 225, y + 4, strCenter);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Price.ToString(),
