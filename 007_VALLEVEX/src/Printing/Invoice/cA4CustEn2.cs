@@ -46,7 +46,7 @@ namespace VALLEVEX.Printing.Invoice
             // number of pages.
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString()!="")
+                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString()!="")
                 {
                     _rowC++;
                 }
@@ -89,9 +89,9 @@ namespace VALLEVEX.Printing.Invoice
                         decimal _VAT = 0, _Total = 0, _VATRate = 0, _PriceBeforVat = 0, _Qty = 0;
                         // TryParse leaves 0 when a cell does not parse, so an unreadable price,
                         // quantity or rate counts as zero.
-                        decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out _PriceBeforVat);
-                        decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out _Qty);
-                        decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out _VATRate);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out _PriceBeforVat);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), out _Qty);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out _VATRate);
                         _Total = (_PriceBeforVat + _VAT) * _Qty;
 
                         // For example, price 100, rate 15 and qty 2 give VAT 15 and total 230.
@@ -103,12 +103,12 @@ namespace VALLEVEX.Printing.Invoice
                         ob.Add(_Total.ToString("n"));//Item Total
                         ob.Add(_VATRate.ToString() + "%");
                         ob.Add(_PriceBeforVat.ToString("n"));
-                        ob.Add(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value);
+                        ob.Add(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value ?? "");
                         // The quantity cell is printed as stored in the grid, not as the parsed
                         // value.
-                        ob.Add(dgTransactionDetails["Qty", prSetting.CurrentLine].Value);
-                        ob.Add((dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString()));
-                        ob.Add((dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString()));
+                        ob.Add(dgTransactionDetails["Qty", prSetting.CurrentLine].Value ?? "");
+                        ob.Add((System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value)));
+                        ob.Add((System.Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value)));
                         ob.Add((dgTransactionDetails[0, prSetting.CurrentLine].Value));
                         // PTotal carries across pages, so each page except the last shows the
                         // total of all rows printed so far.
@@ -117,6 +117,11 @@ namespace VALLEVEX.Printing.Invoice
                         prSetting.CurrentLine += 1; //Add line here 'As we skip empty lines not sequece'
 
                         tptop += Print_Body(e, tptop, lst, ob, BodyFont);
+                    }
+                    else
+                    {
+                        prSetting.CurrentLine += 1;
+                        i--;
                     }
                 }
                 catch { }
