@@ -69,7 +69,7 @@ namespace VALLEVEX.Printing.Invoice
             lst.Add(new cPrintInvoice.ColSpec { INX = 8, Width = 35, Header = "SN", strAlignment = strCenter });
             tptop = DrawTableHeader(e, tptop, lst,26, HeaderFont);
             //=================  Table Body  ===============================
-            for (int i = 0; i < MAXA4INVLIN; i++)
+            for (int i = (prSetting.CurrentPage - 1) * MAXA4INVLIN; i < prSetting.CurrentPage * MAXA4INVLIN && i < TrDt.Count; i++)
             {
                 try
                 {
