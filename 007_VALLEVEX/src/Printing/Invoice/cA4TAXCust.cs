@@ -58,7 +58,7 @@ namespace VALLEVEX.Printing.Invoice
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
 
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
                 {
                     NoTranscLines += 1;
                 }
@@ -114,18 +114,18 @@ namespace VALLEVEX.Printing.Invoice
                 try
                 {
 
-                    // A row with an empty first cell is not drawn and does not advance
-                    // CurrentLine.
+                    // A row with an empty first cell is not drawn; CurrentLine moves past it
+                    // without using up a line of the page.
                     if (dgTransactionDetails[0, prSetting.CurrentLine].Value != null && dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString() != "")
                     {
 
                         List<object> Items = new List<object>();
 
                         Items.Add(dgTransactionDetails[0, prSetting.CurrentLine].Value);
-                        Items.Add(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString());
-                        Items.Add(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString());
-                        Items.Add(dgTransactionDetails["Qty", prSetting.CurrentLine].Value);
-                        Items.Add(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value);
+                        Items.Add(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value?.ToString() ?? "");
+                        Items.Add(dgTransactionDetails["Description", prSetting.CurrentLine].Value?.ToString() ?? "");
+                        Items.Add(dgTransactionDetails["Qty", prSetting.CurrentLine].Value ?? "");
+                        Items.Add(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value ?? "");
 
                         decimal vatVALUE = 0;
 
@@ -137,11 +137,11 @@ namespace VALLEVEX.Printing.Invoice
 
                         decimal Qty = 0;
 
-                        decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(),out Price);
+                        decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value?.ToString(),out Price);
 
-                        decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out Qty);
+                        decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value?.ToString(), out Qty);
 
-                        decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out LineVAT);
+                        decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value?.ToString(), out LineVAT);
 
                   
 
@@ -176,6 +176,11 @@ namespace VALLEVEX.Printing.Invoice
 
                         _Y += Print_Body(e, _Y, ItemColumns, Items, BodyFont);
 
+                    }
+                    else
+                    {
+                        prSetting.CurrentLine++;
+                        i--;
                     }
                 }
                 catch
