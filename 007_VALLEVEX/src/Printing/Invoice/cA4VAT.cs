@@ -25,7 +25,7 @@ namespace VALLEVEX.Printing.Invoice
             int LineNo = 0;
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
                 {
                     LineNo++;
                 }
@@ -45,7 +45,8 @@ namespace VALLEVEX.Printing.Invoice
             System.Drawing.Image Image_R = VALLEVEX.Properties.Resources.VATA4DT;
             yPos += 30;
             // The slot count here is MAXA4INVLIN, while the page count comes from prSetting.
-            // CurrentLine carries over between pages and only advances on a drawn row.
+            // CurrentLine carries over between pages; a row with an empty first cell is passed
+            // over without using a slot.
             for (int i = 0; i < MAXA4INVLIN; i++)
             {
                 try
@@ -54,16 +55,16 @@ namespace VALLEVEX.Printing.Invoice
                     {
                         e.Graphics.DrawImage(Image_R, 0, yPos);
                         e.Graphics.DrawString(dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 10), Brushes.Black, 775, yPos + 2, strCenter);
-                        e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 10), Brushes.Black, 702, yPos + 2, strCenter);
-                        e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new Font("Thoma", 9), Brushes.Black, 636, yPos + 2, strRight);
-                        e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 10), Brushes.Black, 355, yPos + 2, strCenter);
-                        e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 10), Brushes.Black, 293, yPos + 2, strCenter);
+                        e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value), new Font("Segoe UI", 10), Brushes.Black, 702, yPos + 2, strCenter);
+                        e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new Font("Thoma", 9), Brushes.Black, 636, yPos + 2, strRight);
+                        e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), new Font("Segoe UI", 10), Brushes.Black, 355, yPos + 2, strCenter);
+                        e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value), new Font("Segoe UI", 10), Brushes.Black, 293, yPos + 2, strCenter);
                         decimal Discount = 0;
                         decimal SalesPRICE = 0;
                         decimal B4TR_Amount = 0, Qty = 0, VAT = 0;
-                        decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out SalesPRICE);
-                        decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out Qty);
-                        decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out VAT);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out SalesPRICE);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), out Qty);
+                        decimal.TryParse(System.Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out VAT);
                         e.Graphics.DrawString(SalesPRICE.ToString("n"), new Font("Segoe UI", 10), Brushes.Black, 236, yPos + 2, strCenter);
                         B4TR_Amount = (SalesPRICE + Discount) * Qty;
                         // Discount holds the VAT per unit: price 50, VAT 15, Qty 4 draws 230 (57.5
@@ -78,6 +79,11 @@ namespace VALLEVEX.Printing.Invoice
                         yPos += 19;
                         PTotal += B4TR_Amount;
                         prSetting.CurrentLine++;
+                    }
+                    else
+                    {
+                        prSetting.CurrentLine++;
+                        i--;
                     }
                 }
                 catch
