@@ -87,8 +87,10 @@ namespace VALLEVEX.Printing.Invoice
             {
                 y += 25;
                 // The summary receives the amount with VAT added, e.g. 1000 + 150 = 1150.
+                var amountBeforeVat = stObj.TrHD.Transaction_Amount;
                 stObj.TrHD.Transaction_Amount = stObj.TrHD.Transaction_Amount + stObj.TrHD.VATLIN;
                 y = stObj.Print_A4_Invoice_Summary(e, y);
+                stObj.TrHD.Transaction_Amount = amountBeforeVat;
                 e.HasMorePages = false;
                 prSetting.CurrentPage = 1;
                 prSetting.CurrentLine = 0;
