@@ -24,7 +24,7 @@ namespace VALLEVEX.Printing.Invoice
             int LineNo = 0;
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
                 {
                     LineNo++;
                 }
@@ -106,7 +106,7 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
-
+                    prSetting.CurrentLine++;
                 }
             }
             StringFormat strLeft = new StringFormat();
@@ -208,7 +208,7 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch
                 {
-
+                    prSetting.CurrentLine++;
                 }
             }
             StringFormat strLeft = new StringFormat();
