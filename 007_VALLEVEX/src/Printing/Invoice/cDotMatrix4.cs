@@ -46,14 +46,15 @@ namespace VALLEVEX.Printing.Invoice
                     e.Graphics.DrawString(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, 161 + y, (float)ycounter, strCenter);
                     e.Graphics.DrawString(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)78 + y, (float)ycounter, strCenter);
                     ycounter += 25;
-                    // Total is drawn before it is parsed. decimal.Parse throws on a blank or
-                    // non-numeric Total, so the row still prints, but the catch skips both the
-                    // PTotal addition and the CurrentLine advance.
-                    PTotal = PTotal + decimal.Parse(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString());
+                    // Total is drawn before it is parsed. A blank or non-numeric Total adds
+                    // nothing to PTotal, and the row still advances CurrentLine.
+                    decimal rowTotal;
+                    if (decimal.TryParse(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), out rowTotal))
+                        PTotal = PTotal + rowTotal;
                     prSetting.CurrentLine++;
                 }
                 catch 
-                { }
+                { prSetting.CurrentLine++; }
             }
             StringFormat strRightVAT = new StringFormat();
             strRightVAT.Alignment = StringAlignment.Far;
