@@ -53,13 +53,15 @@ namespace VALLEVEX.Printing.Invoice
                     e.Graphics.DrawString(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), System.Drawing.Brushes.Black, 65, Y ,strC);
                     Y += 25;
                     // Running sum of line totals over all pages so far. It is reset only after the
-                    // last page, and decimal.Parse reads the cell text in the current culture.
-                    PTotal += decimal.Parse(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString());
+                    // last page, and decimal.TryParse reads the cell text in the current culture.
+                    decimal lineTotal;
+                    if (decimal.TryParse(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), out lineTotal))
+                        PTotal += lineTotal;
                     prSetting.CurrentLine++;
                 }
                 catch
                 {
-
+                    prSetting.CurrentLine++;
                 }
 
             }
