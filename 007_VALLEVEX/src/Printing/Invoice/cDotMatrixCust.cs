@@ -34,7 +34,7 @@ namespace VALLEVEX.Printing.Invoice
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
 
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
                 {
                     NoTranscLines += 1;
                 }
@@ -58,8 +58,9 @@ namespace VALLEVEX.Printing.Invoice
 
 
 
-            // The same paging rules as the A4 layout apply here: empty first cells do not advance
-            // CurrentLine, and reading past the last row is absorbed by the catch.
+            // The same paging rules as the A4 layout apply here: a row with an empty first cell is
+            // passed over without using a slot, and reading past the last row is absorbed by the
+            // catch.
             for (int i = 0; i < MAXA4INVLIN; i++)
 
             {
@@ -71,10 +72,10 @@ namespace VALLEVEX.Printing.Invoice
 
 
                         e.Graphics.DrawString(dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString(), BodyFont, Brushes.Black, DtMLNO_X, Line_Y, strCenter);
-                        e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), BodyFont, Brushes.Black, DtMCODE_X, Line_Y, strCenter);
-                        string ItemDescription = dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString();
+                        e.Graphics.DrawString(Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value), BodyFont, Brushes.Black, DtMCODE_X, Line_Y, strCenter);
+                        string ItemDescription = Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value);
                         e.Graphics.DrawString(ItemDescription, BodyFont, Brushes.Black, DtMDESC_X, Line_Y, strRight);
-                        e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), BodyFont, Brushes.Black, DtMUnt_X, Line_Y, strCenter);
+                        e.Graphics.DrawString(Convert.ToString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value), BodyFont, Brushes.Black, DtMUnt_X, Line_Y, strCenter);
 
                         decimal vatVALUE = 0;
 
@@ -86,11 +87,11 @@ namespace VALLEVEX.Printing.Invoice
 
                         decimal Qty = 0;
 
-                        decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out Price);
+                        decimal.TryParse(Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out Price);
 
-                        decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out Qty);
+                        decimal.TryParse(Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), out Qty);
 
-                        decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out LineVAT);
+                        decimal.TryParse(Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out LineVAT);
 
                         e.Graphics.DrawString(Price.ToString("n"), BodyFont, Brushes.Black, DtMPrc_X, Line_Y, strCenter);
 
@@ -122,6 +123,11 @@ namespace VALLEVEX.Printing.Invoice
                         // rows with multi-line descriptions take more space.
                         Line_Y += (int)e.Graphics.MeasureString(ItemDescription, BodyFont).Height + 5; ;
 
+                    }
+                    else
+                    {
+                        prSetting.CurrentLine++;
+                        i--;
                     }
                 }
                 catch
@@ -624,6 +630,8 @@ namespace VALLEVEX.Printing.Invoice
 
             dgTransactionDetails = new DataGridView();
 
+            dgTransactionDetails.BindingContext = new BindingContext();
+
             dgTransactionDetails.DataSource = dt;
 
             pd.Print();
@@ -655,6 +663,10 @@ namespace VALLEVEX.Printing.Invoice
 
             dt = dtRow;
 
+            dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
+            dgTransactionDetails.DataSource = dt;
+
             pd.Print();
         }
         public void pd_BeginPrint(object sender, PrintEventArgs e)
@@ -663,7 +675,7 @@ namespace VALLEVEX.Printing.Invoice
             // PaperSize is given in hundredths of an inch, so this is 8.5 by 11 inches.
             pd.DefaultPageSettings.PaperSize = new PaperSize("A4", 850, 1100);
             prSetting.LinesInPage = MAXA4INVLIN;
-            PageNo = prSetting.GetNumberPages(System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<DataGridViewRow>(dgTransactionDetails.Rows), r => r.Cells[1].Value != null && r.Cells[0].Value.ToString() != ""));
+            PageNo = prSetting.GetNumberPages(System.Linq.Enumerable.Count(System.Linq.Enumerable.Cast<DataGridViewRow>(dgTransactionDetails.Rows), r => r.Cells[1].Value != null && r.Cells[0].Value != null && r.Cells[0].Value.ToString() != ""));
 
             Line_Max_Width_Cols = 2;
         }
