@@ -32,7 +32,7 @@ namespace VALLEVEX.Printing.Invoice
             int operationsCount = 0;
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[1, i].Value != null && Convert.ToString(dgTransactionDetails[0, i].Value) != "")
                 {
                     operationsCount++;
                 }
@@ -77,6 +77,8 @@ namespace VALLEVEX.Printing.Invoice
                 {
                     // Stops once the grid is exhausted, so the last page may hold fewer than
                     // LinesInPage rows.
+                    while (prSetting.CurrentLine < dgTransactionDetails.Rows.Count && (dgTransactionDetails[1, prSetting.CurrentLine].Value == null || Convert.ToString(dgTransactionDetails[0, prSetting.CurrentLine].Value) == ""))
+                        prSetting.CurrentLine++;
                     if (prSetting.CurrentLine >= dgTransactionDetails.Rows.Count)
                         break;
                     e.Graphics.DrawString(prSetting.CurrentLine.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+807), (float)(ycounter + y), strCenter);
@@ -112,7 +114,10 @@ namespace VALLEVEX.Printing.Invoice
                     prSetting.CurrentLine++;
                 }
                 catch
-                { }
+                {
+                    ycounter += 25;
+                    prSetting.CurrentLine++;
+                }
             }
             StringFormat strRightVAT = new StringFormat();
             strRightVAT.Alignment = StringAlignment.Far;
