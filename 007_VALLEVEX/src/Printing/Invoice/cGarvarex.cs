@@ -47,10 +47,11 @@ namespace VALLEVEX.Printing.Invoice
             {
                 try
                 {
-                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 177), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x + 492), (float)(ycounter + y), strRight);
+                    if (dgTransactionDetails.Rows[prSetting.CurrentLine].IsNewRow) break;
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 177), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x + 492), (float)(ycounter + y), strRight);
 
-                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 551), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 551), (float)(ycounter + y), strCenter);
 
                     decimal End_VAT = 0;
                     decimal VAT_PRC = 0;
@@ -59,9 +60,9 @@ namespace VALLEVEX.Printing.Invoice
                     decimal rQty = 0;
                     // TryParse leaves 0 when the text is not a number, so such a row prints a zero
                     // price and adds nothing to PTotal.
-                    decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out Line_Price);
-                    decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out rQty);
-                    decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out VAT_PRC);
+                    decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out Line_Price);
+                    decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), out rQty);
+                    decimal.TryParse(System.Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out VAT_PRC);
                     Net_Total = (Line_Price + End_VAT) * rQty;
                     if (VAT_PRC > 0)
                     {
