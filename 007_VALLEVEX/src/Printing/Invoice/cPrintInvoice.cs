@@ -258,8 +258,9 @@ namespace VALLEVEX.Printing.Invoice
             }
 
 
-            // Every header line steps down by the height measured for LINE1.
-            int _HLFED = 0;
+            // Every header line steps down by the height measured for LINE1, or for a sample text
+            // when LINE1 is blank.
+            int _HLFED = (int)e.Graphics.MeasureString("تحديد الإرتفاع", FontTools.getFont(AppSetting.INVLNFNT)).Height;
             if (!string.IsNullOrEmpty(LINE1) && LINE1.Trim() != "")
             {
                 _Y += 30;
@@ -318,7 +319,7 @@ namespace VALLEVEX.Printing.Invoice
                     A_NAME = cust.Customer_Name;
                     A_TAXNO = cust.VATNO;
                     A_Mobile = cust.Customer_Mobile;
-                    if (!string.IsNullOrEmpty(cust.IdentificationCode.Trim()))
+                    if (!string.IsNullOrWhiteSpace(cust.IdentificationCode))
                         _ldt = new DAL.BuyerIdentification().getIdentification(cust.IdentificationCode);
                     // The structured address is used only when all six parts are present.
                     // Otherwise the free-text address is used.
@@ -514,7 +515,7 @@ namespace VALLEVEX.Printing.Invoice
                 line4 = "اسم العميل : " + A_NAME;
             else
                 line4 = " : اسم العميل ";
-            if (A_TAXNO.ToString().Trim() != "")
+            if (!string.IsNullOrWhiteSpace(A_TAXNO))
                 line1 = _ldt.DescAr + " : " + A_TAXNO;
             else
                 line1 = " :" + _ldt.DescAr + "   ";

@@ -116,7 +116,7 @@ namespace VALLEVEX.Printing.Invoice
                 e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
 
 
-                if (TrHD.Customer_VATNO.Trim() != "")
+                if (!string.IsNullOrWhiteSpace(TrHD.Customer_VATNO))
                 {
                     y += 15;
                     lables = "الرقم الضريبي : " + TrHD.Customer_VATNO.Trim();

@@ -114,7 +114,7 @@ namespace VALLEVEX.Printing.Invoice
 
                 lables = TrHD.Customer_Name + " - " + TrHD.Customer_Mobile;
                 e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
-                if (TrHD.Customer_VATNO.Trim() != "")
+                if (!string.IsNullOrWhiteSpace(TrHD.Customer_VATNO))
                 {
                     y += 15;
                     lables = "الرقم الضريبي : " + TrHD.Customer_VATNO.Trim();

@@ -145,7 +145,7 @@ namespace VALLEVEX.Printing.Invoice
                     Client = TrHD.Customer_Name + " - " + TrHD.Customer_Mobile;
                     e.Graphics.DrawString(Client, new Font("Arial", 8, FontStyle.Bold), Brushes.Black, 270, Y, strRight);
 
-                    if (TrHD.Customer_VATNO.Trim() != "")
+                    if (!string.IsNullOrWhiteSpace(TrHD.Customer_VATNO))
                     {
                         Y += 15;
                         Client = "الرقم الضريبي : " + TrHD.Customer_VATNO.Trim();
