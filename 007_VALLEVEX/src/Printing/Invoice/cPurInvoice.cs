@@ -33,7 +33,7 @@ namespace VALLEVEX.Printing.Invoice
             int LineNo = 0;
             for (int i = 0; i < dgTransactionDetails.Rows.Count; i++)
             {
-                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
+                if (dgTransactionDetails[1, i].Value != null && dgTransactionDetails[0, i].Value != null && dgTransactionDetails[0, i].Value.ToString() != "")
                 {
                     LineNo++;
                 }
@@ -71,7 +71,7 @@ namespace VALLEVEX.Printing.Invoice
             System.Drawing.Image Image_R = Resources.LPURINVDT;
             yPos += 30;
             // Draws up to LinesInPage rows starting at CurrentLine, which carries over between
-            // pages. Any exception in a row is swallowed and the slot left blank, including
+            // pages. Any exception in a row is swallowed and the row passed over, including
             // indexing past the last grid row.
             for (int i = 0; i < prSetting.LinesInPage; i++)
             {
@@ -113,10 +113,15 @@ namespace VALLEVEX.Printing.Invoice
                         PTotal += B4TR_Amount;
                         prSetting.CurrentLine++;
                     }
+                    else
+                    {
+                        prSetting.CurrentLine++;
+                        i--;
+                    }
                 }
                 catch
                 {
-
+                    prSetting.CurrentLine++;
                 }
             }
 
