@@ -43,7 +43,7 @@ namespace VALLEVEX.Printing.Invoice
                 try
                 {
                     e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+748), (float)(ycounter + y), strRight);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+670), (float)(ycounter + y), strRight);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+670), (float)(ycounter + y), strRight);
 
                     e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 395), (float)(ycounter + y), strCenter);
 
@@ -52,10 +52,10 @@ namespace VALLEVEX.Printing.Invoice
                     decimal Net_Total = 0;
                     decimal Line_Price = 0;
                     decimal rQty = 0;
-                    decimal.TryParse(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), out Line_Price);
+                    decimal.TryParse(System.Convert.ToString(dgTransactionDetails["Price", prSetting.CurrentLine].Value), out Line_Price);
                     decimal.TryParse(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), out rQty);
                     // A missing or non-numeric VAT value parses to 0, and that line adds no VAT.
-                    decimal.TryParse(dgTransactionDetails["VAT", prSetting.CurrentLine].Value.ToString(), out VAT_PRC);
+                    decimal.TryParse(System.Convert.ToString(dgTransactionDetails["VAT", prSetting.CurrentLine].Value), out VAT_PRC);
                     Net_Total = (Line_Price + End_VAT) * rQty;
                     if (VAT_PRC > 0)
                     {
