@@ -172,6 +172,10 @@ namespace VALLEVEX.Printing.Invoice
                         prSetting.CurrentLine++;
                         _Y += Print_Body(e, _Y, cols, vals, BodyFont);
                     }
+                    else
+                    {
+                        prSetting.CurrentLine++;
+                    }
                 }
                 catch
                 {
