@@ -47,8 +47,8 @@ namespace VALLEVEX.Printing.Invoice
                 if (i > (TrDt.Count)) break;
                 try
                 {
-                    // i advances only when a row is drawn, so the next page resumes at the first
-                    // undrawn row.
+                    // i advances past each row, drawn or skipped, so the next page resumes at the
+                    // first row not yet visited.
                     if (TrDt[i].Item_Code != null)
                     {
                         e.Graphics.DrawImage(img3, 0, Y);
@@ -81,9 +81,12 @@ namespace VALLEVEX.Printing.Invoice
                         Y += 40;
                         i++;
                     }
+                    else
+                        i++;
                 }
                 catch
                 {
+                    i++;
                 }
             }
             // All rows are drawn, so the footer goes on this page below the last row. The state
