@@ -106,9 +106,12 @@ namespace VALLEVEX.Printing.Invoice
 
 
                     }
+                    else
+                        cl++;
                 }
                 catch
                 {
+                    cl++;
                 }
             }
 
