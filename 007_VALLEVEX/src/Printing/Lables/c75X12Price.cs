@@ -22,10 +22,10 @@ namespace VALLEVEX.Printing.Lables
             int w = pd.DefaultPageSettings.PaperSize.Width / 2, h = pd.DefaultPageSettings.PaperSize.Height / 2;
 
             int Y = 0;
-            e.Graphics.DrawImage(DrawBarcode(barcode), 27, Y + 10, 75, 40);
+            e.Graphics.DrawImage(DrawBarcode(barcode), 2, Y + 10, 58, 35);
             // The small "SR" at y 13 sits just above the bold price at y 20.
-            e.Graphics.DrawString("SR", new Font("Segoe UI", 7), Brushes.Black, 100, 13);
-            e.Graphics.DrawString(string.Format("{0}", Price), new Font("Segoe UI", 9, FontStyle.Bold), Brushes.Black, 98, 20);
+            e.Graphics.DrawString("SR", new Font("Segoe UI", 7), Brushes.Black, 96, 13, strRight);
+            e.Graphics.DrawString(string.Format("{0}", Price), new Font("Segoe UI", 9, FontStyle.Bold), Brushes.Black, 96, 20, strRight);
         }
 
         public override PaperSize getSize()
