@@ -109,7 +109,7 @@ namespace VALLEVEX.Printing.Lables
 
         /// <summary>
         /// Right-aligned word wrap. A line is cut only at a space, once the text gathered so far is
-        /// at least maxWidth + position.X + rightMargin wide, so a longer word is never split.
+        /// at least position.X - maxWidth - rightMargin wide, so a longer word is never split.
         /// </summary>
         void DrawWrappedStringAr(Graphics g, Font font, string str, int maxWidth, Brush brush, PointF position, int rightMargin, int lineSpacing)
 
@@ -132,7 +132,7 @@ namespace VALLEVEX.Printing.Lables
                 // to the previous character.
                 tSizeF = g.MeasureString(s, font);
 
-                if (tSizeF.Width >= maxWidth + position.X + rightMargin && c == ' ')
+                if (tSizeF.Width >= position.X - maxWidth - rightMargin && c == ' ')
                 {
                     drawAt = new PointF(position.X, Y);
                     // Far alignment makes position.X the right end of each line; Trim drops the
