@@ -138,11 +138,11 @@ namespace VALLEVEX.Printing.Notice
 			{
 				int rW = PgW - RightMargin - 20;
 				SizeF sz2 = e.Graphics.MeasureString(prs3, NoteBodyFont);
-				// Row count of the box = ceil(text width / rW). For example, 500 px of text with
-				// rW 290 gives 2 rows, each as tall as the first line's height.
+				// Row count of the box = ceil(text width / (rW - 30)), the box width. For example,
+				// 500 px of text with rW 290 gives 2 rows, each as tall as the first line's height.
 				int register = 1;
-				if (sz2.Width > rW)
-					register = (int)Math.Ceiling((double)(sz2.Width / rW));
+				if (sz2.Width > rW - 30)
+					register = (int)Math.Ceiling((double)(sz2.Width / (rW - 30)));
 
 
 				RectangleF nrct = new RectangleF(LeftMargin + 20, cy, rW - 30, register * sz1.Height);
