@@ -80,7 +80,7 @@ namespace VALLEVEX.Printing
         protected int DrawTableBody(PrintPageEventArgs e, int Y, List<ColSpec> cols, int Hight)
         {
 
-            int Rx = e.PageSettings.PaperSize.Width;
+            int Rx = LANDSCAPE ? e.PageSettings.PaperSize.Height : e.PageSettings.PaperSize.Width;
 
             e.Graphics.DrawRectangle(Pens.Black, new Rectangle(LMargin, Y, Rx - LMargin - RMargin, Hight));
 
@@ -121,7 +121,7 @@ namespace VALLEVEX.Printing
             foreach (object O in Data)
             {
                 int w = cols[i].Width - RMargin;
-                PointF cor = new PointF(w + 3, Y);
+                PointF cor = new PointF(w - 5, Y);
 
                 float cur_hight = getLineHight(e.Graphics, BodyFont, O.ToString(), w - cor_wid, Brushes.Black, cor, 0, 0);
 

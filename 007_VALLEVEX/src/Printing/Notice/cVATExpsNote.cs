@@ -174,7 +174,7 @@ namespace VALLEVEX.Printing.Notice
             {
                 // Column width minus RMargin; for example, 80 - 50 = 30.
                 int W = cols[colNO].Width - RMargin;
-                PointF POs = new PointF((float)(W + 3), (float)Y);
+                PointF POs = new PointF((float)(W - 5), (float)Y);
                 float wt = 0;
                 string sT = "";
                 if (_item != null && _item.ToString() != "")
