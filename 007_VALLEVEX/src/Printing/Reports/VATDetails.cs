@@ -95,6 +95,8 @@ namespace VALLEVEX.Printing.Reports
             // Landscape has to be set before the first page is laid out, which is why it is done
             // in BeginPrint.
             pd.DefaultPageSettings.Landscape = true;
+            _TCr = 0;
+            _TDb = 0;
             pd.DefaultPageSettings.PrinterSettings.PrinterName = PrinterName;
         }
     }
