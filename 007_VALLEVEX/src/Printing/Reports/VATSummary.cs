@@ -84,7 +84,7 @@ namespace VALLEVEX.Printing.Reports
                 decimal.TryParse(dt0VAT.Rows[r]["Db"].ToString(), out Db);
                 e.Graphics.DrawString(dt0VAT.Rows[r]["Operation_Ar_Name"].ToString(), new Font("Traditional Arabic", 12, FontStyle.Bold), Brushes.Black, 558, yPos, strRight);
                 e.Graphics.DrawString(Cr.ToString("n"), new Font("Traditional Arabic", 12, FontStyle.Bold), Brushes.Black, 344, yPos, strCenter);
-                e.Graphics.DrawString(Db.ToString("n"), new Font("Traditional Arabic", 12, FontStyle.Bold), Brushes.Black, 136, yPos, strCenter);
+                e.Graphics.DrawString(Db.ToString("n"), new Font("Traditional Arabic", 12, FontStyle.Bold), Brushes.Black, 216, yPos, strCenter);
                 yPos += 28;
             }
             yPos += 45;
