@@ -59,6 +59,7 @@ namespace VALLEVEX.Printing.Reports
            string dt = " من الفترة :" + FDATE.ToString() + " إلى الفترة :" + TDATE.ToString();
            e.Graphics.DrawString(
                " تقرير النقدية " + dt, new Font("", 8, FontStyle.Bold | FontStyle.Underline), Brushes.Black, 145.0f, PageY, strCenter);
+           PageY += new Font("", 8, FontStyle.Bold | FontStyle.Underline).Height;
            Image img = VALLEVEX.Properties.Resources.BoxReport;
            // Each row image is drawn first, then its fields are placed at fixed offsets on top of
            // it.
