@@ -6,11 +6,13 @@ using DAL;
 namespace VALLEVEX.Printing.Reports
 {
     /// <summary>
-    /// Portrait daily note printed on a single page. HasMorePages is never set, so every row is
-    /// drawn on that one page.
+    /// Portrait daily note. Rows that do not fit above the bottom margin continue on the next
+    /// page via HasMorePages.
     /// </summary>
     public class rptDailyAccountNote : cReportPrinting
     {
+        private int dailyNoteNextRow = 0;
+
         public rptDailyAccountNote()
         {
             strCenter.Alignment = StringAlignment.Center;
@@ -40,9 +42,15 @@ namespace VALLEVEX.Printing.Reports
             Pointer += 33;
             decimal crTotal = 0, dbTotal = 0;
 
-            // Every row goes on this page at 26 units each, e.g. 20 rows take 520 units.
-            for (int i = 0; i < dt.Rows.Count; i++)
+            // Rows take 26 units each; those past the bottom margin continue on the next page.
+            for (int i = dailyNoteNextRow; i < dt.Rows.Count; i++)
             {
+                if (i > dailyNoteNextRow && Pointer + 26 > e.MarginBounds.Bottom)
+                {
+                    dailyNoteNextRow = i;
+                    e.HasMorePages = true;
+                    return;
+                }
 
                 e.Graphics.DrawImage(imgdt, 0, Pointer);
                 decimal cr = 0, db = 0, bb = 0;
@@ -69,6 +77,7 @@ namespace VALLEVEX.Printing.Reports
 
         private void pd_BeginPrint(object sender, PrintEventArgs e)
         {
+            dailyNoteNextRow = 0;
             pd.DefaultPageSettings.PrinterSettings.PrinterName = PrinterName; 
         }
     }
