@@ -136,9 +136,9 @@ namespace VALLEVEX
             return _y;
         }
         /// <summary>
-        /// The last column whose text is wider than its cell sets the row height, and that column
-        /// is right-aligned. For example, text 250 wide in a cell 100 wide needs ceil(2.5) = 3
-        /// lines.
+        /// The tallest overflowing cell sets the row height, and the last column whose text is wider
+        /// than its cell is right-aligned. For example, text 250 wide in a cell 100 wide needs
+        /// ceil(2.5) = 3 lines.
         /// </summary>
         private int DrawRow(PrintPageEventArgs e, List<TableSpec> sp, int Y, DataGridViewRow row, Font fnt)
         {
@@ -157,7 +157,7 @@ namespace VALLEVEX
                     INXCOL = s.INX;
 
                     int strLines = (int)Math.Ceiling((double)(mySize.Width / s.Width));
-                    hg = ((int)mySize.Height * strLines);
+                    hg = Math.Max(hg, (int)mySize.Height * strLines);
 
                 }
             }

@@ -52,7 +52,7 @@ namespace VALLEVEX.Printing.TablePrinting
         /// <summary>
         /// Draws one row. Data is indexed by each column's INX, so it needs an entry for every INX
         /// in sp. If a cell is wider than its column, the row height is line height ×
-        /// ceil(textWidth / colWidth), and the last overflowing column decides. E.g. text 250 wide
+        /// ceil(textWidth / colWidth), and the tallest overflowing column decides. E.g. text 250 wide
         /// in a 100 column with 14-high lines gives 3 lines, 42. The returned height includes 5 of
         /// padding.
         /// </summary>
@@ -69,7 +69,7 @@ namespace VALLEVEX.Printing.TablePrinting
                 {
                     Raping_Column_INX = col.INX;
                     int RokeNo = (int)Math.Ceiling((double)((size.Width / col.Width)));
-                    Hight = (int)size.Height * RokeNo;
+                    Hight = Math.Max(Hight, (int)size.Height * RokeNo);
                 }
             }
             // When no cell overflows, the row is one line high, measured from the first cell.
