@@ -122,7 +122,7 @@ namespace VALLEVEX.Printing.Vouchers
 						if (sll.Location.X == 0)
 						{
 							if (sll.Alignment == StringAlignment.Near)
-								e.Graphics.DrawString(sll.Line, sll.fnt, Brushes.Black, LeftMargin + 10, cy, strRight);
+								e.Graphics.DrawString(sll.Line, sll.fnt, Brushes.Black, LeftMargin + 10 + SSize.Width, cy, strRight);
 							else if (sll.Alignment == StringAlignment.Far)
 								e.Graphics.DrawString(sll.Line, sll.fnt, Brushes.Black, PgW - RightMargin - 10, cy, strRight);
 							else if (sll.Alignment == StringAlignment.Center)
