@@ -833,16 +833,16 @@ namespace VALLEVEX.Printing
                 e.Graphics.DrawString("Refrance No : " + _ref, new Font("Times New Roman", 10, FontStyle.Bold), Brushes.Black, 210, _Y, strRight);
             }
             _Y += 20;
-            // Operation 2 gets a "Credit VAT Note" line and 4 or 20 a "Debit VAT Note" line.
+            // Operation 2 gets a "Debit VAT Note" line and 4 or 20 a "Credit VAT Note" line.
             // Either one adds 15 to the height.
             if (TrHD.Operation_ID == 2)
             {
-                e.Graphics.DrawString("Credit VAT Note", new Font("Thoma", 12, FontStyle.Bold), Brushes.Black, 700, _Y, strRight);
+                e.Graphics.DrawString("Debit VAT Note", new Font("Thoma", 12, FontStyle.Bold), Brushes.Black, 700, _Y, strRight);
                 _Y += 15;
             }
             else if (TrHD.Operation_ID == 4 || TrHD.Operation_ID == 20)
             {
-                e.Graphics.DrawString("Debit VAT Note", new Font("Thoma", 12, FontStyle.Bold), Brushes.Black, 700, _Y, strRight);
+                e.Graphics.DrawString("Credit VAT Note", new Font("Thoma", 12, FontStyle.Bold), Brushes.Black, 700, _Y, strRight);
                 _Y += 15;
             }
             e.Graphics.DrawString(TrHD.Book_ID.ToString() + "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 400, _Y, strCenter);
@@ -1285,8 +1285,8 @@ namespace VALLEVEX.Printing
         public int Print_Notes_Header(PrintPageEventArgs e)
         {
             int Y2 = 45;
-            e.Graphics.DrawString(GSingleTone.companyinfo.Compony_Eng_Name, _HDL1ArFnt, System.Drawing.Brushes.Black, 65, Y2);
-            e.Graphics.DrawString(GSingleTone.companyinfo.Compony_Name, _HDL1EnFnt, System.Drawing.Brushes.Black, 750, Y2, strRight);
+            e.Graphics.DrawString(GSingleTone.companyinfo.Compony_Eng_Name, _HDL1EnFnt, System.Drawing.Brushes.Black, 65, Y2);
+            e.Graphics.DrawString(GSingleTone.companyinfo.Compony_Name, _HDL1ArFnt, System.Drawing.Brushes.Black, 750, Y2, strRight);
             
             int Y = Y2 + (int)e.Graphics.MeasureString(GSingleTone.companyinfo.Compony_Name, _HDL1ArFnt).Height;
             int Y3 = Y2 + (int)e.Graphics.MeasureString(GSingleTone.companyinfo.Compony_Eng_Name, _HDL1EnFnt).Height;
