@@ -1333,9 +1333,8 @@ namespace VALLEVEX.Printing
                 e.Graphics.DrawString("فاكس:" + GSingleTone.companyinfo.Compony_Fax, _HDL2ArFnt, System.Drawing.Brushes.Black, 778, Y, strRight);
                 Y = Y + (int)e.Graphics.MeasureString(GSingleTone.companyinfo.Compony_Fax, _HDL2ArFnt).Height;
             }
-            // VAT.VATOBJ must be non-null here. The VAT number is printed whenever it is set,
-            // whether or not ISVAT is true.
-            if (!string.IsNullOrEmpty(VAT.VATOBJ.VATNO))
+            // The VAT number is printed whenever it is set, whether or not ISVAT is true.
+            if (VAT.VATOBJ != null && !string.IsNullOrEmpty(VAT.VATOBJ.VATNO))
             {
                 e.Graphics.DrawString("VAT No :" + VAT.VATOBJ.VATNO, _HDL2EnFnt, System.Drawing.Brushes.Black, 60, Y3);
                 Y3 = Y3 + (int)e.Graphics.MeasureString(VAT.VATOBJ.VATNO, _HDL2EnFnt).Height;

@@ -128,7 +128,7 @@ namespace VALLEVEX.Printing
             }
             // VAT
             
-            if (!string.IsNullOrEmpty(VAT.VATOBJ.VATNO))
+            if (VAT.VATOBJ != null && !string.IsNullOrEmpty(VAT.VATOBJ.VATNO))
             {
                 e.Graphics.DrawString("VAT No :" + VAT.VATOBJ.VATNO, new Font("Segoe UI", 10), Brushes.Black, 60, y, fmt2);
                 e.Graphics.DrawString("الرقم الضريبي :" + VAT.VATOBJ.VATNO, new Font("Segoe UI", 10), Brushes.Black, 778, y, fmt1);
