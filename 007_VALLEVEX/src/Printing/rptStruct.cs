@@ -179,14 +179,15 @@ namespace VALLEVEX.Printing
                                 tmpY += Print_Detils(e, Recepts, tmpY);
 
                             // Going back to Y makes the left column start level with the right
-                            // one. After this block Y follows the end of the left column only.
+                            // one. After this block Y follows the end of the longer column.
+                            int rightY = tmpY;
                             tmpY = Y;
 
                             if (S_Bones != null && S_Bones.Count > 0)
                                 tmpY += Print_Detils(e, S_Bones, tmpY);
                             if (P_look != null && P_look.Count > 0)
                                 tmpY += Print_Detils(e, P_look, tmpY);
-                            Y = tmpY;
+                            Y = Math.Max(tmpY, rightY);
                         }
                         Y += 15;
 
