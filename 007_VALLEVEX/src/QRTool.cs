@@ -22,8 +22,8 @@ namespace VALLEVEX
             tlv.WriteTlv(2, VAT.VATOBJ.VATNO.Trim());
             tlv.WriteTlv(3, DT);
             // decimal.ToString keeps the scale, so 115.50 stays "115.50".
-            tlv.WriteTlv(4, InvoiceNet.ToString().Trim());
-            tlv.WriteTlv(5, VATAMT.ToString().Trim());
+            tlv.WriteTlv(4, InvoiceNet.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim());
+            tlv.WriteTlv(5, VATAMT.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim());
             string AA = tlv.getBase64();
             QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
             QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(AA, QRCoder.QRCodeGenerator.ECCLevel.H);
@@ -55,8 +55,8 @@ namespace VALLEVEX
             tlv.WriteTlv(1, GSingleTone.companyinfo.Compony_Name.Trim());
             tlv.WriteTlv(2, VAT.VATOBJ.VATNO.Trim());
             tlv.WriteTlv(3, DT);
-            tlv.WriteTlv(4, InvoiceNet.ToString().Trim());
-            tlv.WriteTlv(5, VATAMT.ToString().Trim());
+            tlv.WriteTlv(4, InvoiceNet.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim());
+            tlv.WriteTlv(5, VATAMT.ToString(System.Globalization.CultureInfo.InvariantCulture).Trim());
             string AA = tlv.getBase64();
             QRCoder.QRCodeGenerator qrGenerator = new QRCoder.QRCodeGenerator();
             QRCoder.QRCodeData qrCodeData = qrGenerator.CreateQrCode(AA, QRCoder.QRCodeGenerator.ECCLevel.H);
