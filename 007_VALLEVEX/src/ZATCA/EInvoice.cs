@@ -308,11 +308,11 @@ namespace VALLEVEX.ZATCA
             return null;
         }
         /// <summary>
-        /// Reads the e-invoice table and leaves CLEARED at its default.
+        /// Reads the cleared table and marks a hit as cleared.
         /// </summary>
         public global::ZATCA.Entity.Invoice getCleardEInvoice(int Year, int MOVMNT, int ISSDAT, int MCNO, int INVNO)
         {
-            var _EI = EInvDAL.getEInvoice(Year, MOVMNT, ISSDAT, MCNO, INVNO);
+            var _EI = new DAL.ZATCA.ClearedInvoice().getEInvoice(Year, MOVMNT, ISSDAT, MCNO, INVNO);
             if (_EI != null)
             {
                 return new global::ZATCA.Entity.Invoice
@@ -320,7 +320,8 @@ namespace VALLEVEX.ZATCA
                     invoice = _EI.INVOICE,
                     QR = _EI.QR,
                     invoiceHash = _EI.INVHASH,
-                    uuid = _EI.UIID
+                    uuid = _EI.UIID,
+                    CLEARED = true
                 };
             }
             return null;
