@@ -41,12 +41,13 @@ namespace VALLEVEX.ZATCA
                             if (_E_INV != null && !string.IsNullOrEmpty(_E_INV.ErrMsg))
                             {
                                 ErrMsg = _E_INV.ErrMsg;
-                                _ClearanceStatus = true ;
+                                _ClearanceStatus = false ;
                                 User_Message.Show(ErrMsg, null, ToastV2.ToastType.Error, new ToastV2.ToastPosition?(ToastV2.ToastPosition.Center), false);
                                 break;
                             }
                             else
                             {
+                                _ClearanceStatus = false;
                                 User_Message.Show("لم تتم عملية الفسح  !! خطأ غير معالج", null, ToastV2.ToastType.Error, new ToastV2.ToastPosition?(ToastV2.ToastPosition.Center), false);
                                 break;
                             }
