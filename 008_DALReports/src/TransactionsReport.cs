@@ -469,6 +469,8 @@ namespace DAL.Reports
             // Drops the trailing comma left by the loops above.
             if (ListCash.Count > 0)
                 Cash = Cash.Remove(Cash.Length - 1, 1);
+            else
+                return new List<object>();
             if (ListReturn.Count > 0)
                 Rtrn = Rtrn.Remove(Rtrn.Length - 1, 1);
 
