@@ -103,11 +103,11 @@ namespace VALLEVEX.Printing.Invoice
                         ob.Add(_Total.ToString("n"));
 
                         cn += Print_Body(e, cn, lst, ob, BodyFont);
-                        cl += 1;
                     }
 
                 }
                 catch { }
+                finally { cl += 1; }
             }
 
             //=================  Print Footer  ===============================
