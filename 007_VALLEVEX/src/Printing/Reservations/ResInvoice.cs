@@ -101,10 +101,10 @@ namespace VALLEVEX.Printing.Reservations
                         // × 4 prints "10", and 3.50 prints "3.5".
                         e.Graphics.DrawString((TrDt[CINX].ItemPrice * TrDt[CINX].ItemQty).ToString("0.##"), new Font("Traditional Arabic", 9), Brushes.Black, 25, Y, strCenter);
                         Y += 20;
-                        CINX++;
                     }
                 }
                 catch { }
+                finally { CINX++; }
             }
 
 

@@ -87,10 +87,10 @@ namespace VALLEVEX.Printing.Reservations
                         e.Graphics.DrawString((itemprice).ToString("0.##"), new Font("Traditional Arabic", 9), Brushes.Black, 72, Y, strCenter);
                         e.Graphics.DrawString((itemprice * TrDt[CINX].ItemQty).ToString("0.##"), new Font("Traditional Arabic", 9), Brushes.Black, 25, Y, strCenter);
                         Y += 20;
-                        CINX++;
                     }
                 }
                 catch { }
+                finally { CINX++; }
             }
 
 
