@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using Org.BouncyCastle.Security;
 using VALLEVEX;
@@ -152,6 +153,18 @@ namespace ZalveRix.Tests
             Assert.False(dal.getEInvoice(2035, 7, 20350105, 83, 2).STATUS);
             Assert.Equal(new[] { ("invalid-invoice-hash", "E"), ("invoice-digest", "E"), ("signature", "E") }, Messages("83"));
             Assert.False(new VALLEVEX.ZATCA.EInvoice().getEInvoice('T', 2035, 7, 20350105, 83, 2).CLEARED);
+
+            // the helper the sale screen calls says the rejected invoice was not cleared
+            Entity.TransactionsHD hd3 = Sale("83", 3, 'T');
+            var bad3 = new VALLEVEX.ZATCA.EInvoice().Create(hd3, Lines(), null, buyer);
+            bad3.invoice = Convert.ToBase64String(Encoding.UTF8.GetBytes(Xml(bad3.invoice).Replace(">Cups<", ">Mugs<")));
+            // its toast is shown on the UI thread, as from the sale screen, and closes itself
+            var old = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
+            Task<bool> cleared;
+            try { cleared = ZatcaHelper.do_Clearance(hd3, bad3); }
+            finally { SynchronizationContext.SetSynchronizationContext(old); }
+            Assert.False(await cleared);
         }
 
         [Fact]
@@ -223,6 +236,11 @@ namespace ZalveRix.Tests
             Assert.Equal(new[] { "48", "10", "10", "30" }, new[] { new TrHD { MOVMNT = 3, CARDAMT = 5 }, new TrHD { MOVMNT = 3 }, new TrHD { MOVMNT = 4 }, new TrHD { MOVMNT = 20 } }.Select(UBLTool.getPayment));
             Assert.Equal(new[] { false, true, false, true, true }, new[] { 3, 4, 7, 20, 35 }.Select(UBLTool.IS_Return));
             Assert.Equal("Z", UBLTool.getLineVATCat(dt[2]).TypeCode);
+
+            // a return line takes no share, and the shares still add up to the discount
+            dt = new[] { 1, 1, -1 }.Select(q => new TrDT { ITMQTY = q, PRIC = q > 0 ? 10 : 5, VAT = 15 }).ToList();
+            InvTool.Fill_Invoice_Totals(2, new TrHD { DISAMT = 10 }, dt);
+            Assert.Equal(new[] { 5.00m, 5.00m, 0m }, dt.Select(x => x.DISAMT));
         }
 
         [Fact]
