@@ -1,6 +1,10 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 using ClosedXML.Excel;
 using VALLEVEX;
@@ -20,7 +24,23 @@ namespace ZalveRix.Tests
             tlv.WriteTlv(3, "2022-04-25T15:30:00Z");
             tlv.WriteTlv(4, 1000.00m.ToString());
             tlv.WriteTlv(5, 150.00m.ToString());
-            Assert.Equal("AQxCb2JzIFJlY29yZHMCDzMxMDEyMjM5MzUwMDAwMwMUMjAyMi0wNC0yNVQxNTozMDowMFoEBzEwMDAuMDAFBjE1MC4wMA==", tlv.getBase64());
+            string example = "AQxCb2JzIFJlY29yZHMCDzMxMDEyMjM5MzUwMDAwMwMUMjAyMi0wNC0yNVQxNTozMDowMFoEBzEwMDAuMDAFBjE1MC4wMA==";
+            Assert.Equal(example, tlv.getBase64());
+
+            // QRTool writes the amounts with a point under a culture that writes a comma
+            var (company, vat, culture) = (GSingleTone.companyinfo, VAT.VATOBJ, Thread.CurrentThread.CurrentCulture);
+            GSingleTone.companyinfo = new Entity.ComponyInfo { Compony_Name = "Bobs Records" };
+            VAT.VATOBJ = new Entity.VAT { VATNO = "310122393500003" };
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            Func<Bitmap, byte[]> png = b => { using (var m = new MemoryStream()) { b.Save(m, ImageFormat.Png); return m.ToArray(); } };
+            try
+            {
+                Assert.Equal(png(QRTool.CreateQR(example)), png(QRTool.CreateQR("2022-04-25T15:30:00Z", 1000.00m, 150.00m)));
+            }
+            finally
+            {
+                (GSingleTone.companyinfo, VAT.VATOBJ, Thread.CurrentThread.CurrentCulture) = (company, vat, culture);
+            }
 
             tlv.Clear();
             tlv.WriteTlv(1, "شركة");
