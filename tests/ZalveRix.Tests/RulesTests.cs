@@ -193,6 +193,13 @@ namespace ZalveRix.Tests
             NotesTool.Set_Account_PaymentMethod(payment, new Entity.PaymentMethods.cPaymentMethods { Method_ID = 2 });
             NotesTool.IS_Simple_Form = false;
             Assert.Equal(new[] { cust, ReservationsTools.Box_Account_ID }, new[] { payment.Cr_Account_ID, payment.Dt_Account_ID });
+
+            // an earnest paid by transfer goes to the bank even when the user has a box of his own
+            notes.UserInfo.Box_Acc_ID = Account(9205);
+            hd.Reservation_No = 32;
+            hd.Transfare_Amount = 300;
+            notes.Create_Reservation_Note(hd, true);
+            Assert.Equal(55, Assert.Single(hdDal.getHDByRef(2046, 5, 2, 32)).Cr_Account_ID);
             ReservationsTools.Box_Account_ID = ReservationsTools.Customer_Account_ID = ReservationsTools.Sales_Account_ID = NotesTool.Default_User_BOX = 0;
         }
     }
