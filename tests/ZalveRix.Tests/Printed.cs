@@ -52,12 +52,28 @@ namespace ZalveRix.Tests
         /// <summary>The template's PrintDocument (its field pd), set to render into pages in memory.</summary>
         public static PreviewPrintController Preview(object template)
         {
+            var c = new PreviewPrintController();
+            Doc(template).PrintController = c;
+            return c;
+        }
+
+        /// <summary>The template's job still goes to its printer, but throws past 10 pages instead of never ending.</summary>
+        public static void Bounded(object template) => Doc(template).PrintController = new PageLimit();
+
+        class PageLimit : StandardPrintController
+        {
+            int pages;
+            public override void OnStartPrint(PrintDocument d, PrintEventArgs e) { pages = 0; base.OnStartPrint(d, e); }
+            public override System.Drawing.Graphics OnStartPage(PrintDocument d, PrintPageEventArgs e) =>
+                ++pages > 10 ? throw new InvalidOperationException("the job goes past 10 pages") : base.OnStartPage(d, e);
+        }
+
+        static PrintDocument Doc(object template)
+        {
             FieldInfo f = null;
             for (Type t = template.GetType(); f == null && t != null; t = t.BaseType)
                 f = t.GetField("pd", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            var c = new PreviewPrintController();
-            ((PrintDocument)f.GetValue(template)).PrintController = c;
-            return c;
+            return (PrintDocument)f.GetValue(template);
         }
     }
 }

@@ -65,10 +65,35 @@ namespace ZalveRix.Tests
         public void A4_VAT_invoice_prints_its_number_lines_and_total()
         {
             cA4VAT t = new cA4VAT { TrHD = Header(3, 4711), PrinterName = "PDF" };
-            string text = Printed.Pdf(() => t.Print(Grid()));
+            // A blank row, and a line without item code after it: the later line still prints.
+            DataGridView g = Grid();
+            g.Rows.Insert(1, 1);
+            g["Item_Code", 2].Value = null;
+            string text = Printed.Pdf(() => t.Print(g));
             Assert.Contains("1/4711", text);
             Assert.Contains("115.00", text);
+            Assert.Contains("57.50", text);
             Assert.Contains("172.50", text);
+            // cA4VAT2 adds the VAT to the amount in its summary (195.00); printed again, the same.
+            cA4VAT2 t2 = new cA4VAT2 { TrHD = Header(3, 4711), PrinterName = "PDF", TrDt = Lines() };
+            Printed.Pdf(() => t2.Print(t2.TrDt));
+            Assert.Contains("195.00", Printed.Pdf(() => t2.Print(t2.TrDt)));
+        }
+
+        [Fact]
+        public void A4_customer_invoice_in_style_2_prints_a_customer_without_VAT_number()
+        {
+            f.Exec("INSERT INTO CustomersTable (Customer_Name, VATNO) VALUES (N'NoVat', NULL)");
+            TransactionsHD hd = Header(3, 4719);
+            hd.Customer_ID = Convert.ToInt32(new DALHelper.cSQLHelper(f.db).executeScalar("SELECT MAX(Customer_ID) FROM CustomersTable", new List<System.Data.SqlClient.SqlParameter>()));
+            bool style = VALLEVEX.AppSetting.CusA4St2;
+            VALLEVEX.AppSetting.CusA4St2 = true;
+            try
+            {
+                string text = Printed.Pdf(() => new cA4Cust { TrHD = hd, PrinterName = "PDF", Customer = new Customer() }.Print(Grid()));
+                Assert.Contains("4719", text);
+            }
+            finally { VALLEVEX.AppSetting.CusA4St2 = style; }
         }
 
         [Fact]
@@ -87,10 +112,22 @@ namespace ZalveRix.Tests
         [Fact]
         public void Thermal_receipt_prints_every_line_and_the_net()
         {
-            string text = Printed.Pdf(() => new c320VAT2 { TrHD = Header(3, 4713), PrinterName = "PDF" }.Print(Lines()));
-            Assert.Contains("115.00", text);
-            Assert.Contains("57.50", text);
-            Assert.Contains("172.50", text);
+            // A line without item code and one without description before the last: the job ends and prints the last.
+            List<TransactionDT> lines = Lines();
+            lines.InsertRange(1, new[] { new TransactionDT { ItemDescription = "x", Item_qty = 1, Item_Price = 1 }, new TransactionDT { Item_Code = "C300", Item_qty = 1, Item_Price = 1 } });
+            foreach (cPrintInvoice t in new cPrintInvoice[] {
+                new c320VAT2 { TrHD = Header(3, 4713), PrinterName = "PDF" },
+                new pelnemex { TrHD = Header(3, 4713), PrinterName = "PDF" },
+                new c320VAT3 { TrHD = Header(3, 4713), PrinterName = "PDF" },
+                new pelnemex3 { TrHD = Header(3, 4713), PrinterName = "PDF" },
+                new ResInvoice2 { TrHD = Header(3, 4713), PrinterName = "PDF" } })
+            {
+                Printed.Bounded(t);
+                string text = Printed.Pdf(() => t.Print(lines));
+                Assert.Contains("115.00", text);
+                Assert.Contains("57.50", text);
+                Assert.Contains("172.50", text);
+            }
         }
 
         [Fact]
@@ -121,9 +158,26 @@ namespace ZalveRix.Tests
             DataTable vat = new DataTable();
             foreach (string c in new[] { "Cr", "Db", "Operation_Ar_Name", "Transaction_Dates", "INVNO", "ACCOUNT", "VATNO" }) vat.Columns.Add(c);
             vat.Rows.Add("0", "34.5", "Sales", "20310504", "991", "Client", "300000000000003");
-            string vtext = Printed.Pdf(() => new VATDetails { PrinterName = "PDF", dtVAT = vat, FDATE = 20310501, TDATE = 20310531 }.Print());
+            var v = new VATDetails { PrinterName = "PDF", dtVAT = vat, FDATE = 20310501, TDATE = 20310531 };
+            string vtext = Printed.Pdf(() => v.Print());
             Assert.Contains("300000000000003", vtext);
             Assert.Contains("34.5", vtext);
+            // Printed again, the net is the same, not doubled.
+            string again = Printed.Pdf(() => v.Print());
+            Assert.Contains("34.50", again);
+            Assert.DoesNotContain("69.00", again);
+        }
+
+        [Fact]
+        public void Daily_account_note_continues_on_a_second_page()
+        {
+            DataTable dt = new DataTable();
+            foreach (string col in new[] { "Cr", "Db", "Balance", "Notes" }) dt.Columns.Add(col);
+            for (int i = 0; i < 60; i++) dt.Rows.Add("10", "0", "10", "n" + i);
+            var n = new rptDailyAccountNote { PrinterName = "PDF", dt = dt, FDATE = 20310504, TTitle = "Daily" };
+            PreviewPrintController c = Printed.Preview(n);
+            n.Print();
+            Assert.Equal(2, Pages(c));
         }
 
         [Fact]
@@ -159,6 +213,13 @@ namespace ZalveRix.Tests
             ((VALLEVEX.PrintTable)th).dg = g;
             string text = Printed.Pdf(() => th.Print());
             Assert.Equal(3, text.Split(new[] { "Report" }, StringSplitOptions.None).Length - 1);
+            // A blank row between filled ones takes one of the 28 slots a page, and the last filled row
+            // still prints: 56 filled rows and the blank one take 3 pages.
+            g.Rows.Insert(10, 1);
+            while (g.Rows.Count > 57) g.Rows.RemoveAt(57);
+            c = Printed.Preview(a4);
+            a4.Print();
+            Assert.Equal(3, Pages(c));
         }
 
         [Fact]
