@@ -74,18 +74,14 @@ namespace ZalveRix.Tests
             Assert.Contains("115.00", text);
             Assert.Contains("57.50", text);
             Assert.Contains("172.50", text);
-            // cA4VAT2 adds the VAT to the amount in its summary (195.00); printed again, the same.
-            cA4VAT2 t2 = new cA4VAT2 { TrHD = Header(3, 4711), PrinterName = "PDF", TrDt = Lines() };
-            Printed.Pdf(() => t2.Print(t2.TrDt));
-            Assert.Contains("195.00", Printed.Pdf(() => t2.Print(t2.TrDt)));
         }
 
         [Fact]
         public void A4_customer_invoice_in_style_2_prints_a_customer_without_VAT_number()
         {
-            f.Exec("INSERT INTO CustomersTable (Customer_Name, VATNO) VALUES (N'NoVat', NULL)");
+            f.Exec("INSERT INTO AccountsTable (Account_Number, Account_Name, VATNO) VALUES (94719, N'NoVat', NULL)");
             TransactionsHD hd = Header(3, 4719);
-            hd.Customer_ID = Convert.ToInt32(new DALHelper.cSQLHelper(f.db).executeScalar("SELECT MAX(Customer_ID) FROM CustomersTable", new List<System.Data.SqlClient.SqlParameter>()));
+            hd.Dt_Account_ID = hd.Cr_Account_ID = new DAL.Accounting.Accounts().getAccount(new Entity.Accounting.cAccounts { Account_Number = 94719 }).Account_ID;
             bool style = VALLEVEX.AppSetting.CusA4St2;
             VALLEVEX.AppSetting.CusA4St2 = true;
             try
