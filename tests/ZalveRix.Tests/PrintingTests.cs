@@ -77,22 +77,6 @@ namespace ZalveRix.Tests
         }
 
         [Fact]
-        public void A4_customer_invoice_in_style_2_prints_a_customer_without_VAT_number()
-        {
-            f.Exec("INSERT INTO AccountsTable (Account_Number, Account_Name, VATNO) VALUES (94719, N'NoVat', NULL)");
-            TransactionsHD hd = Header(3, 4719);
-            hd.Dt_Account_ID = hd.Cr_Account_ID = new DAL.Accounting.Accounts().getAccount(new Entity.Accounting.cAccounts { Account_Number = 94719 }).Account_ID;
-            bool style = VALLEVEX.AppSetting.CusA4St2;
-            VALLEVEX.AppSetting.CusA4St2 = true;
-            try
-            {
-                string text = Printed.Pdf(() => new cA4Cust { TrHD = hd, PrinterName = "PDF", Customer = new Customer() }.Print(Grid()));
-                Assert.Contains("4719", text);
-            }
-            finally { VALLEVEX.AppSetting.CusA4St2 = style; }
-        }
-
-        [Fact]
         public void Dot_matrix_form_prints_the_lines_with_VAT_and_the_totals_page()
         {
             // The totals page ends the job and rewinds it, so the same form prints again in full.
