@@ -63,18 +63,18 @@ namespace VALLEVEX.Printing.Invoice
                         // The unit price includes the per-unit VATAMT: Item_Price 20.00 with
                         // VATAMT 3.00 prints 23.00, and qty 3 prints 69.00.
                         Unit_Price = TrDt[i].Item_Price + TrDt[i].VATAMT;
-                        string vsaimbl = "";
+                        string zeroVatMark = "";
                         // Zero-VAT rows are counted and starred only while VAT is active. The
                         // count restarts on each page.
                         if (TrDt[i].VAT == 0 && VAT.VATOBJ.ISVAT)
                         {
                             NOTVATITMCOUT++;
-                            vsaimbl = "*";
+                            zeroVatMark = "*";
                         }
                         e.Graphics.DrawString(Unit_Price.ToString("n"),
                               new System.Drawing.Font("Traditional Arabic", (float)(9)),
                               Brushes.Black, 84, Y + 8, DrawItemFormat);
-                        e.Graphics.DrawString((TrDt[i].Item_qty * Unit_Price).ToString("n") + vsaimbl,
+                        e.Graphics.DrawString((TrDt[i].Item_qty * Unit_Price).ToString("n") + zeroVatMark,
                            new System.Drawing.Font("Traditional Arabic", (float)(9)),
                            Brushes.Black, 34, Y + 8, DrawItemFormat);
                         e.Graphics.DrawString(TrDt[i].ItemDescription,

@@ -69,13 +69,13 @@ namespace VALLEVEX.Printing.Invoice
                         e.Graphics.DrawString((TrDt[i].Item_Price + TrDt[i].VATAMT).ToString("n"),
                             new Font("Traditional Arabic", (float)(9)),
                             Brushes.Black, 80, Y, DrawItemFormat);
-                        string vsaimbl = "";
+                        string zeroVatMark = "";
                         // A "*" after the line total marks a zero-VAT item.
-                        if (TrDt[i].VAT == 0) vsaimbl = "*";
+                        if (TrDt[i].VAT == 0) zeroVatMark = "*";
                         // The line total is qty × the VAT-inclusive price, e.g. 2 × 11.50 prints
                         // 23.00.
                         e.Graphics.DrawString(
-                            (TrDt[i].Item_qty * (TrDt[i].Item_Price + TrDt[i].VATAMT)).ToString("n") + vsaimbl,
+                            (TrDt[i].Item_qty * (TrDt[i].Item_Price + TrDt[i].VATAMT)).ToString("n") + zeroVatMark,
                             new Font("Traditional Arabic", (float)(9)),
                             Brushes.Black, 34, Y, DrawItemFormat);
                         Y += 40;

@@ -71,11 +71,11 @@ namespace VALLEVEX.Printing.Invoice
                         e.Graphics.DrawString(TrDt[i].Item_Price.ToString("n"),
                             new Font("Traditional Arabic", (float)(9)),
                             Brushes.Black, 80, Y, DrawItemFormat);
-                        string vsaimbl = "";
+                        string zeroVatMark = "";
                         // A trailing "*" on the line total marks a zero-VAT item.
-                        if (TrDt[i].VAT == 0) vsaimbl = "*";
+                        if (TrDt[i].VAT == 0) zeroVatMark = "*";
                         // The line total is qty × Item_Price, e.g. 3 × 12.50 prints 37.50.
-                        e.Graphics.DrawString((TrDt[i].Item_qty * TrDt[i].Item_Price).ToString("n") + vsaimbl,
+                        e.Graphics.DrawString((TrDt[i].Item_qty * TrDt[i].Item_Price).ToString("n") + zeroVatMark,
                             new Font("Traditional Arabic", (float)(9)),
                             Brushes.Black, 34, Y, DrawItemFormat);
                         Y += 40;
