@@ -166,8 +166,6 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch { }
             }
-            StringFormat DravaVik = new StringFormat();
-            DravaVik.Alignment = StringAlignment.Far;
             if (prSetting.CurrentPage == PageNo)
             {
                 // The totals block sits 5 units lower than the rows, at starty −20.

@@ -152,8 +152,6 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch { }
             }
-            StringFormat DravaVik = new StringFormat();
-            DravaVik.Alignment = StringAlignment.Far;
             if (prSetting.CurrentPage == PageNo)
             {
 

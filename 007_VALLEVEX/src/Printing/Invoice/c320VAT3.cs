@@ -16,7 +16,6 @@ namespace VALLEVEX.Printing.Invoice
         /// </summary>
         public override void Ar(PrintPageEventArgs e)
         {
-            StringFormat ugoldsgoj = new StringFormat(); StringFormat uDealer = new StringFormat(); uDealer.Alignment = StringAlignment.Far; ugoldsgoj.Alignment = StringAlignment.Center;
             Image vat320HD = Resources.VAT320HD;
 
             if (currentInt < TrDt.Count) e.HasMorePages = true; else e.HasMorePages = false;

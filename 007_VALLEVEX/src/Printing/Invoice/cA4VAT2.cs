@@ -81,8 +81,6 @@ namespace VALLEVEX.Printing.Invoice
                 }
                 catch { }
             }
-            StringFormat uDealer = new StringFormat();
-            uDealer.Alignment = StringAlignment.Far;
             if (prSetting.CurrentPage == myPageScales)
             {
                 y += 25;
