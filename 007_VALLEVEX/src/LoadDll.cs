@@ -19,17 +19,17 @@ namespace VALLEVEX
         /// </summary>
         public static object Load(string DLL_NAME, string Class_Name)
         {
-            object SMS = null;
+            object instance = null;
             try { 
-            Assembly SMS_Assemble = System.Reflection.Assembly.Load(DLL_NAME.Trim());
-            SMS = Activator.CreateInstance(SMS_Assemble.GetType(Class_Name.Trim()));
+            Assembly assembly = System.Reflection.Assembly.Load(DLL_NAME.Trim());
+            instance = Activator.CreateInstance(assembly.GetType(Class_Name.Trim()));
              
             }
             catch (Exception ex)
             {
                 string msg = ex.ToString();
             }
-            return SMS;
+            return instance;
         }
         /// <summary>
         /// Prefixes the namespace and resolves without an assembly name, so Type.GetType searches
@@ -37,18 +37,18 @@ namespace VALLEVEX
         /// </summary>
         public static object Load(string Class_Name)
         {
-            object SMS = null;
+            object instance = null;
             try
             {
                 Class_Name = "ZalveRix." + Class_Name.Trim();
-                SMS=Activator.CreateInstance(System.Type.GetType(Class_Name));
+                instance=Activator.CreateInstance(System.Type.GetType(Class_Name));
 
             }
             catch (Exception ex)
             {
                 string msg = ex.ToString();
             }
-            return SMS;
+            return instance;
         }
 
     }
