@@ -34,7 +34,7 @@ namespace ZalveRix.CustomControl
 
         private Calendar Cal()
         {
-            return CalenderType == 'A' ? new UmAlQuraCalendar() : (Calendar)new GregorianCalendar();
+            return CalenderType == 'A' ? new UmAlQuraCalendar() : new GregorianCalendar();
         }
 
         public void ChangeBackground(Color clr)
