@@ -175,7 +175,7 @@ namespace GUIPOS.GUI.Reports
         {
             // Print Repot Function
             rptStruct Report = new rptThermalTemplate();
-            ((VALLEVEX.PrintTable)Report).dg = dtResult;
+            Report.dg = dtResult;
             // The title is the form caption that Load chose from strPeriod or strDay,
             // so it follows the language set in PrePareLang.
             Report.ReportTitle      = this.Text;
@@ -358,7 +358,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblCash.AutoSize = true;
             this.lblCash.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblCash.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblCash.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblCash.Location = new System.Drawing.Point(459, 0);
             this.lblCash.Name = "lblCash";
             this.lblCash.Size = new System.Drawing.Size(51, 21);
@@ -367,7 +367,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // txtCashTotal
             // 
-            this.txtCashTotal.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.txtCashTotal.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.txtCashTotal.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtCashTotal.Location = new System.Drawing.Point(359, 3);
             this.txtCashTotal.Name = "txtCashTotal";
@@ -381,7 +381,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblCard.AutoSize = true;
             this.lblCard.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblCard.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblCard.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblCard.Location = new System.Drawing.Point(289, 0);
             this.lblCard.Name = "lblCard";
             this.lblCard.Size = new System.Drawing.Size(64, 21);
@@ -390,7 +390,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // txtCardTotal
             // 
-            this.txtCardTotal.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.txtCardTotal.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.txtCardTotal.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtCardTotal.Location = new System.Drawing.Point(187, 3);
             this.txtCardTotal.Name = "txtCardTotal";
@@ -404,7 +404,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblTransfare.AutoSize = true;
             this.lblTransfare.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblTransfare.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblTransfare.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblTransfare.Location = new System.Drawing.Point(125, 0);
             this.lblTransfare.Name = "lblTransfare";
             this.lblTransfare.Size = new System.Drawing.Size(56, 21);
@@ -413,7 +413,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // txtTransfare
             // 
-            this.txtTransfare.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.txtTransfare.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.txtTransfare.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             this.txtTransfare.Location = new System.Drawing.Point(23, 3);
             this.txtTransfare.Name = "txtTransfare";
@@ -425,7 +425,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // txtNet
             // 
-            this.txtNet.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.txtNet.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.txtNet.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.txtNet.Font = new System.Drawing.Font("Segoe UI", 10F);
             this.txtNet.Location = new System.Drawing.Point(201, 58);
@@ -440,7 +440,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblTotal.AutoSize = true;
             this.lblTotal.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblTotal.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblTotal.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblTotal.Location = new System.Drawing.Point(296, 56);
             this.lblTotal.Name = "lblTotal";
             this.lblTotal.Size = new System.Drawing.Size(70, 21);
@@ -449,7 +449,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // btnPrint
             // 
-            this.btnPrint.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(214)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.btnPrint.BackColor = System.Drawing.Color.FromArgb(((byte)(214)), ((byte)(231)), ((byte)(255)));
             this.btnPrint.Font = new System.Drawing.Font("Segoe UI", 10F, System.Drawing.FontStyle.Bold);
             this.btnPrint.ForeColor = System.Drawing.Color.Navy;
             this.btnPrint.Image = global::GUIPOS.Properties.Resources.Print32;
@@ -465,7 +465,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // dtResult
             // 
-            this.dtResult.BackgroundColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.dtResult.BackgroundColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.dtResult.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.dtResult.Location = new System.Drawing.Point(12, 102);
             this.dtResult.Name = "dtResult";
@@ -476,7 +476,7 @@ namespace GUIPOS.GUI.Reports
             // 
             // btnExit
             // 
-            this.btnExit.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(224)))), ((int)(((byte)(231)))), ((int)(((byte)(255)))));
+            this.btnExit.BackColor = System.Drawing.Color.FromArgb(((byte)(224)), ((byte)(231)), ((byte)(255)));
             this.btnExit.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnExit.Image = global::GUIPOS.Properties.Resources.exit;
             this.btnExit.ImageAlign = System.Drawing.ContentAlignment.MiddleRight;
@@ -493,7 +493,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblMCNO.AutoSize = true;
             this.lblMCNO.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblMCNO.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.lblMCNO.ForeColor = System.Drawing.Color.FromArgb(((byte)(192)), ((byte)(0)), ((byte)(0)));
             this.lblMCNO.Location = new System.Drawing.Point(207, 44);
             this.lblMCNO.Name = "lblMCNO";
             this.lblMCNO.Size = new System.Drawing.Size(24, 21);
@@ -504,7 +504,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblReportTitle.AutoSize = true;
             this.lblReportTitle.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblReportTitle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(64)))));
+            this.lblReportTitle.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(64)));
             this.lblReportTitle.Location = new System.Drawing.Point(8, 44);
             this.lblReportTitle.Name = "lblReportTitle";
             this.lblReportTitle.Size = new System.Drawing.Size(180, 21);
@@ -537,7 +537,7 @@ namespace GUIPOS.GUI.Reports
             // 
             this.lblSheft.AutoSize = true;
             this.lblSheft.Font = new System.Drawing.Font("Segoe UI", 12F);
-            this.lblSheft.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(64)))));
+            this.lblSheft.ForeColor = System.Drawing.Color.FromArgb(((byte)(0)), ((byte)(0)), ((byte)(64)));
             this.lblSheft.Location = new System.Drawing.Point(240, 44);
             this.lblSheft.Name = "lblSheft";
             this.lblSheft.Size = new System.Drawing.Size(24, 21);

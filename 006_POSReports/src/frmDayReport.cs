@@ -109,7 +109,7 @@ namespace POS.Reports
         {
             rptStruct rs = new rptThermalTemplate();
 
-            ((PrintTable)rs).dg = dtResult;
+            rs.dg = dtResult;
             rs.ReportTitle = strTitle;
             rs.ReportPeriod = " " + strDate + "  : " + lblDate.Text ;
 

@@ -13,7 +13,7 @@ namespace VALLEVEX
         public static Calendar GetCalendar(CalendarType type)
         {
             // Hijri maps to UmAlQuraCalendar; any other value gives Gregorian.
-            return type == CalendarType.Hijri ? (Calendar)new UmAlQuraCalendar() : (Calendar)new GregorianCalendar(GregorianCalendarTypes.USEnglish);
+            return type == CalendarType.Hijri ? new UmAlQuraCalendar() : new GregorianCalendar(GregorianCalendarTypes.USEnglish);
         }
 
         public static string Format(DateTime date, string format)

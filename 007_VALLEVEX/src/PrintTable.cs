@@ -59,7 +59,7 @@ namespace VALLEVEX
             int remind = PgW - (RightMargin + LeftMargin) - dgW;
             if (remind >= 100)
             {
-                WidthPerc = ((decimal)(PgW - (RightMargin + LeftMargin))) / ((decimal)dgW);
+                WidthPerc = (PgW - (RightMargin + LeftMargin)) / ((decimal)dgW);
                 _x = RightMargin;
             }
             else
@@ -72,7 +72,7 @@ namespace VALLEVEX
             else
             {
                 _x = RightMargin;
-                WidthPerc = 1 - (((decimal)dgW) - ((decimal)(PgW - (RightMargin + LeftMargin)))) / ((decimal)dgW);
+                WidthPerc = 1 - (dgW - ((decimal)(PgW - (RightMargin + LeftMargin)))) / dgW;
                 // This is zero only when no width is free between the margins. Resetting it to 1
                 // avoids zero-width columns.
                 if (WidthPerc == 0)
@@ -87,12 +87,12 @@ namespace VALLEVEX
             {
                 if (dg.Columns[i].Visible)
                 {
-                    decimal _Width = decimal.Round((decimal)dg.Columns[i].Width * WidthPerc, 0, MidpointRounding.AwayFromZero);
+                    decimal _Width = decimal.Round(dg.Columns[i].Width * WidthPerc, 0, MidpointRounding.AwayFromZero);
                     TSpec.Add(new TableSpec() { X = _x, Width = (int)_Width, INX = dg.Columns[i].Index });
                     strHeight = (int)e.Graphics.MeasureString(dg.Columns[i].HeaderText, HederFont).Height;
                     e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(_x, _y, (int)_Width, strHeight + 5));
                     e.Graphics.DrawRectangle(Pens.Black, new Rectangle(_x, _y, (int)_Width, strHeight + 5));
-                    e.Graphics.DrawString(dg.Columns[i].HeaderText, HederFont, Brushes.Black, (int)_x + (int)_Width / 2, _y, strCenter);
+                    e.Graphics.DrawString(dg.Columns[i].HeaderText, HederFont, Brushes.Black, _x + (int)_Width / 2, _y, strCenter);
                     _x += (int)_Width;
                 }
 

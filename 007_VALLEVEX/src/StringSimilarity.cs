@@ -60,7 +60,7 @@ namespace VALLEVEX
             if (maxLen == 0) return 100.0;
 
             int dist = LevenshteinDistance(s, t);
-            double pct = (1.0 - ((double)dist / (double)maxLen)) * 100.0;
+            double pct = (1.0 - (dist / (double)maxLen)) * 100.0;
             return pct ;
         }
     }

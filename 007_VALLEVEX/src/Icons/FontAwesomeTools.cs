@@ -59,7 +59,7 @@ namespace VALLEVEX.Icons
                     }
 
                     // نبني Glyph كـ Path بنمط عادي - نحسب الحجم لاحقاً
-                    path.AddString(txt, ff, 0, (float)size, new Point(0, 0), sf);
+                    path.AddString(txt, ff, 0, size, new Point(0, 0), sf);
 
                     var b = path.GetBounds();
                     // A glyph with no outline returns the blank transparent bitmap.

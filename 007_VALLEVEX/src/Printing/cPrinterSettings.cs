@@ -73,7 +73,7 @@ namespace VALLEVEX.Printing
             // The template prints to the printer and copies chosen here.
             if (_PrintInvoice != null)
                 foreach (string p in new[] { "PrinterName", "copies", "Copies" })
-                    _PrintInvoice.GetType().GetProperty(p)?.SetValue(_PrintInvoice, p == "PrinterName" ? (object)SettObj.PrinterName : SettObj.copies);
+                    _PrintInvoice.GetType().GetProperty(p)?.SetValue(_PrintInvoice, p == "PrinterName" ? SettObj.PrinterName : SettObj.copies);
             return _PrintInvoice;
         }
 

@@ -29,11 +29,11 @@ namespace VALLEVEX.RSD
 
         public void SyncData()
         {
-            SendData((List<object>)rsdDAL.ListOperations());
+            SendData(rsdDAL.ListOperations());
         }
         public void SyncData(int ISSYEAR, int MOVMNT, int INVNO)
         {
-            SendData((List<object>)rsdDAL.ListOperations(ISSYEAR, MOVMNT, INVNO));
+            SendData(rsdDAL.ListOperations(ISSYEAR, MOVMNT, INVNO));
         }
 
         private void SendData(List<object> lst)

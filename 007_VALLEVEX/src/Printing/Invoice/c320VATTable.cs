@@ -46,15 +46,15 @@ namespace VALLEVEX.Printing.Invoice
                         e.Graphics.DrawImage(img3, 0, Y);
                         // The row number is i + 1, so numbering continues across pages.
                         e.Graphics.DrawString((i + 1).ToString(),
-                              new System.Drawing.Font("Traditional Arabic", (float)(9)),
+                              new System.Drawing.Font("Traditional Arabic", 9),
                               Brushes.Black, 295, Y + 8, DrawItemFormat);
                         e.Graphics.DrawString(TrDt[i].Item_Code,
-                        new System.Drawing.Font("Traditional Arabic", (float)(9)),
+                        new System.Drawing.Font("Traditional Arabic", 9),
                         Brushes.Black, 233, Y + 8, DrawItemFormat);
                         e.Graphics.DrawString(TrDt[i].UnitName,
-                            new System.Drawing.Font("Traditional Arabic", (float)(9)),
+                            new System.Drawing.Font("Traditional Arabic", 9),
                             Brushes.Black, 162, Y + 6, DrawItemFormat);
-                        e.Graphics.DrawString(TrDt[i].Item_qty.ToString(), new Font("Traditional Arabic", (float)(9)),
+                        e.Graphics.DrawString(TrDt[i].Item_qty.ToString(), new Font("Traditional Arabic", 9),
                            Brushes.Black, 124, Y + 8, DrawItemFormat);
 
                         decimal Unit_Price = new decimal(0);
@@ -72,13 +72,13 @@ namespace VALLEVEX.Printing.Invoice
                             zeroVatMark = "*";
                         }
                         e.Graphics.DrawString(Unit_Price.ToString("n"),
-                              new System.Drawing.Font("Traditional Arabic", (float)(9)),
+                              new System.Drawing.Font("Traditional Arabic", 9),
                               Brushes.Black, 84, Y + 8, DrawItemFormat);
                         e.Graphics.DrawString((TrDt[i].Item_qty * Unit_Price).ToString("n") + zeroVatMark,
-                           new System.Drawing.Font("Traditional Arabic", (float)(9)),
+                           new System.Drawing.Font("Traditional Arabic", 9),
                            Brushes.Black, 34, Y + 8, DrawItemFormat);
                         e.Graphics.DrawString(TrDt[i].ItemDescription,
-                       new System.Drawing.Font("Traditional Arabic", (float)(9), FontStyle.Bold),
+                       new System.Drawing.Font("Traditional Arabic", 9, FontStyle.Bold),
                        Brushes.Black, 275, Y + 20, DrawItemDescriptionFormat);
                         Y += 45;
                     }

@@ -24,23 +24,23 @@ namespace VALLEVEX.Printing.Invoice
                 e.HasMorePages = true;
             else
                 e.HasMorePages = false;
-            e.Graphics.DrawString(TrHD.Operation_Name, new Font("Thoma", (float)(12)), Brushes.Black, 400, 160, strCenter);
-            e.Graphics.DrawString(TrHD.Book_ID + "/" + TrHD.Transaction_No, new Font("Thoma", (float)(12)), Brushes.Black, 400, 205, strCenter);
-            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates,TooObj.DataSeprator), new Font("Thoma", (float)(12)), Brushes.Black, 680, 205, strCenter);
+            e.Graphics.DrawString(TrHD.Operation_Name, new Font("Thoma", 12), Brushes.Black, 400, 160, strCenter);
+            e.Graphics.DrawString(TrHD.Book_ID + "/" + TrHD.Transaction_No, new Font("Thoma", 12), Brushes.Black, 400, 205, strCenter);
+            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates,TooObj.DataSeprator), new Font("Thoma", 12), Brushes.Black, 680, 205, strCenter);
             string paget = " صفحة : {0}";
             paget = string.Format(paget, prSetting.CurrentPage);
             // The page label uses CurrentPage before it is advanced at the end.
-            e.Graphics.DrawString(paget, new Font("Thoma", (float)(12)), Brushes.Black, 192, 205, strRight);
+            e.Graphics.DrawString(paget, new Font("Thoma", 12), Brushes.Black, 192, 205, strRight);
             switch (TrHD.Operation_ID)
             {
                 case 1:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "      المورد  :" + TrHD.Dt_Account_Name,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 668, 235, strRight);
                     break;
                 case 2:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "      الحساب  :" + TrHD.Dt_Account_Name,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 668, 235, strRight);
                     break;
                 // The customer line prints only if Customer is set. The title always prints below
@@ -49,27 +49,27 @@ namespace VALLEVEX.Printing.Invoice
                     if (Customer != null)
                         e.Graphics.DrawString(
                             Customer.Customer_Name + " - " + Customer.Customer_Mobile,
-                            new Font("Times New Roman", (float)(11)),
+                            new Font("Times New Roman", 11),
                             Brushes.Black, 740, 235, strRight);
 
                     e.Graphics.DrawString(TrHD.Transaction_Title,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 740, 250, strRight);
                     break;
                 case 4:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "    الحساب: " + TrHD.Cr_Account_Name,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 668, 235, strRight);
                     break;
                 case 7:
                     if (Customer != null)
                         e.Graphics.DrawString(
                             Customer.Customer_Name + " - " + Customer.Customer_Mobile,
-                            new Font("Times New Roman", (float)(11)),
+                            new Font("Times New Roman", 11),
                             Brushes.Black, 740, 235, strRight);
 
                     e.Graphics.DrawString(TrHD.Transaction_Title + "    الحساب: " + TrHD.Cr_Account_Name,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 740, 250, strRight);
                     break;
                 case 8:
@@ -80,16 +80,16 @@ namespace VALLEVEX.Printing.Invoice
                     if (Customer != null)
                         e.Graphics.DrawString(
                             Customer.Customer_Name + " - " + Customer.Customer_Mobile,
-                            new Font("Times New Roman", (float)(11)),
+                            new Font("Times New Roman", 11),
                             Brushes.Black, 740, 235, strRight);
 
                     e.Graphics.DrawString(TrHD.Transaction_Title,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 740, 250, strRight);
                     break;
                 case 21:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "    الحساب: " + TrHD.Cr_Account_Name,
-                        new Font("Times New Roman", (float)(11)),
+                        new Font("Times New Roman", 11),
                         Brushes.Black, 740, 250, strRight);
 
                     break;
@@ -120,24 +120,24 @@ namespace VALLEVEX.Printing.Invoice
                 {
                     e.Graphics.DrawImage(img3, 0, y);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].INVLN.ToString(),
-                        new Font("Segoe UI", (float)(10)),
+                        new Font("Segoe UI", 10),
                         Brushes.Black, 752, y + 4, strCenter);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Code,
-                    new Font("Segoe UI", (float)(10)),
-                    Brushes.Black, 678, y + 4, strCenter); e.Graphics.DrawString(TrDt[prSetting.CurrentLine].ItemDescription, new Font("Thoma", (float)(9)),
+                    new Font("Segoe UI", 10),
+                    Brushes.Black, 678, y + 4, strCenter); e.Graphics.DrawString(TrDt[prSetting.CurrentLine].ItemDescription, new Font("Thoma", 9),
                         Brushes.Black, 608, y + 4, strRight);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_qty.ToString(),
-                     new Font("Segoe UI", (float)(10)),
+                     new Font("Segoe UI", 10),
                      Brushes.Black, 285, y + 4, strCenter);
 
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].UnitName,
-                    new Font("Segoe UI", (float)(10)),
+                    new Font("Segoe UI", 10),
                     Brushes.Black, 225, y + 4, strCenter);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Price.ToString(),
-                    new Font("Segoe UI", (float)(10)),
+                    new Font("Segoe UI", 10),
                     Brushes.Black, 173, y + 4, strCenter);
                     e.Graphics.DrawString(TrDt[prSetting.CurrentLine].Item_Total.ToString("n"),
-                    new Font("Segoe UI", (float)(10)),
+                    new Font("Segoe UI", 10),
                     Brushes.Black, 111, y + 4, strCenter);
                     y += 20;
                     // PTotal is not reset between pages, so it is a running sum up to this page.
@@ -156,11 +156,11 @@ namespace VALLEVEX.Printing.Invoice
             if (prSetting.CurrentPage == pages)
             {
                 e.Graphics.DrawString("المجموع :" + TrHD.Transaction_Total.ToString("n"),
-                    new Font("Thoma", (float)(10)),
+                    new Font("Thoma", 10),
                     Brushes.Black, 110, y + 35, strCenter);
-                e.Graphics.DrawString("الخصم :" + TrHD.Transaction_Discount.ToString(), new Font("Thoma", (float)(10)),
+                e.Graphics.DrawString("الخصم :" + TrHD.Transaction_Discount.ToString(), new Font("Thoma", 10),
                     Brushes.Black, 110, y + 65, strCenter);
-                e.Graphics.DrawString("الصافي :" + TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", (float)(10)),
+                e.Graphics.DrawString("الصافي :" + TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 10),
                     Brushes.Black, 110, y + 100, strCenter);
                 e.HasMorePages = false;
                 prSetting.CurrentPage = 1;
@@ -170,7 +170,7 @@ namespace VALLEVEX.Printing.Invoice
             else
             {
                 e.Graphics.DrawString(PTotal.ToString(),
-                    new Font("Thoma", (float)(10)),
+                    new Font("Thoma", 10),
                     Brushes.Black, 110, y + 35, strCenter);
                 // On a page that is not the last, HasMorePages stays true from the check at the
                 // top.

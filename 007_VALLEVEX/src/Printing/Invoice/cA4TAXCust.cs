@@ -104,7 +104,7 @@ namespace VALLEVEX.Printing.Invoice
 
             // The item column widths add up to 1025, which has to fit inside the 1169 landscape
             // width.
-            _Y = DrawTableHeader(e, _Y, ItemColumns, (int)26, HeaderFont);
+            _Y = DrawTableHeader(e, _Y, ItemColumns, 26, HeaderFont);
 
             for (int i = 0; i < MAXA4INVLIN; i++)
 

@@ -23,7 +23,7 @@ namespace VALLEVEX.Printing.Invoice
             e.Graphics.DrawString(TrHD.Operation_Name + TrHD.Book_ID.ToString()+ "/" + TrHD.Transaction_No.ToString(), new Font("Thoma", 12), Brushes.Black, 433, 200 + x, strCenter);
            
             e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new Font("Thoma", 12), Brushes.Black, (float)685 + y, 165, strRight);
-            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new Font("Thoma", 12), Brushes.Black, (float)80, (float)(150 + x), strCenter);
+            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new Font("Thoma", 12), Brushes.Black, 80, 150 + x, strCenter);
             e.Graphics.DrawString(TrHD.Transaction_Title, new Font("Segoe UI", 12), Brushes.Black, 649, 208 + x, strRight);
             // With no StringFormat, the account text starts at the point and runs to the right.
             e.Graphics.DrawString(TrHD.Cr_Account_NO.ToString() +":"+ TrHD.Cr_Account_Name, new Font("Segoe UI", 12), Brushes.Black, 78, 100 + x);
@@ -36,15 +36,15 @@ namespace VALLEVEX.Printing.Invoice
                 try
                 {
                     
-                    e.Graphics.DrawString(dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)779 + y, (float)ycounter, strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)728 + y,(float)ycounter, strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new Font("Thoma", 12), Brushes.Black, (float)685 + y, (float)ycounter, strRight);
+                    e.Graphics.DrawString(dgTransactionDetails[0, prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)779 + y, ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)728 + y, ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new Font("Thoma", 12), Brushes.Black, (float)685 + y, ycounter, strRight);
 
-                    e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)314 + y, (float)ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)314 + y, ycounter, strCenter);
                     
-                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)236 + y, (float)ycounter, strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, 161 + y, (float)ycounter, strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)78 + y, (float)ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)236 + y, ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Price", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, 161 + y, ycounter, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Total", prSetting.CurrentLine].Value.ToString(), new Font("Segoe UI", 12), Brushes.Black, (float)78 + y, ycounter, strCenter);
                     ycounter += 25;
                     // Total is drawn before it is parsed. A blank or non-numeric Total adds
                     // nothing to PTotal, and the row still advances CurrentLine.
@@ -61,7 +61,7 @@ namespace VALLEVEX.Printing.Invoice
      
             if (prSetting.CurrentPage == PageNo)
             {
-                ToWord ToW = new ToWord((decimal)TrHD.Transaction_Amount, cTools.getCurrency());
+                ToWord ToW = new ToWord(TrHD.Transaction_Amount, cTools.getCurrency());
                 // The gross figure is rebuilt as amount plus discount, so an amount of 90 with a
                 // discount of 10 prints 100.
                 e.Graphics.DrawString((TrHD.Transaction_Amount + TrHD.Transaction_Discount).ToString(), new Font("Thoma", 12), Brushes.Black, 78 + y, 894 + x, strCenter);

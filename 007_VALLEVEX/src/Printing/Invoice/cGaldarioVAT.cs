@@ -53,15 +53,15 @@ namespace VALLEVEX.Printing.Invoice
             strRight.Alignment = System.Drawing.StringAlignment.Far;
             //Header
 
-            e.Graphics.DrawString(TrHD.Book_ID.ToString()+ "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(689), (float)(y0 + y), strCenter);
+            e.Graphics.DrawString(TrHD.Book_ID.ToString()+ "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 689, y0 + y, strCenter);
 
-            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)157, (float)(y0 + y), strCenter);
-            e.Graphics.DrawString(TrHD.Cr_Account_NO.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(689), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(TrHD.UserFullName, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+689), (float)(y2 + y), strCenter);
-            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+157), (float)(y2 + y), strCenter);
+            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 157, y0 + y, strCenter);
+            e.Graphics.DrawString(TrHD.Cr_Account_NO.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, 689, y1 + y, strCenter);
+            e.Graphics.DrawString(TrHD.UserFullName, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 689, y2 + y, strCenter);
+            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 157, y2 + y, strCenter);
             // The page number uses fixed coordinates and ignores the x/y offsets.
-            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)441, (float)236, strCenter);
-            e.Graphics.DrawString(TrHD.Cr_Account_Name.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(768), (float)(y3 + y), strRight);
+            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 441, 236, strCenter);
+            e.Graphics.DrawString(TrHD.Cr_Account_Name.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 768, y3 + y, strRight);
             
 
 
@@ -81,11 +81,11 @@ namespace VALLEVEX.Printing.Invoice
                         prSetting.CurrentLine++;
                     if (prSetting.CurrentLine >= dgTransactionDetails.Rows.Count)
                         break;
-                    e.Graphics.DrawString(prSetting.CurrentLine.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+807), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 11), System.Drawing.Brushes.Black, (float)(x+730), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+646), (float)(ycounter + y), strRight);
-                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+256), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+323), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(prSetting.CurrentLine.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 807, ycounter + y, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 11), System.Drawing.Brushes.Black, x + 730, ycounter + y, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Description", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 646, ycounter + y, strRight);
+                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 256, ycounter + y, strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["UnitName", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 323, ycounter + y, strCenter);
                     decimal End_VAT = 0;
                     decimal VAT_PRC = 0;
                     decimal Net_Total = 0;
@@ -107,8 +107,8 @@ namespace VALLEVEX.Printing.Invoice
                         End_VAT = 0;
                     // "n" prints group separators and two decimals by the current culture, so
                     // 1234.5 becomes 1,234.50 in an English culture.
-                    e.Graphics.DrawString(Line_Price.ToString("n"), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+177), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(Net_Total.ToString("n"), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+79), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(Line_Price.ToString("n"), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 177, ycounter + y, strCenter);
+                    e.Graphics.DrawString(Net_Total.ToString("n"), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 79, ycounter + y, strCenter);
                     ycounter += 25;
                     PTotal = PTotal + Net_Total;
                     prSetting.CurrentLine++;
@@ -126,14 +126,14 @@ namespace VALLEVEX.Printing.Invoice
             // gets the totals.
             if (prSetting.CurrentPage == PageNo)
             {
-                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 87), (float)(866 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 87), (float)(898 + y), strCenter);
-                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 87), (float)(937 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 87), (float)(976 + y), strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 87, 866 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 87, 898 + y, strCenter);
+                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 87, 937 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 87, 976 + y, strCenter);
                 // Footer lines print only when non-empty, right-aligned on the subtotal and
                 // discount rows.
-                if (LINE1 != "") e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, (float)(x + 807), (float)(866 + y), strRight);
-                if (LINE2 != "") e.Graphics.DrawString(LINE2, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, (float)(x + 807), (float)(898 + y), strRight);
+                if (LINE1 != "") e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x + 807, 866 + y, strRight);
+                if (LINE2 != "") e.Graphics.DrawString(LINE2, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x + 807, 898 + y, strRight);
                 
                 e.HasMorePages = false;
                 prSetting.CurrentPage = 1;
@@ -142,7 +142,7 @@ namespace VALLEVEX.Printing.Invoice
             }
             else
             {
-                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, (float)(x + 755), (float)(905 + y), strCenter);
+                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, x + 755, 905 + y, strCenter);
                 prSetting.CurrentPage++;
             }
         }

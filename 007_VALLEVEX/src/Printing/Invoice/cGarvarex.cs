@@ -25,15 +25,15 @@ namespace VALLEVEX.Printing.Invoice
             strRight.Alignment = System.Drawing.StringAlignment.Far;
        
             //Header
-            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)413,(float)(y0 + y), strCenter);
-            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x + 728), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(TrHD.Book_ID.ToString() + "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(433), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(137), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(TrHD.Cr_Account_ID.ToString() + ":" + TrHD.Cr_Account_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(570), (float)(y1 + y), strCenter);
+            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 413, y0 + y, strCenter);
+            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 728, y1 + y, strCenter);
+            e.Graphics.DrawString(TrHD.Book_ID.ToString() + "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 433, y1 + y, strCenter);
+            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 137, y1 + y, strCenter);
+            e.Graphics.DrawString(TrHD.Cr_Account_ID.ToString() + ":" + TrHD.Cr_Account_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, 570, y1 + y, strCenter);
 
-            e.Graphics.DrawString(Customer.Customer_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+708), (float)(y2 + y), strRight);
-            e.Graphics.DrawString(Customer.Customer_Mobile, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+275), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(Customer.Customer_Address, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+314), (float)(y2 + y), strRight);
+            e.Graphics.DrawString(Customer.Customer_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 708, y2 + y, strRight);
+            e.Graphics.DrawString(Customer.Customer_Mobile, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 275, y1 + y, strCenter);
+            e.Graphics.DrawString(Customer.Customer_Address, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 314, y2 + y, strRight);
 
             VATLIN = 0;
             INVTOTAL = 0;
@@ -48,10 +48,10 @@ namespace VALLEVEX.Printing.Invoice
                 try
                 {
                     if (dgTransactionDetails.Rows[prSetting.CurrentLine].IsNewRow) break;
-                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 177), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x + 492), (float)(ycounter + y), strRight);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 177, ycounter + y, strCenter);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 492, ycounter + y, strRight);
 
-                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 551), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 551, ycounter + y, strCenter);
 
                     decimal End_VAT = 0;
                     decimal VAT_PRC = 0;
@@ -72,10 +72,10 @@ namespace VALLEVEX.Printing.Invoice
                         End_VAT = 0;
                     Net_Total = (Line_Price + End_VAT) * rQty;
                     // "0.#" keeps at most one decimal, so 12.34 prints as 12.3.
-                    e.Graphics.DrawString(Line_Price.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, (float)(x + 635), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(Line_Price.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, x + 635, ycounter + y, strCenter);
 
-                    e.Graphics.DrawString(Net_Total.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, (float)(x + 735), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString((prSetting.CurrentLine + 1).ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 78), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(Net_Total.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, x + 735, ycounter + y, strCenter);
+                    e.Graphics.DrawString((prSetting.CurrentLine + 1).ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 78, ycounter + y, strCenter);
 
                     ycounter += 25;
                     // PTotal is not reset per page, so an intermediate page shows the running
@@ -96,10 +96,10 @@ namespace VALLEVEX.Printing.Invoice
                 // This moves the totals block 5 units lower than the offset used for the item
                 // rows.
                 y += 5;
-                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 728), (float)(885 + y), strCenter);
-                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 728), (float)(925 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 728), (float)(964 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 728), (float)(1003 + y), strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 728, 885 + y, strCenter);
+                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 728, 925 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 728, 964 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 728, 1003 + y, strCenter);
                 
                 e.HasMorePages = false;
                 // Resetting the page, line and running total here lets the same object print the
@@ -110,7 +110,7 @@ namespace VALLEVEX.Printing.Invoice
             }
             else
             {
-                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, (float)(x + 755), (float)(905 + y), strCenter);
+                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, x + 755, 905 + y, strCenter);
                 prSetting.CurrentPage++;
             }
         }

@@ -265,27 +265,27 @@ namespace VALLEVEX.Printing.Invoice
             {
                 _Y += 30;
                 _HLFED = (int)e.Graphics.MeasureString(LINE1, FontTools.getFont(AppSetting.INVLNFNT)).Height;
-                e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, (int)_Y, str);
+                e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, _Y, str);
                 _Y += _HLFED;
             }
             if (!string.IsNullOrEmpty(LINE2) && LINE2.Trim() != "")
             {
-                e.Graphics.DrawString(LINE2, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, (int)_Y, str);
+                e.Graphics.DrawString(LINE2, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, _Y, str);
                 _Y += _HLFED;
             }
             if (!string.IsNullOrEmpty(LINE3) && LINE3.Trim() != "")
             {
-                e.Graphics.DrawString(LINE3, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, (int)_Y, str);
+                e.Graphics.DrawString(LINE3, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, _Y, str);
                 _Y += _HLFED;
             }
             if (!string.IsNullOrEmpty(LINE4) && LINE4.Trim() != "")
             {
-                e.Graphics.DrawString(LINE4, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, (int)_Y, str);
+                e.Graphics.DrawString(LINE4, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, _Y, str);
                 _Y += _HLFED;
             }
             if (!string.IsNullOrEmpty(LINE5) && LINE5.Trim() != "")
             {
-                e.Graphics.DrawString(LINE5, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, (int)_Y, str);
+                e.Graphics.DrawString(LINE5, FontTools.getFont(AppSetting.INVLNFNT), Brushes.Black, x, _Y, str);
                 _Y += _HLFED;
             }
             return _Y;
@@ -541,13 +541,13 @@ namespace VALLEVEX.Printing.Invoice
 
             // All four lines step by the height of the name line.
             int _HLFED = (int)e.Graphics.MeasureString(line4, fnt).Height;
-            e.Graphics.DrawString(line4, fnt, Brushes.Black, PW - RMargin, (int)_Y, strRight);
+            e.Graphics.DrawString(line4, fnt, Brushes.Black, PW - RMargin, _Y, strRight);
             _Y += _HLFED;
-            e.Graphics.DrawString(line1, fnt, Brushes.Black, PW - RMargin, (int)_Y, strRight);
+            e.Graphics.DrawString(line1, fnt, Brushes.Black, PW - RMargin, _Y, strRight);
             _Y += _HLFED;
-            e.Graphics.DrawString(line2, fnt, Brushes.Black, PW - RMargin, (int)_Y, strRight);
+            e.Graphics.DrawString(line2, fnt, Brushes.Black, PW - RMargin, _Y, strRight);
             _Y += _HLFED;
-            e.Graphics.DrawString(line3, fnt, Brushes.Black, PW - RMargin, (int)_Y, strRight);
+            e.Graphics.DrawString(line3, fnt, Brushes.Black, PW - RMargin, _Y, strRight);
             _Y += _HLFED;
             return _Y + 20;
         }
@@ -576,7 +576,7 @@ namespace VALLEVEX.Printing.Invoice
             // 667 printable with columns 100 + 300 + 100 gives resize 1.334.
             if (ColW < DisplayPageWidth)
             {
-                resize = (float)DisplayPageWidth / (float)ColW;
+                resize = DisplayPageWidth / (float)ColW;
             }
 
 
@@ -591,7 +591,7 @@ namespace VALLEVEX.Printing.Invoice
             {
                 int YY = cols[i].Width - RMargin;
 
-                PointF PF = new PointF((YY + 3), (int)Y);
+                PointF PF = new PointF((YY + 3), Y);
 
                 if (o != null)
                 {
@@ -613,7 +613,7 @@ namespace VALLEVEX.Printing.Invoice
 
 
                 float W = e.Graphics.MeasureString(Data[aw].ToString(), tabletitle).Width;
-                PointF PF = new PointF((x - 5), (int)Y);
+                PointF PF = new PointF((x - 5), Y);
 
                 // Text up to 300 wide is drawn centred on one line. Wider text is wrapped and
                 // right-aligned from x - 5.
@@ -794,9 +794,9 @@ namespace VALLEVEX.Printing.Invoice
 
                 if (withBorder)
                 {
-                    e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(X, (int)Y, (int)NW, H + 5));
+                    e.Graphics.FillRectangle(Brushes.LightGray, new Rectangle(X, Y, (int)NW, H + 5));
 
-                    e.Graphics.DrawRectangle(Pens.Black, new Rectangle(X, (int)Y, (int)NW, H + 5));
+                    e.Graphics.DrawRectangle(Pens.Black, new Rectangle(X, Y, (int)NW, H + 5));
 
 
                 }
@@ -812,7 +812,7 @@ namespace VALLEVEX.Printing.Invoice
             // fit on one line in the header font.
             Y += H + 5;
 
-            int _Y = (int)Y;
+            int _Y = Y;
             return _Y;
         }
 
@@ -858,7 +858,7 @@ namespace VALLEVEX.Printing.Invoice
             foreach (TableSpec o in sp)
             {
                 string val = Data[o.INX].ToString();
-                rec = new Rectangle(o.X, (int)Y, (int)o.Width, H + 5);
+                rec = new Rectangle(o.X, Y, o.Width, H + 5);
                 if (withBorder)
                     e.Graphics.DrawRectangle(Pens.Black, rec);
                 int Loc = 0;
@@ -886,7 +886,7 @@ namespace VALLEVEX.Printing.Invoice
                     else
                     {
                         format.Alignment = StringAlignment.Center;
-                        Loc = o.X + (int)o.Width / 2;
+                        Loc = o.X + o.Width / 2;
 
                     }
                 }
@@ -925,7 +925,7 @@ namespace VALLEVEX.Printing.Invoice
                 ColW += o.Width;
             if (ColW < DisplayPageWidth)
             {
-                resize = (float)DisplayPageWidth / (float)ColW;
+                resize = DisplayPageWidth / (float)ColW;
 
             }
 
@@ -937,7 +937,7 @@ namespace VALLEVEX.Printing.Invoice
             {
                 int YY = cols[i].Width - RMargin;
 
-                PointF PF = new PointF((YY + 3), (int)Y);
+                PointF PF = new PointF((YY + 3), Y);
 
                 if (o != null)
                 {
@@ -959,7 +959,7 @@ namespace VALLEVEX.Printing.Invoice
                 if (Data[aw] == null) Data[aw] = "";
                 float W = e.Graphics.MeasureString(Data[aw].ToString(), fnt).Width;
 
-                PointF PF = new PointF((x - 5), (int)Y);
+                PointF PF = new PointF((x - 5), Y);
                 if (aw == 0)
                     e.Graphics.DrawString(Data[aw].ToString(), fnt, Brushes.Black, x - ((cols[aw].Width * resize) / 2), Y + 2, strCenter);
                 else
@@ -998,7 +998,7 @@ namespace VALLEVEX.Printing.Invoice
                 ColW += o.Width;
             if (ColW < DisplayPageWidth)
             {
-                resize = (float)DisplayPageWidth / (float)ColW;
+                resize = DisplayPageWidth / (float)ColW;
 
             }
 
@@ -1012,7 +1012,7 @@ namespace VALLEVEX.Printing.Invoice
             {
                 int YY = cols[i].Width - RMargin;
 
-                PointF PF = new PointF((YY + 3), (int)Y);
+                PointF PF = new PointF((YY + 3), Y);
 
                 if (o != null)
                 {
@@ -1031,7 +1031,7 @@ namespace VALLEVEX.Printing.Invoice
                 if (Data[aw] == null) Data[aw] = "";
                 float W = e.Graphics.MeasureString(Data[aw].ToString(), fnt).Width;
 
-                PointF PF = new PointF((x - 5), (int)Y);
+                PointF PF = new PointF((x - 5), Y);
 
                 if (aw == 0)
                     e.Graphics.DrawString(Data[aw].ToString(), fnt, Brushes.Black, x - ((cols[aw].Width * resize) / 2), Y + 2, strCenter);
@@ -1112,10 +1112,10 @@ namespace VALLEVEX.Printing.Invoice
             {
                 if (WORD == CurrName)
                 {
-                    e.Graphics.DrawString(WORD, CurrFont, Brushes.Black, X, (int)Y + deff, format);
+                    e.Graphics.DrawString(WORD, CurrFont, Brushes.Black, X, Y + deff, format);
                 }
                 else
-                    e.Graphics.DrawString(WORD, LineFont, Brushes.Black, X, (int)Y, format);
+                    e.Graphics.DrawString(WORD, LineFont, Brushes.Black, X, Y, format);
                 // The step uses the LineFont width even for the currency word.
                 X -= (int)e.Graphics.MeasureString(WORD, LineFont).Width + Pading;
             }
@@ -1181,7 +1181,7 @@ namespace VALLEVEX.Printing.Invoice
             }
 
             int _HLFED = (int)e.Graphics.MeasureString(CarDriverInfo, fnt).Height;
-            e.Graphics.DrawString(CarDriverInfo, fnt, Brushes.Black, PW - RMargin, (int)_Y, strRight);
+            e.Graphics.DrawString(CarDriverInfo, fnt, Brushes.Black, PW - RMargin, _Y, strRight);
             _Y += _HLFED;
 
             return _Y + 20;

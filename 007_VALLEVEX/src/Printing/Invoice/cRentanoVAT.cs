@@ -21,15 +21,15 @@ namespace VALLEVEX.Printing.Invoice
             System.Drawing.StringFormat strRight = new System.Drawing.StringFormat();
             strRight.Alignment = System.Drawing.StringAlignment.Far;
             //Header
-            e.Graphics.DrawString(TrHD.Book_ID.ToString()+ "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(452), (float)(y0 + y), strCenter); 
-            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)500, (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+770), (float)(y1 + y), strCenter);
-            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)80, (float)(150), strCenter);
-            e.Graphics.DrawString(TrHD.Cr_Account_ID.ToString() + ":" + TrHD.Cr_Account_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(307), (float)(y1 + y), strRight);
+            e.Graphics.DrawString(TrHD.Book_ID.ToString()+ "/" + TrHD.Transaction_No.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 452, y0 + y, strCenter); 
+            e.Graphics.DrawString(TrHD.Operation_Name, new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 500, y1 + y, strCenter);
+            e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 770, y1 + y, strCenter);
+            e.Graphics.DrawString(prSetting.CurrentPage.ToString(), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, 80, 150, strCenter);
+            e.Graphics.DrawString(TrHD.Cr_Account_ID.ToString() + ":" + TrHD.Cr_Account_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, 307, y1 + y, strRight);
 
-            e.Graphics.DrawString(Customer.Customer_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+688), (float)(y2 + y), strRight);
-            e.Graphics.DrawString(Customer.Customer_Mobile, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+307), (float)(y2 + y), strRight);
-            e.Graphics.DrawString(Customer.Customer_Address, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+748), (float)(y3 + y), strRight);
+            e.Graphics.DrawString(Customer.Customer_Name, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 688, y2 + y, strRight);
+            e.Graphics.DrawString(Customer.Customer_Mobile, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 307, y2 + y, strRight);
+            e.Graphics.DrawString(Customer.Customer_Address, new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 748, y3 + y, strRight);
 
             VATLIN = 0;
             INVTOTAL = 0;
@@ -42,10 +42,10 @@ namespace VALLEVEX.Printing.Invoice
             {
                 try
                 {
-                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x+748), (float)(ycounter + y), strRight);
-                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, (float)(x+670), (float)(ycounter + y), strRight);
+                    e.Graphics.DrawString(dgTransactionDetails["Item_Code", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 748, ycounter + y, strRight);
+                    e.Graphics.DrawString(System.Convert.ToString(dgTransactionDetails["Description", prSetting.CurrentLine].Value), new System.Drawing.Font("Thoma", 12), System.Drawing.Brushes.Black, x + 670, ycounter + y, strRight);
 
-                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, (float)(x + 395), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(dgTransactionDetails["Qty", prSetting.CurrentLine].Value.ToString(), new System.Drawing.Font("Segoe UI", 12), System.Drawing.Brushes.Black, x + 395, ycounter + y, strCenter);
 
                     decimal End_VAT = 0;
                     decimal VAT_PRC = 0;
@@ -66,10 +66,10 @@ namespace VALLEVEX.Printing.Invoice
                     // Net_Total includes VAT. With price 20, VAT 15 and qty 3, End_VAT is 3 and
                     // Net_Total is (20 + 3) × 3 = 69, while VATLIN grows by 9.
                     Net_Total = (Line_Price + End_VAT) * rQty;
-                    e.Graphics.DrawString(Line_Price.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, (float)(x+335), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(Line_Price.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, x + 335, ycounter + y, strCenter);
                     // End_VAT is the VAT per unit, not per line.
-                    e.Graphics.DrawString(End_VAT.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, (float)(x+275), (float)(ycounter + y), strCenter);
-                    e.Graphics.DrawString(Net_Total.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, (float)(x+195), (float)(ycounter + y), strCenter);
+                    e.Graphics.DrawString(End_VAT.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, x + 275, ycounter + y, strCenter);
+                    e.Graphics.DrawString(Net_Total.ToString("0.#"), new System.Drawing.Font("Segoe UI", 10), System.Drawing.Brushes.Black, x + 195, ycounter + y, strCenter);
                     ycounter += 25;
                     // The running page subtotal therefore includes VAT.
                     PTotal = PTotal + Net_Total;
@@ -88,10 +88,10 @@ namespace VALLEVEX.Printing.Invoice
                 // This moves the totals block 5 units lower than the offset used for the item
                 // rows.
                 y += 5;
-                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 650), (float)(880 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 650), (float)(915 + y), strCenter);
-                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 650), (float)(940 + y), strCenter);
-                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, (float)(x + 650), (float)(970 + y), strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Total.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 650, 880 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Discount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 650, 915 + y, strCenter);
+                e.Graphics.DrawString(TrHD.VATLIN.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 650, 940 + y, strCenter);
+                e.Graphics.DrawString(TrHD.Transaction_Amount.ToString("n"), new Font("Thoma", 12), Brushes.Black, x + 650, 970 + y, strCenter);
                 e.HasMorePages = false;
                 prSetting.CurrentPage = 1;
                 prSetting.CurrentLine = 0;
@@ -99,7 +99,7 @@ namespace VALLEVEX.Printing.Invoice
             }
             else
             {
-                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, (float)(x + 755), (float)(905 + y), strCenter);
+                e.Graphics.DrawString(PTotal.ToString(), new Font("Thoma", 12), Brushes.Black, x + 755, 905 + y, strCenter);
                 prSetting.CurrentPage++;
             }
         }

@@ -51,23 +51,23 @@ namespace VALLEVEX.Printing.Invoice
                     if (TrDt[i].Item_Code != null)
                     {
                         e.Graphics.DrawImage(img3, 0, Y);
-                        Font _itmfnt = new Font("Traditional Arabic", (float)(9), FontStyle.Bold);
+                        Font _itmfnt = new Font("Traditional Arabic", 9, FontStyle.Bold);
                         String itmdsc = TrDt[i].ItemDescription.Trim();
                         // Descriptions are capped at 45 characters. If the text is 250 px or wider
                         // in bold 9 pt, it drops to 7 pt Segoe UI.
                         if (itmdsc.Length >= 45) itmdsc = itmdsc.Substring(0, 45);
                         if (TextRenderer.MeasureText(itmdsc, _itmfnt).Width < 250)
-                            _itmfnt = new Font("Traditional Arabic", (float)(9), FontStyle.Bold);
+                            _itmfnt = new Font("Traditional Arabic", 9, FontStyle.Bold);
                         else
-                            _itmfnt = new Font("Segoe UI", (float)(7));
+                            _itmfnt = new Font("Segoe UI", 7);
                         e.Graphics.DrawString(itmdsc, _itmfnt, Brushes.Black, 263, Y + 23, DrawItemDescriptionFormat);
                         e.Graphics.DrawString(TrDt[i].Item_qty.ToString(),
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 114, Y, DrawItemFormat);
                         // The unit price shown includes VAT: Item_Price 10.00 with VATAMT 1.50
                         // prints 11.50.
                         e.Graphics.DrawString((TrDt[i].Item_Price + TrDt[i].VATAMT).ToString("n"),
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 80, Y, DrawItemFormat);
                         string zeroVatMark = "";
                         // A "*" after the line total marks a zero-VAT item.
@@ -76,7 +76,7 @@ namespace VALLEVEX.Printing.Invoice
                         // 23.00.
                         e.Graphics.DrawString(
                             (TrDt[i].Item_qty * (TrDt[i].Item_Price + TrDt[i].VATAMT)).ToString("n") + zeroVatMark,
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 34, Y, DrawItemFormat);
                         Y += 40;
                         i++;
@@ -116,14 +116,14 @@ namespace VALLEVEX.Printing.Invoice
                 string lables = "";
 
                 lables = TrHD.Customer_Name + " - " + TrHD.Customer_Mobile;
-                e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
+                e.Graphics.DrawString(lables, new Font("Arial", 8, FontStyle.Bold), Brushes.Black, 270, y, strL);
 
 
                 if (!string.IsNullOrWhiteSpace(TrHD.Customer_VATNO))
                 {
                     y += 15;
                     lables = "الرقم الضريبي : " + TrHD.Customer_VATNO.Trim();
-                    e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
+                    e.Graphics.DrawString(lables, new Font("Arial", 8, FontStyle.Bold), Brushes.Black, 270, y, strL);
                 }
                 y += 15;
             }
@@ -133,14 +133,14 @@ namespace VALLEVEX.Printing.Invoice
                     if (TrHD.Transaction_Title.Trim() != "")
                     {
                         // The title is drawn 10 above y to fill the gap after the customer block.
-                        e.Graphics.DrawString(TrHD.Transaction_Title, new Font("Traditional Arabic", (float)(11), FontStyle.Bold),
+                        e.Graphics.DrawString(TrHD.Transaction_Title, new Font("Traditional Arabic", 11, FontStyle.Bold),
                             Brushes.Black, 150, y - 10, str);
                         y += 15;
                     }
                     break;
                 case 7:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "  الحساب:" + TrHD.Cr_Account_Name,
-                        new Font("Traditional Arabic", (float)(9)),
+                        new Font("Traditional Arabic", 9),
                         Brushes.Black, 150, y, str);
                     y += 15;
                     break;
@@ -148,10 +148,10 @@ namespace VALLEVEX.Printing.Invoice
             e.Graphics.DrawImage(Resources.ValHD, 0, y);
 
             e.Graphics.DrawString(TrHD.Book_ID + "/" + TrHD.Operation_Name + " رقم : " + TrHD.Transaction_No.ToString(),
-                new Font("Arial", (float)(9)),
+                new Font("Arial", 9),
                 Brushes.Black, 263, y + 5, strL);
             e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator),
-            new Font("Arial", (float)(8)),
+            new Font("Arial", 8),
             Brushes.Black, 18, y + 5);
             // This leaves room for the ValHD band. The returned y is the top of the first row.
             y += 43;
@@ -185,16 +185,16 @@ namespace VALLEVEX.Printing.Invoice
             }
 
             Y2 += 10;
-            e.Graphics.DrawString("الإجمالي         : " + TrHD.Transaction_Total.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الإجمالي         : " + TrHD.Transaction_Total.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y2, str);
             Y2 += 18;
-            e.Graphics.DrawString("الخصم           : " + itmdisc.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الخصم           : " + itmdisc.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
               Brushes.Black, 80, Y2, str);
             Y2 += 18;
-            e.Graphics.DrawString("القيمة المضافة : " + TrHD.VATLIN.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("القيمة المضافة : " + TrHD.VATLIN.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y2, str);
             Y2 += 18;
-            e.Graphics.DrawString("الإجمالي الكلي  : " + totalbefvat.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الإجمالي الكلي  : " + totalbefvat.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y2, str);
             Y2 += 25;
             if (LINE1 != "") e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT),
@@ -210,10 +210,10 @@ namespace VALLEVEX.Printing.Invoice
             String _LINE = GSingleTone.companyinfo.Compony_Address + "   تلفون:" + GSingleTone.companyinfo.Compony_Phone1;
             StringFormat DrawItemDescriptionFormat = new StringFormat();
             DrawItemDescriptionFormat.Alignment = StringAlignment.Far;
-            e.Graphics.DrawString(_LINE, new Font("Traditional Arabic", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString(_LINE, new Font("Traditional Arabic", 10, FontStyle.Bold),
     Brushes.Black, 140, Y2, strCenter);
             Y2 += 15;
-            e.Graphics.DrawString(TrHD.UserFullName, new Font("Traditional Arabic", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString(TrHD.UserFullName, new Font("Traditional Arabic", 10, FontStyle.Bold),
                 Brushes.Black, 170, Y2, DrawItemDescriptionFormat);
             Y2 += 35;
             // The barcode encodes "0000" plus the transaction number, e.g. 57 gives "000057",

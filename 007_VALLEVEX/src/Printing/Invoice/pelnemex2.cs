@@ -52,31 +52,31 @@ namespace VALLEVEX.Printing.Invoice
                     if (TrDt[i].Item_Code != null)
                     {
                         e.Graphics.DrawImage(img3, 0, Y);
-                        Font _itmfnt = new Font("Traditional Arabic", (float)(9), FontStyle.Bold);
+                        Font _itmfnt = new Font("Traditional Arabic", 9, FontStyle.Bold);
                         String itmdsc = TrDt[i].ItemDescription.Trim();
                         // Descriptions are capped at 45 characters. If that still measures 250 px
                         // or wider in the bold 9 pt face, the 7 pt Segoe UI face is used instead.
                         if (itmdsc.Length >= 45) itmdsc = itmdsc.Substring(0, 45);
                         if (TextRenderer.MeasureText(itmdsc, _itmfnt).Width < 250)
-                            _itmfnt = new Font("Traditional Arabic", (float)(9), FontStyle.Bold);
+                            _itmfnt = new Font("Traditional Arabic", 9, FontStyle.Bold);
                         else
-                            _itmfnt = new Font("Segoe UI", (float)(7));
+                            _itmfnt = new Font("Segoe UI", 7);
                         // The description sits 23 below the row top, under the quantity, price and
                         // total line.
                         e.Graphics.DrawString(itmdsc, _itmfnt, Brushes.Black,
                             263, Y + 23, DrawItemDescriptionFormat);
                         e.Graphics.DrawString(TrDt[i].Item_qty.ToString(),
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 114, Y, DrawItemFormat);
                         e.Graphics.DrawString(TrDt[i].Item_Price.ToString("n"),
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 80, Y, DrawItemFormat);
                         string zeroVatMark = "";
                         // A trailing "*" on the line total marks a zero-VAT item.
                         if (TrDt[i].VAT == 0) zeroVatMark = "*";
                         // The line total is qty × Item_Price, e.g. 3 × 12.50 prints 37.50.
                         e.Graphics.DrawString((TrDt[i].Item_qty * TrDt[i].Item_Price).ToString("n") + zeroVatMark,
-                            new Font("Traditional Arabic", (float)(9)),
+                            new Font("Traditional Arabic", 9),
                             Brushes.Black, 34, Y, DrawItemFormat);
                         Y += 40;
                         i++;
@@ -116,12 +116,12 @@ namespace VALLEVEX.Printing.Invoice
                 string lables = "";
 
                 lables = TrHD.Customer_Name + " - " + TrHD.Customer_Mobile;
-                e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
+                e.Graphics.DrawString(lables, new Font("Arial", 8, FontStyle.Bold), Brushes.Black, 270, y, strL);
                 if (!string.IsNullOrWhiteSpace(TrHD.Customer_VATNO))
                 {
                     y += 15;
                     lables = "الرقم الضريبي : " + TrHD.Customer_VATNO.Trim();
-                    e.Graphics.DrawString(lables, new Font("Arial", (float)(8), FontStyle.Bold), Brushes.Black, 270, y, strL);
+                    e.Graphics.DrawString(lables, new Font("Arial", 8, FontStyle.Bold), Brushes.Black, 270, y, strL);
                 }
                 y += 15;
             }
@@ -132,14 +132,14 @@ namespace VALLEVEX.Printing.Invoice
                     {
                         // The title is drawn 10 above y so it sits in the gap after the customer
                         // block.
-                        e.Graphics.DrawString(TrHD.Transaction_Title, new Font("Traditional Arabic", (float)(11), FontStyle.Bold),
+                        e.Graphics.DrawString(TrHD.Transaction_Title, new Font("Traditional Arabic", 11, FontStyle.Bold),
                             Brushes.Black, 150, y - 10, str);
                         y += 15;
                     }
                     break;
                 case 7:
                     e.Graphics.DrawString(TrHD.Transaction_Title + "  الحساب:" + TrHD.Cr_Account_Name,
-                        new Font("Traditional Arabic", (float)(9)),
+                        new Font("Traditional Arabic", 9),
                         Brushes.Black, 150, y, str);
                     y += 15;
                     break;
@@ -147,10 +147,10 @@ namespace VALLEVEX.Printing.Invoice
             e.Graphics.DrawImage(Resources.ValHD, 0, y);
 
             e.Graphics.DrawString(TrHD.Book_ID + "/" + TrHD.Operation_Name + " رقم : " + TrHD.Transaction_No.ToString(),
-                new Font("Arial", (float)(9)),
+                new Font("Arial", 9),
                 Brushes.Black, 263, y + 5, strL);
             e.Graphics.DrawString(TooObj.ret_Date(TrHD.Transaction_Dates, TooObj.DataSeprator),
-            new Font("Arial", (float)(8)),
+            new Font("Arial", 8),
             Brushes.Black, 18, y + 5);
             // This leaves room for the ValHD band. The returned y is where the first item row is
             // drawn.
@@ -186,16 +186,16 @@ namespace VALLEVEX.Printing.Invoice
             }
 
             Y += 10;
-            e.Graphics.DrawString("الإجمالي         : " + TrHD.Transaction_Total.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الإجمالي         : " + TrHD.Transaction_Total.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y, str);
             Y += 18;
-            e.Graphics.DrawString("الخصم           : " + itmdisc.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الخصم           : " + itmdisc.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
               Brushes.Black, 80, Y, str);
             Y += 18;
-            e.Graphics.DrawString("القيمة المضافة : " + TrHD.VATLIN.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("القيمة المضافة : " + TrHD.VATLIN.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y, str);
             Y += 18;
-            e.Graphics.DrawString("الإجمالي الكلي  : " + totalbefvat.ToString("n"), new Font("Times New Roman", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString("الإجمالي الكلي  : " + totalbefvat.ToString("n"), new Font("Times New Roman", 10, FontStyle.Bold),
                 Brushes.Black, 80, Y, str);
             Y += 25;
             if (LINE1 != "") e.Graphics.DrawString(LINE1, FontTools.getFont(AppSetting.INVLNFNT),
@@ -211,10 +211,10 @@ namespace VALLEVEX.Printing.Invoice
             String _LINE = GSingleTone.companyinfo.Compony_Address + "   تلفون:" + GSingleTone.companyinfo.Compony_Phone1;
             StringFormat DrawItemDescriptionFormat = new StringFormat();
             DrawItemDescriptionFormat.Alignment = StringAlignment.Far;
-            e.Graphics.DrawString(_LINE, new Font("Traditional Arabic", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString(_LINE, new Font("Traditional Arabic", 10, FontStyle.Bold),
     Brushes.Black, 140, Y, strCenter);
             Y += 15;
-            e.Graphics.DrawString(TrHD.UserFullName, new Font("Traditional Arabic", (float)(10), FontStyle.Bold),
+            e.Graphics.DrawString(TrHD.UserFullName, new Font("Traditional Arabic", 10, FontStyle.Bold),
                 Brushes.Black, 170, Y, DrawItemDescriptionFormat);
             Y += 35;
             // The barcode text is the transaction number after four zeros, e.g. 57 gives "000057".

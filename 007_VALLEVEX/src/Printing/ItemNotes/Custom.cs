@@ -72,7 +72,7 @@ namespace VALLEVEX.Printing.ItemNotes
                 else
                 {
 
-                    int lines = 1 + (int)Math.Ceiling((decimal)widthDif / (decimal)lablewidth);
+                    int lines = 1 + (int)Math.Ceiling(widthDif / (decimal)lablewidth);
                     RectangleF leftRect =
                         new RectangleF(AppSetting.LDscLMRG, Y, lablewidth, s.Height * lines);
                     e.Graphics.DrawString(str, FontTools.getFont(AppSetting.LDscFt), Brushes.Black, leftRect, strRight);

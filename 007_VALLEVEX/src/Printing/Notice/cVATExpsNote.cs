@@ -99,14 +99,14 @@ namespace VALLEVEX.Printing.Notice
             foreach (Entity.AccVoucher _item in lst)
             {
                 tdt = new List<object>();
-                tdt.Add((object)_item.Credit.ToString("n"));
-                tdt.Add((object)_item.Debit.ToString("n"));
-                tdt.Add((object)_item.Account_Numbber);
-                tdt.Add((object)_item.Account_Name);
-                tdt.Add((object)_item.Transaction_Desc);
-                tdt.Add((object)_item.REF);
-                tdt.Add((object)_item.VATNO);
-                tdt.Add((object)_item.VATNAME);
+                tdt.Add(_item.Credit.ToString("n"));
+                tdt.Add(_item.Debit.ToString("n"));
+                tdt.Add(_item.Account_Numbber);
+                tdt.Add(_item.Account_Name);
+                tdt.Add(_item.Transaction_Desc);
+                tdt.Add(_item.REF);
+                tdt.Add(_item.VATNO);
+                tdt.Add(_item.VATNAME);
                 cy += DrawTableBody(e, cy, cols, tdt);
             }
             // Everything is printed on one page, whatever the number of rows.
@@ -174,7 +174,7 @@ namespace VALLEVEX.Printing.Notice
             {
                 // Column width minus RMargin; for example, 80 - 50 = 30.
                 int W = cols[colNO].Width - RMargin;
-                PointF POs = new PointF((float)(W - 5), (float)Y);
+                PointF POs = new PointF(W - 5, Y);
                 float wt = 0;
                 string sT = "";
                 if (_item != null && _item.ToString() != "")
@@ -206,7 +206,7 @@ namespace VALLEVEX.Printing.Notice
                     wp = e.Graphics.MeasureString("Demo Text", f).Width;
                     ELM = "";
                 }
-                PointF POs = new PointF(Wi - 5, (float)Y);
+                PointF POs = new PointF(Wi - 5, Y);
 
                 // Text up to 185 px wide is centred on one line in its column. Wider text is
                 // wrapped and right-aligned at the column's right edge.

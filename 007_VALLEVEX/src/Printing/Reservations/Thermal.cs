@@ -210,7 +210,7 @@ namespace VALLEVEX.Printing.Reservations
                 int imagePlace = ((endCord - startCord) / 2);
                 // The timestamp is built as yyyy-MM-dd + "T" + HHmmss + "Z". Amounts are rounded
                 // to 2 places away from zero, so 12.345 becomes 12.35.
-                Bitmap qrCode = (Bitmap)QRTool.CreateQR(TrHD.Reservation_Date.ToString("yyyy-MM-dd").Trim() + "T" + TrHD.Reservation_Date.ToString("HHmmss").Trim() + "Z", System.Math.Round(TrHD.Reservation_Amount + TrHD.VATLIN, 2, MidpointRounding.AwayFromZero), System.Math.Round(TrHD.VATLIN, 2, MidpointRounding.AwayFromZero));
+                Bitmap qrCode = QRTool.CreateQR(TrHD.Reservation_Date.ToString("yyyy-MM-dd").Trim() + "T" + TrHD.Reservation_Date.ToString("HHmmss").Trim() + "Z", System.Math.Round(TrHD.Reservation_Amount + TrHD.VATLIN, 2, MidpointRounding.AwayFromZero), System.Math.Round(TrHD.VATLIN, 2, MidpointRounding.AwayFromZero));
                 e.Graphics.DrawImage(qrCode, endCord - imagePlace, Y, QRWidth, QRHigth);
                 YBack += (QRHigth + 5);
             }

@@ -44,7 +44,7 @@ namespace VALLEVEX.Printing.TablePrinting
                 e.Graphics.DrawRectangle(Pens.Black,
                     new  Rectangle(nCurrWidth, Y, s.Width, nHighr + 5));
                 e.Graphics.DrawString(s.Header, HF, System.Drawing.Brushes.Black,
-                     (float)(nCurrWidth + s.Width / 2), (float)Y, s.strAlignment);
+                     nCurrWidth + s.Width / 2, Y, s.strAlignment);
                 nCurrWidth += s.Width;
             }
             return Y + Hight;

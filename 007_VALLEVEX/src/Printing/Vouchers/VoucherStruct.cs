@@ -161,8 +161,8 @@ namespace VALLEVEX.Printing.Vouchers
 			{
 				pd.DefaultPageSettings.Landscape = true;
 				{
-					PgW = (int)pd.DefaultPageSettings.PaperSize.Height;
-					PgH = (int)pd.DefaultPageSettings.PaperSize.Width;
+					PgW = pd.DefaultPageSettings.PaperSize.Height;
+					PgH = pd.DefaultPageSettings.PaperSize.Width;
 				}
 			}
 			else
