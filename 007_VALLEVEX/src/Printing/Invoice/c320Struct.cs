@@ -161,8 +161,6 @@ namespace VALLEVEX.Printing.Invoice
             pd.DefaultPageSettings.PaperSize = new PaperSize("Thermal 320", 320, 100000);
             // The width counter is reset at the start of every print job.
             Line_Max_Width_Cols = 0;
-            RMargin = RMargin;
-            LMargin = LMargin;
 
         }
         void Print_Doc(object sender, PrintPageEventArgs e)
