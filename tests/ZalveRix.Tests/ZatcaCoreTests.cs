@@ -135,7 +135,7 @@ namespace ZalveRix.Tests
             Assert.Contains("<cbc:TaxInclusiveAmount currencyID=\"SAR\">115.00</cbc:TaxInclusiveAmount>", xml);
             Assert.Equal(inv.QR, new XInvoiceTool(cCookies.AppPath + "\\EINV\\2024317.xml").getQR());
             // the signature verifies with the certificate's key, over the invoice hash
-            X509Certificate cert = new X509CertificateParser().ReadCertificate(Convert.FromBase64String(xml.Split(new[] { "X509Certificate>" }, StringSplitOptions.None)[1].TrimEnd('<', '/', 'd', 's', ':')));
+            X509Certificate cert = new X509CertificateParser().ReadCertificate(Convert.FromBase64String(xml.Split(new[] { "X509Certificate>" }, StringSplitOptions.None)[1].Split('<')[0]));
             var v = SignerUtilities.GetSigner("SHA256withECDSA");
             v.Init(false, cert.GetPublicKey());
             byte[] hash = Convert.FromBase64String(inv.invoiceHash);
