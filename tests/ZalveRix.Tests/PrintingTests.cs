@@ -184,13 +184,13 @@ namespace ZalveRix.Tests
             for (int i = 0; i < 60; i++) g.Rows.Add("row" + i, i.ToString());
             g.AllowUserToAddRows = false;
             var a4 = new rptA4Template { ReportTitle = "Report", ReportPeriod = "2031" };
-            ((VALLEVEX.PrintTable)a4).dg = OnForm(g);
+            a4.dg = OnForm(g);
             PreviewPrintController c = Printed.Preview(a4);
             a4.Print();
             Assert.Equal(3, Pages(c));
             // 25 rows a page on the roll too.
             var th = new rptThermalTemplate { ReportTitle = "Report", ReportPeriod = "2031" };
-            ((VALLEVEX.PrintTable)th).dg = g;
+            th.dg = g;
             string text = Printed.Pdf(() => th.Print());
             Assert.Equal(3, text.Split(new[] { "Report" }, StringSplitOptions.None).Length - 1);
             // A blank row between filled ones takes one of the 28 slots a page, and the last filled row
@@ -259,12 +259,12 @@ namespace ZalveRix.Tests
             g.Columns.Add("a", "Account"); g.Columns.Add("b", "Debit"); g.Columns.Add("c", "Credit");
             g.Rows.Add("Cash", "500.00", "0.00"); g.Rows.Add("Sales", "0.00", "500.00");
             var v = new VALLEVEX.Printing.Vouchers.A4Voucher { MOVMNT = "Journal", TRNO = "1/61", ISSDAT = 20310504, PrinterName = "PDF" };
-            ((VALLEVEX.PrintTable)v).dg = OnForm(g);
+            v.dg = OnForm(g);
             PreviewPrintController c = Printed.Preview(v);
             v.Print();
             Assert.Single(c.GetPreviewPageInfo());
             v = new VALLEVEX.Printing.Vouchers.A4Voucher { MOVMNT = "Journal", TRNO = "1/61", ISSDAT = 20310504, PrinterName = "PDF" };
-            ((VALLEVEX.PrintTable)v).dg = g;
+            v.dg = g;
             string text = Printed.Pdf(() => v.Print());
             Assert.Contains("(1/61)", text);
             Assert.Contains("04-05-2031", text);
