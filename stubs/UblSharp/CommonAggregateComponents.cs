@@ -1,4 +1,4 @@
-// Stand-in for UblSharp: the UBL common aggregate components (cac) that 004_ZATCA fills, in UBL 2.1 element order.
+// Stand-in for UblSharp: the UBL common aggregate components (cac) that ZATCA fills, in UBL 2.1 element order.
 using System.Collections.Generic;
 using UblSharp.UnqualifiedDataTypes;
 

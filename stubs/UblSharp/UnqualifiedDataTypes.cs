@@ -1,4 +1,4 @@
-// Stand-in for UblSharp: the UBL unqualified data types that 004_ZATCA fills, with the implicit conversions it relies on.
+// Stand-in for UblSharp: the UBL unqualified data types that ZATCA fills, with the implicit conversions it relies on.
 using System.Xml.Serialization;
 
 namespace UblSharp.UnqualifiedDataTypes

@@ -29,7 +29,7 @@ namespace ZalveRix.Tests
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            string[] scripts = Directory.GetFiles(Path.Combine(Root, "002_DBCreator", "SQL"), "*.sql");
+            string[] scripts = Directory.GetFiles(Path.Combine(Root, "DBCreator", "SQL"), "*.sql");
             Array.Sort(scripts, StringComparer.Ordinal);
             server = Process.Start(new ProcessStartInfo("mono", string.Format("\"{0}\" {1} sa Test.Pass1 \"{2}\" --init \"{3}\"",
                 Path.Combine(Root, "stubs", "SqlServer", "bin", "Debug", "SqlServer.exe"), port, file, string.Join("\" \"", scripts)))

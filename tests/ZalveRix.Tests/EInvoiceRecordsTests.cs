@@ -57,7 +57,7 @@ namespace ZalveRix.Tests
             l.Start();
             int port = ((System.Net.IPEndPoint)l.LocalEndpoint).Port;
             l.Stop();
-            var api = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}/stubs/VendorApi/bin/Debug/VendorApi.exe\" {1} id78 key78 \"{0}/002_DBCreator/SQL\" REG-78", Root, port)) { UseShellExecute = false, RedirectStandardOutput = true });
+            var api = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo("mono", string.Format("\"{0}/stubs/VendorApi/bin/Debug/VendorApi.exe\" {1} id78 key78 \"{0}/DBCreator/SQL\" REG-78", Root, port)) { UseShellExecute = false, RedirectStandardOutput = true });
             try
             {
                 api.StandardOutput.ReadLine();

@@ -268,7 +268,7 @@ namespace ZalveRix.Tests
             l.Stop();
             string file = Path.GetTempFileName();
             Process sql = Start("SqlServer", "0 sa Upd.Pass1 \"" + file + "\"");
-            Process api = Start("VendorApi", apiPort + " cid ckey \"" + Path.Combine(DatabaseFixture.Root, "002_DBCreator", "SQL") + "\"");
+            Process api = Start("VendorApi", apiPort + " cid ckey \"" + Path.Combine(DatabaseFixture.Root, "DBCreator", "SQL") + "\"");
             try
             {
                 database db = new database { ConType = 'S', serverName = "127.0.0.1," + Listening(sql), databaseName = "Upd", username = "sa", password = "Upd.Pass1" };
@@ -286,7 +286,7 @@ namespace ZalveRix.Tests
 
                 Click(frm, "btnCreateData_Click");
                 ListBox log = Field<ListBox>(frm, "lstLog");
-                Assert.Equal(Directory.GetFiles(Path.Combine(DatabaseFixture.Root, "002_DBCreator", "SQL")).Length, log.Items.Count);
+                Assert.Equal(Directory.GetFiles(Path.Combine(DatabaseFixture.Root, "DBCreator", "SQL")).Length, log.Items.Count);
                 Assert.All(log.Items.Cast<string>(), s => Assert.EndsWith("Status : Done.. ", s));
                 Assert.True(Convert.ToInt32(new DALHelper.cSQLHelper(db).executeScalar("SELECT COUNT(*) FROM UsersTable", new List<SqlParameter>())) > 0);
                 frm.Close();

@@ -59,7 +59,7 @@ namespace ZalveRix.Tests
         /// <summary>CSR.Create from the template shipped next to the exe, then the compliance CSID from the stand-in.</summary>
         internal async Task<Entity_CSR> Onboard()
         {
-            File.Copy(Path.Combine(DatabaseFixture.Root, "001_ZalveRix", "bin", "Debug", "CSR.csr"), cCookies.AppPath + "\\CSR.csr", true);
+            File.Copy(Path.Combine(DatabaseFixture.Root, "ZalveRix", "bin", "Debug", "CSR.csr"), cCookies.AppPath + "\\CSR.csr", true);
 
             ZATCA.Entity.CSR csr = new ZATCA.VALLEVEX.CSR().Create("PC-7", "Main Branch", "EGS-1", "Riyadh", "399999999900003", "Test Trading", 1);
             using (HttpClient http = new HttpClient())
