@@ -59,14 +59,14 @@ namespace VALLEVEX.Printing.Invoice
             tptop = Print_Account_Info(e, tptop, col);
             //=================  Table Header  ===============================
             List<cPrintInvoice.ColSpec> lst = new List<cPrintInvoice.ColSpec>();
-            lst.Add(new cPrintInvoice.ColSpec { INX = 1, Width = 90, Header = "Total", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 2, Width = 50, Header = "VAT", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 3, Width = 85, Header = "Price", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 4, Width = 46, Header = "Unit", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 5, Width = 50, Header = "QTY", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 6, Width = 260, Header = "Description", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 7, Width = 50, Header = "Code", strAlignment = strCenter });
-            lst.Add(new cPrintInvoice.ColSpec { INX = 8, Width = 35, Header = "SN", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 0, Width = 90, Header = "Total", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 1, Width = 50, Header = "VAT", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 2, Width = 85, Header = "Price", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 3, Width = 46, Header = "Unit", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 4, Width = 50, Header = "QTY", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 5, Width = 260, Header = "Description", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 6, Width = 50, Header = "Code", strAlignment = strCenter });
+            lst.Add(new cPrintInvoice.ColSpec { INX = 7, Width = 35, Header = "SN", strAlignment = strCenter });
             tptop = DrawTableHeader(e, tptop, lst,26, HeaderFont);
             //=================  Table Body  ===============================
             for (int i = (prSetting.CurrentPage - 1) * MAXA4INVLIN; i < prSetting.CurrentPage * MAXA4INVLIN && i < TrDt.Count; i++)
