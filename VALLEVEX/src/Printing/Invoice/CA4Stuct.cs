@@ -101,6 +101,7 @@ namespace VALLEVEX.Printing.Invoice
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             dt = new cTools().ToDataTable<TransactionDT>(lst);
             dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
             dgTransactionDetails.DataSource = dt;
             // In PDF mode, PdfTool drives the same PrintDocument. PdfFile can be composed only
             // after pdfTool.Print has produced DocName.
@@ -139,6 +140,9 @@ namespace VALLEVEX.Printing.Invoice
         {
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             dt = dtRow;
+            dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
+            dgTransactionDetails.DataSource = dt;
             if (!IsPDF)
                 pd.Print();
             else
