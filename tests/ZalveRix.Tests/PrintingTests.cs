@@ -74,6 +74,10 @@ namespace ZalveRix.Tests
             Assert.Contains("115.00", text);
             Assert.Contains("57.50", text);
             Assert.Contains("172.50", text);
+            // cA4VAT2 adds the VAT to the amount in its summary (195.00); printed again, the same.
+            cA4VAT2 t2 = new cA4VAT2 { TrHD = Header(3, 4711), PrinterName = "PDF", TrDt = Lines() };
+            Printed.Pdf(() => t2.Print(t2.TrDt));
+            Assert.Contains("195.00", Printed.Pdf(() => t2.Print(t2.TrDt)));
         }
 
         [Fact]
