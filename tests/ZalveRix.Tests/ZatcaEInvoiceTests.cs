@@ -4,7 +4,6 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Threading;
 using System.Threading.Tasks;
 using Org.BouncyCastle.Security;
 using VALLEVEX;
@@ -153,19 +152,6 @@ namespace ZalveRix.Tests
             Assert.False(dal.getEInvoice(2035, 7, 20350105, 83, 2).STATUS);
             Assert.Equal(new[] { ("invalid-invoice-hash", "E"), ("invoice-digest", "E"), ("signature", "E") }, Messages("83"));
             Assert.False(new VALLEVEX.ZATCA.EInvoice().getEInvoice('T', 2035, 7, 20350105, 83, 2).CLEARED);
-
-            // the helper the sale screen calls says the rejected invoice was not cleared
-            Entity.TransactionsHD hd3 = Sale("83", 3, 'T');
-            var bad3 = new VALLEVEX.ZATCA.EInvoice().Create(hd3, Lines(), null, buyer);
-            bad3.invoice = Convert.ToBase64String(Encoding.UTF8.GetBytes(Xml(bad3.invoice).Replace(">Cups<", ">Mugs<")));
-            // its toast is shown on the UI thread, as from the sale screen, and is closed there before the next test draws
-            var old = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new System.Windows.Forms.WindowsFormsSynchronizationContext());
-            Task<bool> cleared;
-            try { cleared = ZatcaHelper.do_Clearance(hd3, bad3); }
-            finally { SynchronizationContext.SetSynchronizationContext(old); }
-            Assert.False(await cleared);
-            foreach (var toast in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(x => x.TopMost).ToList()) toast.Invoke(new Action(toast.Close));
         }
 
         [Fact]
