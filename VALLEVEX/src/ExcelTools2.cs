@@ -65,26 +65,26 @@ namespace VALLEVEX
 
             using (XLWorkbook wb = new XLWorkbook())
             {
-                int st = 65;
+                int st = 1;
                 var sheet1 = wb.Worksheets.Add("Sheet01");
 
-                // The end column letter is 65 ('A') plus the column count minus one. For example,
-                // 4 columns gives "A1:D1". Each column is named by one character only.
-                var rang3 = sheet1.Range(string.Format("A{0}:{1}{0}", 1, Char.ConvertFromUtf32(st + (dt.Columns.Count - 1))));
+                // The end column is 1 ('A') plus the column count minus one, named by its letters.
+                // For example, 4 columns gives "A1:D1" and 28 gives "A1:AB1".
+                var rang3 = sheet1.Range(string.Format("A{0}:{1}{0}", 1, XLHelper.GetColumnLetterFromNumber(st + (dt.Columns.Count - 1))));
                 rang3.Style.Font.Bold = true;
                 rang3.Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
                 rang3.Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
                 rang3.Merge();
                 rang3.Value = Title;
 
-                var rang1 = sheet1.Range(string.Format("A{0}:{1}{0}", 2, Char.ConvertFromUtf32(st + (dt.Columns.Count - 1))));
+                var rang1 = sheet1.Range(string.Format("A{0}:{1}{0}", 2, XLHelper.GetColumnLetterFromNumber(st + (dt.Columns.Count - 1))));
                
                 rang1.Merge();
                 rang1.Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
                 rang1.Style.Alignment.Horizontal = XLAlignmentHorizontalValues.Center;
                 rang1.Value = string.Format( "{0}",Period);
 
-                var range = sheet1.Range(string.Format("A{0}:{1}{0}", 3, Char.ConvertFromUtf32(st + (dt.Columns.Count - 1))));
+                var range = sheet1.Range(string.Format("A{0}:{1}{0}", 3, XLHelper.GetColumnLetterFromNumber(st + (dt.Columns.Count - 1))));
                 range.Merge();
                 range.Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
                 range.Value = string.Format("التاريخ والوقت :{0}", DateTime.Now.ToString("dd/MM/yyyy HH:mm"));
@@ -104,10 +104,10 @@ namespace VALLEVEX
                 foreach (DataColumn col in dt.Columns)
                 {
                     
-                    sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + rowColum), rowIndex)).Value = col.ColumnName;
-                    sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + rowColum), rowIndex)).Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
-                    sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + rowColum), rowIndex)).Style.Fill.BackgroundColor = XLColor.LightBlue;
-                    sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + rowColum), rowIndex)).Style.Font.Bold = true;
+                    sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + rowColum), rowIndex)).Value = col.ColumnName;
+                    sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + rowColum), rowIndex)).Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
+                    sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + rowColum), rowIndex)).Style.Fill.BackgroundColor = XLColor.LightBlue;
+                    sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + rowColum), rowIndex)).Style.Font.Bold = true;
                     rowColum++;
                 }
                 rowIndex++;
@@ -119,8 +119,8 @@ namespace VALLEVEX
                     // built by CreateDataTable.
                     foreach (var cel in dr.ItemArray)
                     {
-                        sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + ColumID), rowIndex)).Value = cel;
-                        sheet1.Cell(string.Format("{0}{1}", Char.ConvertFromUtf32(st + ColumID), rowIndex)).Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
+                        sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + ColumID), rowIndex)).Value = cel;
+                        sheet1.Cell(string.Format("{0}{1}", XLHelper.GetColumnLetterFromNumber(st + ColumID), rowIndex)).Style.Border.OutsideBorder = XLBorderStyleValues.Thin;
                         ColumID++;
                     }
                     rowIndex++;

@@ -168,16 +168,6 @@ namespace VALLEVEX
 
             Entity.UserPermissions _P = null;
 
-            UserPermissionList.Add(new Entity.UserPermissions { frmName = "frmCustomers"
-                                                                                ,Can_Edit = true
-                                                                                ,Can_Save=true
-                                                                                    ,Can_Print = true
-                                                                                    ,Can_Search = true
-                                                                                    ,frmID=995
-                                                                                
-                                                                                });
-
-
             // Matching uses Contains, so the first entry whose frmName contains the form's name
             // wins. UserPermissionList must be set before this call.
             if(_MOVMNT==0)

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using ClosedXML.Excel;
@@ -75,6 +76,19 @@ namespace ZalveRix.Tests
                 // ClosedXML reads the formatted text "2024/01/15" back into a date
                 Assert.Equal(new DateTime(2024, 1, 15), ws.Cell("B6").GetDateTime());
                 Assert.Equal(12.5, ws.Cell("C6").GetDouble());
+            }
+            Directory.Delete(dir, true);
+
+            // Past 26 columns the letters go on with AA and AB.
+            var wide = new DataGridView { AllowUserToAddRows = false };
+            for (int i = 1; i <= 28; i++) wide.Columns.Add(new DataGridViewTextBoxColumn { HeaderText = "C" + i, ValueType = typeof(string) });
+            wide.Rows.Add(Enumerable.Range(1, 28).Select(i => (object)("v" + i)).ToArray());
+            Assert.Throws<Win32Exception>(() => new ExcelTools2 { FilePath = dir }.Export(wide, "Wide", ""));
+            using (var wb = new XLWorkbook(Directory.GetFiles(dir, "*.xlsx")[0]))
+            {
+                var ws = wb.Worksheet("Sheet01");
+                Assert.True(ws.Range("A1:AB1").IsMerged());
+                Assert.Equal(new[] { "C27", "C28", "v28" }, new[] { ws.Cell("AA5").GetString(), ws.Cell("AB5").GetString(), ws.Cell("AB6").GetString() });
             }
             Directory.Delete(dir, true);
         }

@@ -78,6 +78,19 @@ namespace ZalveRix.Tests
             cA4VAT2 t2 = new cA4VAT2 { TrHD = Header(3, 4711), PrinterName = "PDF", TrDt = Lines() };
             Printed.Pdf(() => t2.Print(t2.TrDt));
             Assert.Contains("195.00", Printed.Pdf(() => t2.Print(t2.TrDt)));
+            // The quotation's VAT note takes the line below its validity note (y 909), not the same line.
+            System.Drawing.Bitmap Quote(decimal vat)
+            {
+                var q = new cElmenoQutationVAT { TrHD = Header(3, 4711), PrinterName = "PDF", Customer = new Customer { Customer_Mobile = "", Customer_Address = "" } };
+                q.TrHD.VATLIN = vat;
+                PreviewPrintController c = Printed.Preview(q);
+                q.Print(Grid());
+                return (System.Drawing.Bitmap)c.GetPreviewPageInfo().Last().Image;
+            }
+            System.Drawing.Bitmap with = Quote(22.5m), without = Quote(0);
+            int Changed(int top, int bottom) => Enumerable.Range(top, bottom - top).Sum(y => Enumerable.Range(200, 510).Count(x => with.GetPixel(x, y) != without.GetPixel(x, y)));
+            Assert.Equal(0, Changed(905, 940));
+            Assert.NotEqual(0, Changed(944, 975));
         }
 
         [Fact]
@@ -91,6 +104,24 @@ namespace ZalveRix.Tests
                 Assert.Contains("A100", text);
                 Assert.Contains("B200", text);
             }
+            // The invoice screen's grid, and a table of its columns, print on a form or a receipt.
+            DataGridView full = Grid();
+            foreach (string c in new[] { "Item_ID", "Tra_ID", "VATAMT", "Units", "Note" }) full.Columns.Add(c, c);
+            DataTable table = new DataTable();
+            foreach (DataGridViewColumn c in full.Columns) table.Columns.Add(c.Name);
+            foreach (DataGridViewRow r in full.Rows)
+                if (!r.IsNewRow)
+                {
+                    r.Cells["Item_ID"].Value = r.Cells["NO"].Value;
+                    table.Rows.Add(r.Cells.Cast<DataGridViewCell>().Select(c => c.Value).ToArray());
+                }
+            foreach (var (p, line) in new (cPrintInvoice, string)[] { (new Brinetec(), "B200"), (new BrineTec3(), "57.5"), (new Elvalia(), "57.5"), (new BrinetecPOS(), "B200"), (new c320VAT2(), "150.00") })
+            {
+                p.TrHD = Header(3, 4712); p.PrinterName = "PDF"; p.Customer = new Customer { Customer_Name = "Cash", Customer_Address = "" };
+                Assert.Contains(line, Printed.Pdf(() => p.Print(table)));
+            }
+            var pos = new BrinetecPOS { TrHD = Header(3, 4712), PrinterName = "PDF", Customer = new Customer { Customer_Name = "Cash", Customer_Address = "" } };
+            Assert.Contains("B200", Printed.Pdf(() => pos.Print(full)));
         }
 
         [Fact]
@@ -139,6 +170,10 @@ namespace ZalveRix.Tests
                 new Entity.Reports.AccountReport { Transaction_Dates = 20310504, Operation_Ar_Name = "x", Book_ID = 1, Transaction_No = 88, Cr = 0, Db = 240.25m, Method_Type = "Cash", Transaction_Title = "T1", Full_Name = "admin" } };
             string text = Printed.Pdf(() => acc.Print());
             Assert.Contains("240.25", text);
+            // The cash-box summary on the roll keeps its 40th row, far below a sheet's length.
+            var box = new cThermalSummary { PrinterName = "PDF", FDATE = 20310501, TDATE = 20310531 };
+            box.AccountReportList = Enumerable.Range(1, 40).Select(i => new Entity.Reports.AccountReport { Transaction_Dates = 20310504, Operation_Ar_Name = "x", Book_ID = 1, Transaction_No = i, Cr = 1000 + i, Method_Type = "Cash", Transaction_Title = "T" }).ToList();
+            Assert.Contains("1040", Printed.Pdf(() => box.Print()));
             DataTable vat = new DataTable();
             foreach (string c in new[] { "Cr", "Db", "Operation_Ar_Name", "Transaction_Dates", "INVNO", "ACCOUNT", "VATNO" }) vat.Columns.Add(c);
             vat.Rows.Add("0", "34.5", "Sales", "20310504", "991", "Client", "300000000000003");
@@ -176,8 +211,11 @@ namespace ZalveRix.Tests
             DataTable pr = new DataTable();
             foreach (string c in new[] { "Transaction_No", "Transaction_Dates", "Sales_Total", "Transaction_Discount", "Cost_Total" }) pr.Columns.Add(c);
             pr.Rows.Add("77", "20310504", "300", "0", "120");
+            // An invoice without cost counts it as 0: its 100 of sales are profit too.
+            pr.Rows.Add("78", "20310504", "100", "0", "");
             string ptext = Printed.Pdf(() => new InvoiceProfit { PrinterName = "PDF", dtReport = pr, ReportTitleLIN1 = "Profit", ReportTitleLIN2 = "" }.Print());
             Assert.Contains("180", ptext);
+            Assert.Contains("280.00", ptext);
         }
 
         [Fact]
@@ -254,6 +292,11 @@ namespace ZalveRix.Tests
             string jtext = Printed.Pdf(() => j.Print());
             Assert.Contains("F-9", jtext);
             Assert.Contains("300000000000003", jtext);
+            // Rows past the bottom margin continue on a second page.
+            j.lst = Enumerable.Repeat(j.lst[0], 60).ToList();
+            PreviewPrintController jc = Printed.Preview(j);
+            j.Print();
+            Assert.True(Pages(jc) > 1);
         }
 
         [Fact]
@@ -319,6 +362,9 @@ namespace ZalveRix.Tests
             f.Exec("DELETE FROM PrinterSettings WHERE PrDcTyID = 4");
             Assert.IsType<VALLEVEX.Printing.Notice.HA4RePyNotice>(s.Fill_Printer_Settngs());
             Assert.Equal("PDF", s.SettObj.PrinterName);
+            s.SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 6 };
+            f.Exec("DELETE FROM PrinterSettings WHERE PrDcTyID = 6");
+            Assert.IsType<VALLEVEX.Printing.Reservations.cA4>(s.Fill_Printer_Settngs());
         }
 
         [Fact]

@@ -120,6 +120,8 @@ namespace ZalveRix.Tests
                 Enter(frm, "txtITMQTY", qty, "txtITMQTY_KeyDown");
             }
             Assert.Equal("25.00", Field<TextBox>(frm, "txtTotal").Text);
+            // The lines' grid keeps its format through each add: the line number stays hidden.
+            Assert.False(Field<DataGridView>(frm, "dgTransactionsDT").Columns["INVLN"].Visible);
             Operation(frm, "btnSave");
             int no = LastTransfer();
             int itm = new DAL.Item().ItemQuery("SCR51").ID;
@@ -150,6 +152,13 @@ namespace ZalveRix.Tests
             Assert.Equal(new[] { "23:51:6", "24:52:6" }, new[] { 23, 24 }.SelectMany(op => new DAL.TransactionsDT().getTransactionDetails(hd.Transaction_ID, op))
                 .Select(d => d.Operation_ID + ":" + d.WH_NO + ":" + d.Item_qty.ToString("0")));
             Assert.Equal(new[] { -6m, 6m }, Stock(itm));
+            frm.Close();
+
+            // Opened on its number, the transfer browses as well.
+            frm = new frmTransfare(2048, 22, 1, no);
+            frm.Show();
+            Click(frm, "Navegate", Field<Button>(frm, "btnLastRecord"));
+            Assert.Equal(no.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
             frm.Close();
         }
 

@@ -90,6 +90,9 @@ namespace ZalveRix.Tests
             Assert.Equal("Light", AFS.getCopyName(0));
             AFS.getForsmLevels();
             Assert.Empty(AFS.FilterApplication(new DAL.Users().getPermissions(1)));
+            // No form is let through by name alone, the customers' form included.
+            VALLEVEX.cPermissionsTool.UserPermissionList = AFS.FilterApplication(new DAL.Users().getPermissions(1));
+            Assert.False(VALLEVEX.cPermissionsTool.Verify(new System.Windows.Forms.Form { Name = "frmCustomers" }, out _, out _, out _, out _, out _));
 
             f.Exec("INSERT INTO Certificates (PC_NO, Certificate, CT) VALUES (@p0, 'C-1', 'not-a-code')", PC + "-2");
             Assert.Equal(0, AFS.Get_Copy_Type(PC + "-2"));

@@ -152,7 +152,7 @@ namespace VALLEVEX.Printing
             }
             else
             {
-                SettObj.Class = "Printing.Invoice.cA4VAT";
+                SettObj.Class = "VALLEVEX.Printing.Reservations.cA4";
                 SettObj.PrinterName = GetDefaultPrinter();
                 SettObj.copies = 0;
             }

@@ -326,7 +326,7 @@ namespace VALLEVEX.ZATCA
             _Hd = _thd.getHD(YEAR, MOVMNT, BOOK, INVNO);
 
             DAL.ZATCA.ZatcaCert _zc = new DAL.ZATCA.ZatcaCert();
-            Entity.Zatca.ZatcaCert _Cert = _zc.LoadCerificate(_Hd.MCNO, Cookies.zatcaAPI.API_ID);
+            Entity.Zatca.ZatcaCert _Cert = _Hd?.Transaction_ID > 0 ? _zc.LoadCerificate(_Hd.MCNO, Cookies.zatcaAPI.API_ID) : null;
             global::ZATCA.Entity.Invoice _Inv = null;
             if (_Hd != null && _Hd.Transaction_ID > 0)
             {

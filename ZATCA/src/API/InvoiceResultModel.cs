@@ -9,7 +9,7 @@ namespace ZATCA.API
     {
         public string invoiceHash { get; set; }
         public string status { get; set; }
-        public List<WarningModel> warning {get; set;}
-        public List<ErrorModel> erros { get; set;}
+        public List<WarningModel> warnings {get; set;}
+        public List<ErrorModel> errors { get; set;}
     }
 }

@@ -38,6 +38,10 @@ namespace VALLEVEX.Printing.Invoice
         {
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             dt = dtRow;
+            // The page handlers read the grid, so the table is shown through one.
+            dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
+            dgTransactionDetails.DataSource = dt;
             pd.Print();
         }
         private void pd_BeginPrint(object sender, PrintEventArgs e)

@@ -366,6 +366,10 @@ namespace VALLEVEX.Printing.Invoice
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             prSetting.LinesInPage = 15;
             dt = dtRow;
+            // The page handlers read the grid, so the table is shown through one.
+            dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
+            dgTransactionDetails.DataSource = dt;
             pd.Print();
         }
 
@@ -546,8 +550,8 @@ namespace VALLEVEX.Printing.Invoice
 
 
     /// <summary>
-    /// Fixed form fed from a TransactionDT list. pd_BeginPrint and Ar read DT, which only
-    /// Print(List) sets.
+    /// Fixed form fed from a TransactionDT list. pd_BeginPrint and Ar read DT, which a grid or
+    /// a table is turned into, as c320Struct does.
     /// </summary>
     public class BrinetecPOS : cPrintInvoice
     {
@@ -572,12 +576,17 @@ namespace VALLEVEX.Printing.Invoice
         {
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             dgTransactionDetails = dg;
+            DT = InvoiceTools.getObjectList(dg);
             pd.Print();
         }
         public override void Print(DataTable dtRow)
         {
             if (copies > 0) pd.PrinterSettings.Copies = copies;
             dt = dtRow;
+            dgTransactionDetails = new DataGridView();
+            dgTransactionDetails.BindingContext = new BindingContext();
+            dgTransactionDetails.DataSource = dt;
+            DT = InvoiceTools.getObjectList(dgTransactionDetails);
             pd.Print();
         }
 

@@ -151,6 +151,10 @@ namespace VALLEVEX.Printing.Invoice
             if (copies > 0)
                 pd.PrinterSettings.Copies = copies;
             dt = dtRow;
+            DataGridView dg = new DataGridView();
+            dg.BindingContext = new BindingContext();
+            dg.DataSource = dt;
+            TrDt = InvoiceTools.getObjectList(dg);
             pd.Print();
         }
         void pd_BeginPrint(object sender, System.Drawing.Printing.PrintEventArgs e)

@@ -120,9 +120,10 @@ namespace VALLEVEX.Printing.Invoice
                 e.Graphics.DrawString(TrHD.Transaction_Amount.ToString(), new Font("Thoma", 12), Brushes.Black, x + 78, 964 + y, strCenter);
                 e.Graphics.DrawString(w.ConvertToArabic(), new Font("Thoma", 12), Brushes.Black, x + 511, 1003 + y, strLeft);
                 e.Graphics.DrawString(" ملاحظة العرض ساري لمدة يومين  فقط من تاريخه *", new Font("Thoma", 14, FontStyle.Bold), Brushes.Black, x + 700, 929 + y, strRight);
-                // The VAT note appears only when the header's VATLIN is positive.
+                // The VAT note appears only when the header's VATLIN is positive, on the line below
+                // the validity note.
                 if (TrHD.VATLIN > 0)
-                    e.Graphics.DrawString(string.Format("يشمل ضريبة القيمة المضافة بنسبة {0}% : ", VAT.VATOBJ.VATPER) + TrHD.VATLIN.ToString(), new Font("Thoma", 14, FontStyle.Bold), Brushes.Black, x + (800-85), 929 + y, strRight);
+                    e.Graphics.DrawString(string.Format("يشمل ضريبة القيمة المضافة بنسبة {0}% : ", VAT.VATOBJ.VATPER) + TrHD.VATLIN.ToString(), new Font("Thoma", 14, FontStyle.Bold), Brushes.Black, x + (800-85), 964 + y, strRight);
 
                 // Resets paging and PTotal so a later print starts at page one.
                 e.HasMorePages = false;

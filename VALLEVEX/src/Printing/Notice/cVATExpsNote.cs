@@ -10,7 +10,8 @@ using System.Windows.Forms;
 namespace VALLEVEX.Printing.Notice
 {
     /// <summary>
-    /// Landscape VAT expense journal. Every row of lst goes on a single page.
+    /// Landscape VAT expense journal. Rows of lst that do not fit above the bottom margin continue
+    /// on the next page, from CINX.
     /// </summary>
     internal class cVATExpsNote : cNoticePrinting
     {
@@ -50,6 +51,7 @@ namespace VALLEVEX.Printing.Notice
             pd.DefaultPageSettings.PrinterSettings.PrinterName = PrinterName;
             pd.DefaultPageSettings.Landscape = true;
             MINX = lst.Count;
+            CINX = 0;
         }
         private void Print_Doc(object sender, PrintPageEventArgs e)
         {
@@ -96,8 +98,14 @@ namespace VALLEVEX.Printing.Notice
             cy = DrawTableHeader(e, cy, cols, 26);
             List<object> tdt;
             // Each row's values must be added in the same order as the column indices.
-            foreach (Entity.AccVoucher _item in lst)
+            for (int first = CINX; CINX < MINX; CINX++)
             {
+                if (CINX > first && cy + 26 > e.MarginBounds.Bottom)
+                {
+                    e.HasMorePages = true;
+                    return;
+                }
+                Entity.AccVoucher _item = lst[CINX];
                 tdt = new List<object>();
                 tdt.Add(_item.Credit.ToString("n"));
                 tdt.Add(_item.Debit.ToString("n"));
@@ -109,7 +117,6 @@ namespace VALLEVEX.Printing.Notice
                 tdt.Add(_item.VATNAME);
                 cy += DrawTableBody(e, cy, cols, tdt);
             }
-            // Everything is printed on one page, whatever the number of rows.
             e.HasMorePages = false;
         }
 

@@ -77,17 +77,16 @@ namespace VALLEVEX.Printing.Reports
                     // 2019/03/15. Unparsable text becomes 0, which prints no digits.
                     int.TryParse(dtReport.Rows[CINX]["Transaction_Dates"].ToString(), out DT);
                     e.Graphics.DrawString(DT.ToString("####/##/##"), new Font("", 8), Brushes.Black, 531, PageY + 3, strCenter);
-                    // decimal.Parse throws on empty or non-numeric text. The catch below then
-                    // leaves the row partly drawn, keeps any amounts already added to the totals,
-                    // and CINX still advances.
-                    decimal SL = decimal.Parse(dtReport.Rows[CINX]["Sales_Total"].ToString());
+                    // Empty or non-numeric amounts count as 0, as the date does, so the row is drawn
+                    // in full and the totals stay whole.
+                    decimal.TryParse(dtReport.Rows[CINX]["Sales_Total"].ToString(), out decimal SL);
                     TSale += SL;
                     e.Graphics.DrawString(SL.ToString(), new Font("", 8), Brushes.Black, 427, PageY + 3, strCenter);
-                    decimal D = decimal.Parse(dtReport.Rows[CINX]["Transaction_Discount"].ToString());
+                    decimal.TryParse(dtReport.Rows[CINX]["Transaction_Discount"].ToString(), out decimal D);
                     TDisc += D;
 
                     e.Graphics.DrawString(D.ToString(), new Font("", 8), Brushes.Black, 337, PageY + 3, strCenter);
-                    decimal C = decimal.Parse(dtReport.Rows[CINX]["Cost_Total"].ToString());
+                    decimal.TryParse(dtReport.Rows[CINX]["Cost_Total"].ToString(), out decimal C);
                     TCOST += C;
                     e.Graphics.DrawString(C.ToString().ToString(), new Font("", 8), Brushes.Black, 252, PageY + 3, strCenter);
 

@@ -6,7 +6,7 @@ namespace VALLEVEX.Printing.Reports
 {
    /// <summary>
    /// Arabic cash-box report using the same row layout as the detailed statement. Everything is
-   /// drawn on one page because HasMorePages is never set.
+   /// drawn on one long roll page because HasMorePages is never set.
    /// </summary>
    public class cThermalSummary : cReportPrinting
     {
@@ -24,9 +24,9 @@ namespace VALLEVEX.Printing.Reports
 
        void pd_BeginPrint(object sender, PrintEventArgs e)
        {
-           // No PaperSize is set here, so the page length is the printer's default, and the whole
-           // list is drawn on that one page.
            pd.DefaultPageSettings.PrinterSettings.PrinterName = PrinterName;
+           // The roll is 320 wide and 1000 in long, so the whole list fits on the single page.
+           pd.DefaultPageSettings.PaperSize = new PaperSize("Thermal 320", 320,100000);
        }
        void Print_Doc(object sender, PrintPageEventArgs e)
        {

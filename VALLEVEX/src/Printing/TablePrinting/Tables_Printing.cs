@@ -23,21 +23,21 @@ namespace VALLEVEX.Printing.TablePrinting
         List<ColSpec> TSpec;
         public bool LANDSCAPE { get; set; } 
         /// <summary>
-        /// Columns are centred across the paper, so the first left edge is (PgW - dgW) / 2; e.g.
-        /// paper 826 wide and columns totalling 600 start at 113. The return value adds the
-        /// caller's Hight to Y, not the measured caption height.
+        /// Columns are centred across the page width (the paper height in landscape), so the first
+        /// left edge is (width - dgW) / 2; e.g. paper 826 wide and columns totalling 600 start at
+        /// 113. The return value adds the caller's Hight to Y, not the measured caption height.
         /// </summary>
         protected  int DrawTableHeader(PrintPageEventArgs e, int Y, List<ColSpec> cols, int  Hight)
         {
-            // Must run first, because it refreshes dgW and PgW, which the start offset below is
-            // computed from.
+            // Must run first, because it refreshes dgW, which the start offset below is computed
+            // from.
             Set_PageSetting(e, cols);
             int TotHight = 0;
             if (LANDSCAPE == false)  TotHight = e.PageSettings.PaperSize.Width;
             else TotHight = e.PageSettings.PaperSize.Height;
             int  nHighr= 0;
 
-            int nCurrWidth = (PgW - dgW) / 2;
+            int nCurrWidth = (TotHight - dgW) / 2;
             foreach (ColSpec s in cols)
             {
                 nHighr = (int)e.Graphics.MeasureString(s.Header, HF).Height;

@@ -50,6 +50,7 @@ namespace ZalveRix.GUI.Transactions
             this.MOVMNT = MOVMNT;
             this.ISSYEAR = ISSYEAR;
             BOOKNO = BOOK;
+            MaxMin = HDDAL.getMaxMin(ISSYEAR, MOVMNT, 1, cUserCookie.MCNO, cUserCookie.componyInfo.Company_No);
             Fill_Transaction(NO);
         }
         private void Fill_WH()
@@ -276,10 +277,12 @@ namespace ZalveRix.GUI.Transactions
         public void RefresBinding()
         {
             // A fresh BindingSource is assigned because a plain List raises no change events.
-            // Rebinding is what makes added or removed rows appear.
+            // Rebinding is what makes added or removed rows appear; it generates the columns
+            // anew, so they are formatted again.
             BindingSource source = new BindingSource();
             source.DataSource = SLST;
             dgTransactionsDT.DataSource = source;
+            FormatDG(dgTransactionsDT);
         }
         #endregion  
 
