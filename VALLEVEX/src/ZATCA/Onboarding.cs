@@ -325,11 +325,11 @@ namespace VALLEVEX.ZATCA
             DAL.TransactionsDT _dt = new DAL.TransactionsDT();
             _Hd = _thd.getHD(YEAR, MOVMNT, BOOK, INVNO);
 
-            DAL.ZATCA.ZatcaCert _zc = new DAL.ZATCA.ZatcaCert();
-            Entity.Zatca.ZatcaCert _Cert = _Hd?.Transaction_ID > 0 ? _zc.LoadCerificate(_Hd.MCNO, Cookies.zatcaAPI.API_ID) : null;
             global::ZATCA.Entity.Invoice _Inv = null;
             if (_Hd != null && _Hd.Transaction_ID > 0)
             {
+                DAL.ZATCA.ZatcaCert _zc = new DAL.ZATCA.ZatcaCert();
+                Entity.Zatca.ZatcaCert _Cert = _zc.LoadCerificate(_Hd.MCNO, Cookies.zatcaAPI.API_ID);
                 if (_Hd.Customer_ID > 0)
                     _zInv.CustInfo = new DAL.cCuostomer().Find(new Entity.Customer() { Customer_ID = _Hd.Customer_ID });
                 else if (_Hd.InvType == 'T')
