@@ -371,14 +371,30 @@ namespace ZalveRix.Tests
         public void Tax_invoice_chosen_by_the_printer_settings_prints_landscape()
         {
             f.Exec("INSERT INTO PrinterSettings (PrDcTyID, MOVMNT, BOOKNO, Class, PrinterName, copies) VALUES (1, 3, 5, 'VALLEVEX.Printing.Invoice.cA4TAXCust', 'PDF', 1)");
-            var t = (cPrintInvoice)new VALLEVEX.Printing.cPrinterSettings { SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = 3, BOOKNO = 5 } }.Fill_Printer_Settngs();
-            t.TrHD = Header(3, 4712);
-            t.Customer = new Customer();
-            Printed.Preview(t);
+            cPrintInvoice Template()
+            {
+                var p = (cPrintInvoice)new VALLEVEX.Printing.cPrinterSettings { SettObj = new Entity.Printing.cPrinterSettings { PrDcTyID = 1, MOVMNT = 3, BOOKNO = 5 } }.Fill_Printer_Settngs();
+                p.TrHD = Header(3, 4712);
+                p.Customer = new Customer();
+                return p;
+            }
+            var t = Template();
+            PreviewPrintController two = Printed.Preview(t);
             var landscape = new List<bool>();
             ((PrintDocument)typeof(cPrintInvoice).GetField("pd", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(t)).PrintPage += (o, e) => landscape.Add(e.PageSettings.Landscape);
             t.Print(OnForm(Grid()));
             Assert.Equal(new[] { true }, landscape);
+            // The VAT amount column holds the line's VAT: 2 at 50 print the same 15.00 there as 1 at 100.
+            t = Template();
+            PreviewPrintController one = Printed.Preview(t);
+            DataGridView g = Grid();
+            g["Qty", 0].Value = "1";
+            g["Price", 0].Value = "100";
+            t.Print(OnForm(g));
+            var a = (System.Drawing.Bitmap)two.GetPreviewPageInfo()[0].Image;
+            var b = (System.Drawing.Bitmap)one.GetPreviewPageInfo()[0].Image;
+            // The rows left of the quantity and price columns are the same on both pages.
+            Assert.Equal(0, Enumerable.Range(0, 480).Sum(x => Enumerable.Range(340, 70).Count(y => a.GetPixel(x, y) != b.GetPixel(x, y))));
         }
 
         [Fact]

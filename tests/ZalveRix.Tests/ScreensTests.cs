@@ -162,6 +162,50 @@ namespace ZalveRix.Tests
             frm.Close();
         }
 
+        // A transfer of 2047 on machine 54, opened on its number in 2048, is edited in its own year; a line
+        // whose cost box was cleared is added at cost 0.
+        [Fact]
+        public void Transfer_of_a_past_year_is_saved_in_its_year()
+        {
+            f.Exec("INSERT INTO ItemsTable (ItemDescription, ItemBPrice) VALUES (N'Past item', 2.5)");
+            f.Exec("INSERT INTO Barcodes (Item_ID, barcode, Unit_ID, QtyinUnite) SELECT MAX(Item_ID), 'SCR47', 1, 1 FROM ItemsTable");
+            cUserCookie.Year = 2047; cUserCookie.MCNO = "54";
+            frmTransfare frm = new frmTransfare();
+            void New(string qty)
+            {
+                Operation(frm, "btnNew");
+                Enter(frm, "txtSWHNO", "51", "Fill_Wherehouse");
+                Enter(frm, "txtDWHNO", "52", "Fill_Wherehouse");
+                Enter(frm, "txtITMCODE", "SCR47", "txtITMCODE_KeyDown");
+                Enter(frm, "txtITMQTY", qty, "txtITMQTY_KeyDown");
+                Operation(frm, "btnSave");
+            }
+            frm.Show();
+            New("2");
+            frm.Close();
+            int no = new DAL.TransactionsHD().getMaxMin(2047, 22, 1, "54", 1).Max;
+
+            cUserCookie.Year = 2048;
+            VALLEVEX.AppSetting.whtrpric = true;
+            frm = new frmTransfare(2047, 22, 1, no);
+            frm.Show();
+            Operation(frm, "btnEdit");
+            Enter(frm, "txtITMCODE", "SCR47", "txtITMCODE_KeyDown");
+            Field<TextBox>(frm, "txtITMCST").Text = "";
+            Enter(frm, "txtITMQTY", "3", "txtITMQTY_KeyDown");
+            Operation(frm, "btnSave");
+            Assert.Equal(5m, new DAL.TransactionsHD().getHD(2047, 22, 1, no).Transaction_Amount);
+            Assert.Equal(no.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
+            Assert.Equal(2, Field<List<Entity.TransactionDT>>(frm, "SLST").Count);
+            Assert.Equal(new[] { -5m, 5m }, Stock(new DAL.Item().ItemQuery("SCR47").ID));
+            // A new transfer made there is of 2048, and the screen shows it once saved.
+            New("1");
+            Assert.Equal(new DAL.TransactionsHD().getMaxMin(2048, 22, 1, "54", 1).Max.ToString(), Field<TextBox>(frm, "txtTransactionNo").Text);
+            Assert.Single(Field<List<Entity.TransactionDT>>(frm, "SLST"));
+            Assert.Equal(new[] { -6m, 6m }, Stock(new DAL.Item().ItemQuery("SCR47").ID));
+            frm.Close();
+        }
+
         [Fact]
         public void Transfer_without_lines_is_refused()
         {

@@ -153,7 +153,7 @@ namespace VALLEVEX.Printing.Invoice
 
                         // VAT is worked out per unit. A blank or unparsable Price, Qty or VAT cell
                         // counts as 0. For example, Price 50, VAT 15 and Qty 3 give 7.50 VAT per
-                        // unit and a line total of 172.50.
+                        // unit, 22.50 VAT on the line and a line total of 172.50.
                         if (LineVAT > 0)
                             vatVALUE = (Price * LineVAT) / 100;
 
@@ -165,8 +165,8 @@ namespace VALLEVEX.Printing.Invoice
 
                         Items.Add(LineVAT.ToString()+"%");
 
-                        // This column shows the per-unit VAT, not that amount multiplied by Qty.
-                        Items.Add(vatVALUE.ToString("n"));
+                        // This column shows the line's VAT, the per-unit VAT multiplied by Qty.
+                        Items.Add((vatVALUE * Qty).ToString("n"));
 
                         Items.Add(LineValueSum.ToString("n"));
                         // PTotal is cleared only on the last page, so it runs across all pages.

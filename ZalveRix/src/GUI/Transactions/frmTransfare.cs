@@ -220,8 +220,11 @@ namespace ZalveRix.GUI.Transactions
             dt.ItemDescription = ITM.ItemDescription;
             // The cost text was formatted with "n" in findITM, so it is parsed with the same
             // current culture.
-            dt.Item_Cost = decimal.Parse(txtITMCST.Text);
-            dt.Item_Price = decimal.Parse(txtITMCST.Text);
+            // A cleared or non-numeric cost counts as 0.
+            decimal CST = 0;
+            decimal.TryParse(txtITMCST.Text, out CST);
+            dt.Item_Cost = CST;
+            dt.Item_Price = CST;
             dt.Item_qty = QTY;
             dt.UnitName = itm.UnitName;
             dt.Unit_Qty = itm.QtyinUnite;
@@ -319,7 +322,8 @@ namespace ZalveRix.GUI.Transactions
                 // drawn above, replacing the one FNew displayed; an existing header keeps its
                 // number.
                 HDObj.Transaction_No = int.Parse(txtTransactionNo.Text);
-                HDObj.issyear = cUserCookie.Year;
+                // A stored header keeps its year; a new one takes the current year.
+                HDObj.issyear = HDObj.Transaction_ID == 0 ? cUserCookie.Year : HDObj.issyear;
                 HDObj.Transaction_Dates = dt.getDateAsInt();
                 HDObj.Tim = dt.getTimeByFormat(AppSetting.TimFT);
                 HDObj.Br_ID = AppSetting.BR_ID;
@@ -379,8 +383,10 @@ namespace ZalveRix.GUI.Transactions
                     dt.WH_DESC = DistWH.wh_desc;
                     DTDAL.Save(dt);
                 }
-                // The number range is read again, so that browsing reaches the transfer just saved.
-                MaxMin = HDDAL.getMaxMin(cUserCookie.Year, MOVMNT, 1, cUserCookie.MCNO, cUserCookie.componyInfo.Company_No);
+                // The number range of the header's year is read again, so that browsing and the
+                // reload below reach the transfer just saved.
+                ISSYEAR = HDObj.issyear;
+                MaxMin = HDDAL.getMaxMin(ISSYEAR, MOVMNT, 1, cUserCookie.MCNO, cUserCookie.componyInfo.Company_No);
                 // Reloading rebuilds the grid from stored outgoing lines, so every row carries a
                 // stored ID that the delete button can act on.
                 Fill_Transaction(HDObj.Transaction_No);
