@@ -317,13 +317,14 @@ namespace ZalveRix.GUI.Transactions
                 {
                     HDObj.Transaction_No = HDDAL.getNewTransactionNO(new TransactionsHD() { issyear = cUserCookie.Year, Operation_ID = MOVMNT, Book_ID = 1, Company_No = cUserCookie.componyInfo.Company_No, MCNO = cUserCookie.MCNO });
                     txtTransactionNo.Text = HDObj.Transaction_No.ToString();
+                    // A new header takes the current year that its number was drawn in; a stored
+                    // header keeps its own year.
+                    HDObj.issyear = cUserCookie.Year;
                 }
                 // The number is read back from the text box. A new header uses the number just
                 // drawn above, replacing the one FNew displayed; an existing header keeps its
                 // number.
                 HDObj.Transaction_No = int.Parse(txtTransactionNo.Text);
-                // A stored header keeps its year; a new one takes the current year.
-                HDObj.issyear = HDObj.Transaction_ID == 0 ? cUserCookie.Year : HDObj.issyear;
                 HDObj.Transaction_Dates = dt.getDateAsInt();
                 HDObj.Tim = dt.getTimeByFormat(AppSetting.TimFT);
                 HDObj.Br_ID = AppSetting.BR_ID;
